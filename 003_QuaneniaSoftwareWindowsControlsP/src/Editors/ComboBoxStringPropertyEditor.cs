@@ -1,0 +1,35 @@
+namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Editors {
+    /// <summary>
+    /// Represents a specialized <see cref="ComboBoxPropertyEditor">ComboBoxPropertyEditor</see>
+    /// that displays <see cref="string"/> values.
+    /// </summary>
+    public class ComboBoxStringPropertyEditor : PropertyEditor {
+        
+        /// <summary>
+        /// Gets or sets the value template.
+        /// </summary>
+        /// <value>The value template.</value>
+        public override System.Windows.DataTemplate ValueTemplate {
+            get { return null; }
+            set { }
+        }
+
+        /// <summary>
+        /// Gets or sets the value template key.
+        /// </summary>
+        /// <value>The value template key.</value>
+        public override object ValueTemplateKey {
+            get { return BuiltinEditors.ComboBoxStringValueTemplateKey; }
+        }
+
+        /// <summary>
+        /// Gets or sets the value template selector.
+        /// </summary>
+        /// <value>The value template selector.</value>
+        public override System.Windows.Controls.DataTemplateSelector ValueTemplateSelector {
+            get { return null; }
+            set { }
+        }
+
+    }
+}

@@ -1,0 +1,34 @@
+namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Editors {
+    /// <summary>
+    /// Represents an editor for <see cref="String"/> values.
+    /// </summary>
+    public class TextBoxPropertyEditor : PropertyEditor {
+        
+        /// <summary>
+        /// Gets or sets the value template.
+        /// </summary>
+        /// <value>The value template.</value>
+        public override System.Windows.DataTemplate ValueTemplate {
+            get { return null; }
+            set { }
+        }
+
+        /// <summary>
+        /// Gets or sets the value template key.
+        /// </summary>
+        /// <value>The value template key.</value>
+        public override object ValueTemplateKey {
+            get { return BuiltinEditors.TextBoxValueTemplateKey; }
+        }
+
+        /// <summary>
+        /// Gets or sets the value template selector.
+        /// </summary>
+        /// <value>The value template selector.</value>
+        public override System.Windows.Controls.DataTemplateSelector ValueTemplateSelector {
+            get { return null; }
+            set { }
+        }
+
+    }
+}

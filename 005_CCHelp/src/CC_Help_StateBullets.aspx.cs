@@ -1,0 +1,9 @@
+using System;
+
+namespace CCHelp
+{
+    public partial class CC_StateBullets : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e) { }
+    }
+}

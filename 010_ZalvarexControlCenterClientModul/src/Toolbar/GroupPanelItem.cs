@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+
+namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Toolbar
+{
+  public partial class GroupPanelItem : UserControl
+  {
+    /// <summary>
+    /// Empty marker control; the toolbar's group panel handler recognises it by type inside a
+    /// ToolbarItem's Viewbox.
+    /// </summary>
+    public GroupPanelItem()
+    {
+      InitializeComponent();
+    }
+  }
+}

@@ -1,0 +1,16 @@
+using System.Windows.Controls;
+
+namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Toolbar
+{
+  public partial class MemoItem : UserControl
+  {
+    /// <summary>
+    /// Empty marker control; the memo handler checks for this type before starting a drag of
+    /// ComponentType.Memo.
+    /// </summary>
+    public MemoItem()
+    {
+      InitializeComponent();
+    }
+  }
+}
