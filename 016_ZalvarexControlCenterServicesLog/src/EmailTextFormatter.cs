@@ -10,7 +10,7 @@ namespace Zalvarex.ControlCenter.Services.Logger
 	/// Formatter for e-mail notifications. It adds the customer and, for this logger's own entries,
 	/// the module version and file.
 	/// </summary>
-	internal class EmailTextFormatter : TextFormatter
+	internal class EmailTextFormatter : Microsoft.Practices.EnterpriseLibrary.Logging.Formatters.TextFormatter
 	{
 		private string customer;
 		public string Customer { get { return customer; } set { customer = value; } }

@@ -63,7 +63,7 @@ namespace Zalvarex.ControlCenter.SharedData.Main
 		{
 			if( !( obj is ImageKey ) ) return false;
 			ImageKey op = (ImageKey)obj;
-			return GetHashCode() == op.GetHashCode();
+			return Id == op.Id && IconSize == op.IconSize;
 		}
 
 		public override string ToString()

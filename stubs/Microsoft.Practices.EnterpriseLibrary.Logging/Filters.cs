@@ -1,0 +1,27 @@
+// Stand-in for Enterprise Library's log filters: an entry passes a PriorityFilter when its priority lies in [min, max].
+namespace Microsoft.Practices.EnterpriseLibrary.Logging.Filters
+{
+	public interface ILogFilter
+	{
+		bool Filter( LogEntry log );
+	}
+
+	public class PriorityFilter : ILogFilter
+	{
+		public PriorityFilter( string name, int minimumPriority, int maximumPriority )
+		{
+			Name = name;
+			MinimumPriority = minimumPriority;
+			MaximumPriority = maximumPriority;
+		}
+
+		public string Name { get; private set; }
+		public int MinimumPriority { get; private set; }
+		public int MaximumPriority { get; private set; }
+
+		public bool Filter( LogEntry log )
+		{
+			return log.Priority >= MinimumPriority && log.Priority <= MaximumPriority;
+		}
+	}
+}
