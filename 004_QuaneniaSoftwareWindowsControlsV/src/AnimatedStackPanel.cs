@@ -23,7 +23,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		/// </summary>
 		public static readonly DependencyProperty OrientationProperty = DependencyProperty.Register("Orientation", typeof(Orientation), typeof(AnimatedStackPanel), new FrameworkPropertyMetadata(Orientation.Vertical, OnOrientationChanged));
 
-		private Lazy<ScrollData> scrollData;
+		private Primitives.Lazy<ScrollData> scrollData;
 
 		private static void OnOrientationChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
 			AnimatedStackPanel panel = d as AnimatedStackPanel;
@@ -99,7 +99,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 				if (IsScrolling) {
 					if (CanVerticallyScroll)
 						childConstraint.Height = double.PositiveInfinity;
-					anElementIndexFrom = (int)MathHelper.Range(scrollData.g.X, 0, anElementsCount - 1);
+					anElementIndexFrom = (int)MathHelper.Range(scrollData.OffsetTarget.X, 0, anElementsCount - 1);
 				}
 				cantFit = availableSize.Width;
 			}
@@ -108,7 +108,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 				if (IsScrolling) {
 					if (CanHorizontallyScroll)
 						childConstraint.Width = double.PositiveInfinity;
-					anElementIndexFrom = (int)MathHelper.Range(scrollData.g.Y, 0, anElementsCount - 1);
+					anElementIndexFrom = (int)MathHelper.Range(scrollData.OffsetTarget.Y, 0, anElementsCount - 1);
 				}
 				cantFit = availableSize.Height;
 			}
@@ -137,7 +137,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 
 				if (IsScrolling && (anElementIndexTo == -1) && (i >= anElementIndexFrom)) {
 					cantFit -= childLength;
-					if (DoubleHelper.a(cantFit, 0))
+					if (DoubleHelper.LessThanOrClose(cantFit, 0))
 						anElementIndexTo = i;
 				}
 			}
@@ -154,7 +154,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 					else
 						remaining -= elements[anElementIndexFrom - 1].DesiredSize.Height;
 
-					if (DoubleHelper.b(remaining, 0))
+					if (DoubleHelper.LessThan(remaining, 0))
 						break;
 
 					anElementIndexFrom--;
@@ -162,22 +162,22 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 				}
 
 				int visibleCount = anElementIndexTo - anElementIndexFrom;
-				if ((visibleCount == 0) || DoubleHelper.c(cantFit, 0))
+				if ((visibleCount == 0) || DoubleHelper.GreaterThanOrClose(cantFit, 0))
 					visibleCount++;
 
 				var viewport = availableSize;
 				var extent = s;
-				var scroll = scrollData.g;
+				var scroll = scrollData.OffsetTarget;
 
 				if (isHorz) {
-					scrollData.h = viewport.Width;
+					scrollData.ScrollThumbOffset = viewport.Width;
 					viewport.Width = visibleCount;
 					extent.Width = anElementsCount;
 					scroll.X = anElementIndexFrom;
 					scroll.Y = Math.Max(0, Math.Min(scroll.Y, extent.Height - viewport.Height));
 				}
 				else {
-					scrollData.h = viewport.Height;
+					scrollData.ScrollThumbOffset = viewport.Height;
 					viewport.Height = visibleCount;
 					extent.Height = anElementsCount;
 					scroll.Y = anElementIndexFrom;
@@ -186,7 +186,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 
 				s.Width = Math.Min(s.Width, availableSize.Width);
 				s.Height = Math.Min(s.Height, availableSize.Height);
-				scrollData.a(viewport, extent, scroll);
+				scrollData.SetExtentAndViewport(viewport, extent, scroll);
 			}
 
 			return s;
@@ -209,11 +209,11 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		[DefaultValue(false)]
 		public bool CanHorizontallyScroll {
 			get {
-				return this.scrollData.HasValue && this.scrollData.Value.c;
+				return this.scrollData.HasValue && this.scrollData.Value.CanHorizontallyScroll;
 			}
 			set {
-				if (this.scrollData.Value.c != value) {
-					this.scrollData.Value.c = value;
+				if (this.scrollData.Value.CanHorizontallyScroll != value) {
+					this.scrollData.Value.CanHorizontallyScroll = value;
 					this.InvalidateMeasure();
 				}
 			}
@@ -226,11 +226,11 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		[DefaultValue(false)]
 		public bool CanVerticallyScroll {
 			get {
-				return this.scrollData.HasValue && this.scrollData.Value.d;
+				return this.scrollData.HasValue && this.scrollData.Value.CanVerticallyScroll;
 			}
 			set {
-				if (this.scrollData.Value.d != value) {
-					this.scrollData.Value.d = value;
+				if (this.scrollData.Value.CanVerticallyScroll != value) {
+					this.scrollData.Value.CanVerticallyScroll = value;
 					this.InvalidateMeasure();
 				}
 			}
@@ -241,7 +241,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		/// </summary>
 		/// <remarks>A positive <see cref="double"/> value that represents the vertical size of the scrolled extent in device-independent pixels.</remarks>
 		public double ExtentHeight {
-			get { return this.scrollData.HasValue ? this.scrollData.Value.f.Height : 0; }
+			get { return this.scrollData.HasValue ? this.scrollData.Value.Extent.Height : 0; }
 		}
 
 		/// <summary>
@@ -249,7 +249,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		/// </summary>
 		/// <remarks>A positive <see cref="double"/> value that represents the horizontal size of the scrolled extent is returned in device-independent pixels.</remarks>
 		public double ExtentWidth {
-			get { return this.scrollData.HasValue ? this.scrollData.Value.f.Width : 0; }
+			get { return this.scrollData.HasValue ? this.scrollData.Value.Extent.Width : 0; }
 		}
 
 		/// <summary>
@@ -258,7 +258,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		/// <remarks>A <see cref="double"/> value that represents the horizontal offset of the scrolled content. Valid values are between zero and the horizontal size of the extent.</remarks>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public double HorizontalOffset {
-			get { return this.scrollData.HasValue ? this.scrollData.Value.e.X : 0; }
+			get { return this.scrollData.HasValue ? this.scrollData.Value.Offset.X : 0; }
 		}
 
 		/// <summary>
@@ -313,7 +313,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 			this.GetBoundsInCurrentFlowDirection(ref newRect, ref offset);
 			this.MakeVisible(index, ref newRect, ref offset);
 
-			if (this.scrollData.Value.a(offset))
+			if (this.scrollData.Value.SetDesiredOffset(offset))
 				this.InvalidateMeasure();
 			return newRect;
 		}
@@ -322,7 +322,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		/// Scrolls down within content after a user clicks the wheel button on a mouse.
 		/// </summary>
 		public void MouseWheelDown() {
-			this.SetVerticalOffset(this.VerticalOffset + (ScrollData.b * ((Orientation == Orientation.Vertical) ? 1 : 16)));
+			this.SetVerticalOffset(this.VerticalOffset + (ScrollData.DefaultMouseWheelScrollLines * ((Orientation == Orientation.Vertical) ? 1 : 16)));
 		}
 
 		/// <summary>
@@ -343,7 +343,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		/// Scrolls up within content after a user clicks the wheel button on a mouse.
 		/// </summary>
 		public void MouseWheelUp() {
-			this.SetVerticalOffset(this.VerticalOffset - (ScrollData.b * ((Orientation == Orientation.Vertical) ? 1 : 16)));
+			this.SetVerticalOffset(this.VerticalOffset - (ScrollData.DefaultMouseWheelScrollLines * ((Orientation == Orientation.Vertical) ? 1 : 16)));
 		}
 
 		/// <summary>
@@ -380,11 +380,11 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		/// <remarks>The <see cref="ScrollViewer"/> element that controls scrolling behavior.</remarks>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public ScrollViewer ScrollOwner {
-			get { return this.scrollData.Value.i; }
+			get { return this.scrollData.Value.ScrollViewer; }
 			set {
-				if (this.scrollData.Value.i != value) {
+				if (this.scrollData.Value.ScrollViewer != value) {
 					this.OnScrollInvalidated();
-					this.scrollData.Value.i = value;
+					this.scrollData.Value.ScrollViewer = value;
 				}
 			}
 		}
@@ -400,8 +400,8 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 
 			offset = Math.Max(0, offset);
 
-			if (!DoubleHelper.e(offset, scrollData.Value.g.X)) {
-				scrollData.Value.g.X = offset;
+			if (!DoubleHelper.AreClose(offset, scrollData.Value.OffsetTarget.X)) {
+				scrollData.Value.OffsetTarget.X = offset;
 				this.InvalidateMeasure();
 			}
 		}
@@ -418,8 +418,8 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 
 			offset = Math.Max(0, offset);
 
-			if (!DoubleHelper.e(offset, scrollData.Value.g.Y)) {
-				scrollData.Value.g.Y = offset;
+			if (!DoubleHelper.AreClose(offset, scrollData.Value.OffsetTarget.Y)) {
+				scrollData.Value.OffsetTarget.Y = offset;
 				this.InvalidateMeasure();
 			}
 		}
@@ -430,7 +430,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		/// <remarks>A <see cref="double"/> value that represents the vertical offset of the scrolled content. Valid values are between zero and the vertical size of the <see cref="IScrollInfo.ExtentHeight"/>.</remarks>
 		[DesignerSerializationVisibility(DesignerSerializationVisibility.Hidden)]
 		public double VerticalOffset {
-			get { return this.scrollData.HasValue ? this.scrollData.Value.e.Y : 0; }
+			get { return this.scrollData.HasValue ? this.scrollData.Value.Offset.Y : 0; }
 		}
 
 		/// <summary>
@@ -438,7 +438,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		/// </summary>
 		/// <remarks>A <see cref="double"/> value that represents the vertical size of the viewport for this content.</remarks>
 		public double ViewportHeight {
-			get { return this.scrollData.HasValue ? this.scrollData.Value.j.Height : 0; }
+			get { return this.scrollData.HasValue ? this.scrollData.Value.Viewport.Height : 0; }
 		}
 
 		/// <summary>
@@ -446,7 +446,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		/// </summary>
 		/// <remarks>A <see cref="double"/> value that represents the horizontal size of the viewport for this content.</remarks>
 		public double ViewportWidth {
-			get { return this.scrollData.HasValue ? this.scrollData.Value.j.Width : 0; }
+			get { return this.scrollData.HasValue ? this.scrollData.Value.Viewport.Width : 0; }
 		}
 
 		#endregion
@@ -463,8 +463,8 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 
 			bool isHorz = (Orientation == Orientation.Horizontal);
 			UIElementCollection items = this.Children;
-			int firstVisibleItemIndex = (int)(isHorz ? scrollData.e.X : scrollData.e.Y);
-			int viewportItemCount = (int)(isHorz ? scrollData.j.Width : scrollData.j.Height);
+			int firstVisibleItemIndex = (int)(isHorz ? scrollData.Offset.X : scrollData.Offset.Y);
+			int viewportItemCount = (int)(isHorz ? scrollData.Viewport.Width : scrollData.Viewport.Height);
 			double totalSizeOfItemsBefore = 0;
 
 			if (childIndex < firstVisibleItemIndex) {
@@ -472,17 +472,17 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 			}
 			else if (childIndex > firstVisibleItemIndex + viewportItemCount - 1) {
 				double itemSize = (isHorz ? items[childIndex].DesiredSize.Width : items[childIndex].DesiredSize.Height);
-				double viewportSize = scrollData.h - itemSize;
+				double viewportSize = scrollData.ScrollThumbOffset - itemSize;
 				int itemIndex = childIndex;
 
-				while ((itemIndex > 0) && DoubleHelper.c(viewportSize, 0)) {
+				while ((itemIndex > 0) && DoubleHelper.GreaterThanOrClose(viewportSize, 0)) {
 					itemIndex--;
 					itemSize = (isHorz ? items[itemIndex].DesiredSize.Width : items[itemIndex].DesiredSize.Height);
 					totalSizeOfItemsBefore += itemSize;
 					viewportSize -= itemSize;
 				}
 
-				if ((itemIndex != childIndex) && DoubleHelper.b(viewportSize, 0)) {
+				if ((itemIndex != childIndex) && DoubleHelper.LessThan(viewportSize, 0)) {
 					totalSizeOfItemsBefore -= itemSize;
 					itemIndex++;
 				}
@@ -507,10 +507,10 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 			double childSize = childEnd - childStart;
 			bool fitsInViewport = (childSize <= viewportSize);
 
-			if (DoubleHelper.b(childStart, viewportStart) && DoubleHelper.b(childEnd, viewportEnd))
+			if (DoubleHelper.LessThan(childStart, viewportStart) && DoubleHelper.LessThan(childEnd, viewportEnd))
 				return fitsInViewport ? childStart : childEnd - viewportSize;
 
-			if (DoubleHelper.d(childStart, viewportStart) && DoubleHelper.d(childEnd, viewportEnd))
+			if (DoubleHelper.GreaterThan(childStart, viewportStart) && DoubleHelper.GreaterThan(childEnd, viewportEnd))
 				return fitsInViewport ? childEnd - viewportSize : childStart;
 
 			return viewportStart;
@@ -541,7 +541,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 				double top = bounds.Y;
 				double height = bounds.Height;
 				double newOffsetY;
-				AnimatedStackPanel.MakeVisible(scrollData.e.Y, ViewportHeight, ref top, ref height, out newOffsetY);
+				AnimatedStackPanel.MakeVisible(scrollData.Offset.Y, ViewportHeight, ref top, ref height, out newOffsetY);
 				offset.Y = newOffsetY;
 				bounds.Y = top;
 				bounds.Height = height;
@@ -550,7 +550,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 				double left = bounds.X;
 				double width = bounds.Width;
 				double newOffsetX;
-				AnimatedStackPanel.MakeVisible(scrollData.e.X, ViewportWidth, ref left, ref width, out newOffsetX);
+				AnimatedStackPanel.MakeVisible(scrollData.Offset.X, ViewportWidth, ref left, ref width, out newOffsetX);
 				offset.X = newOffsetX;
 				bounds.X = left;
 				bounds.Width = width;
@@ -571,12 +571,12 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 			if (IsScrolling) {
 				ScrollData scrollData = this.scrollData.Value;
 				if (fHorizontal) {
-					dx = -1 * elements.Select(item => item.DesiredSize.Width).Take((int)scrollData.e.X).Sum();
-					dy = -1 * scrollData.e.Y;
+					dx = -1 * elements.Select(item => item.DesiredSize.Width).Take((int)scrollData.Offset.X).Sum();
+					dy = -1 * scrollData.Offset.Y;
 				}
 				else {
-					dx = -1 * scrollData.e.X;
-					dy = -1 * elements.Select(item => item.DesiredSize.Height).Take((int)scrollData.e.Y).Sum();
+					dx = -1 * scrollData.Offset.X;
+					dy = -1 * elements.Select(item => item.DesiredSize.Height).Take((int)scrollData.Offset.Y).Sum();
 				}
 			}
 
@@ -610,11 +610,11 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		private void OnScrollInvalidated() {
 			InvalidateMeasure();
 			if (IsScrolling)
-				scrollData.Value.a();
+				scrollData.Value.EnsureScrollInvalidated();
 		}
 
 		private bool IsScrolling {
-			get { return (this.scrollData.HasValue && null != scrollData.Value.i); }
+			get { return (this.scrollData.HasValue && null != scrollData.Value.ScrollViewer); }
 		}
 
 		public AnimatedStackPanel() {

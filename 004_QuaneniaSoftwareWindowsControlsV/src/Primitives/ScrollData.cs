@@ -28,6 +28,16 @@ namespace QuaneniaSoftware.Windows.Controls.Views.Primitives {
 		public bool CanScroll;
 
 		/// <summary>
+		/// Indicates if horizontal scrolling is enabled.
+		/// </summary>
+		public bool CanHorizontallyScroll;
+
+		/// <summary>
+		/// Indicates if vertical scrolling is enabled.
+		/// </summary>
+		public bool CanVerticallyScroll;
+
+		/// <summary>
 		/// Indicates if the scroll data is initialized.
 		/// </summary>
 		public bool Initialized;

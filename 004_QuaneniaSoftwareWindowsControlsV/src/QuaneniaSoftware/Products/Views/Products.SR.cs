@@ -76,6 +76,11 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
     /// </summary>
     public enum ArrangeStatus {
         /// <summary>
+        /// The element has not moved (the status before it is compared with its previous arrangement).
+        /// </summary>
+        Unchanged,
+
+        /// <summary>
         /// The element is entering.
         /// </summary>
         Entering,
@@ -94,6 +99,16 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
         /// The layout is updating.
         /// </summary>
         LayoutUpdating,
+
+        /// <summary>
+        /// The element moved because the panel's layout settings changed.
+        /// </summary>
+        MovedLayout,
+
+        /// <summary>
+        /// The element moved by its own placement (its size, position or order).
+        /// </summary>
+        MovedManual,
     }
     #endregion
 
