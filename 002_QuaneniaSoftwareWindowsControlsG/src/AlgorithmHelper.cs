@@ -85,6 +85,37 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 			return point;
 		}
 		
+		public static System.Windows.Media.Geometry GetArcPathGeometry(ShapeDefinition parameters) => parameters.Build();
+		
+		/// <summary>
+		/// A band along an arc whose outer and inner radii change evenly from the start to the end angle.
+		/// </summary>
+		internal class VariableArcPathGeometryParameters : ShapeDefinition {
+			readonly Point center;
+			readonly Double startOuterRadius, startInnerRadius, endOuterRadius, endInnerRadius, startAngle, sweepAngle;
+			
+			public VariableArcPathGeometryParameters(Point center, Double startOuterRadius, Double startInnerRadius, Double endOuterRadius, Double endInnerRadius, Double startAngle, Double sweepAngle) {
+				this.center = center;
+				this.startOuterRadius = startOuterRadius;
+				this.startInnerRadius = startInnerRadius;
+				this.endOuterRadius = endOuterRadius;
+				this.endInnerRadius = endInnerRadius;
+				this.startAngle = startAngle;
+				this.sweepAngle = sweepAngle;
+			}
+			
+			internal override System.Windows.Media.Geometry Build() => Internal.ShapeBuilder.Band(center, startOuterRadius, startInnerRadius, endOuterRadius, endInnerRadius, startAngle, sweepAngle);
+		}
+		
+		/// <summary>
+		/// A band along an arc, <c>extent</c> wide inside <c>radius</c>.
+		/// </summary>
+		internal class ArcPathGeometryParameters : VariableArcPathGeometryParameters {
+			public ArcPathGeometryParameters(Point center, Double radius, Double extent, Double startAngle, Double sweepAngle)
+				: base(center, radius, radius - extent, radius, radius - extent, startAngle, sweepAngle) {
+			}
+		}
+		
 		public static Double NormalizeAngle(Double value) {
 			// Loops run once per 360 turn, so huge magnitudes are slow; result is always in [0,
 			// 360).

@@ -84,19 +84,19 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 			}
 
 			// Determine the angles
-			var startAngle = AlgorithmHelper.ValidateAngle(StartAngle);
+			var startAngle = AlgorithmHelper.NormalizeAngle(StartAngle);
 			if ((IsReversed && (origin == PointerBarOrigin.Minimum)) || (!IsReversed && (origin == PointerBarOrigin.Maximum))) {
 				valueAngle = SweepAngle - valueAngle;
-				startAngle = AlgorithmHelper.ValidateAngle(startAngle + SweepAngle - valueAngle);
+				startAngle = AlgorithmHelper.NormalizeAngle(startAngle + SweepAngle - valueAngle);
 			}
 			else if (origin == PointerBarOrigin.Zero) {
 				var zeroAngle = CalculateAngle(0d);
 				if (valueAngle < zeroAngle) {
-					startAngle = AlgorithmHelper.ValidateAngle(startAngle + valueAngle);
+					startAngle = AlgorithmHelper.NormalizeAngle(startAngle + valueAngle);
 					valueAngle = zeroAngle - valueAngle;
 				}
 				else {
-					startAngle = AlgorithmHelper.ValidateAngle(startAngle + zeroAngle);
+					startAngle = AlgorithmHelper.NormalizeAngle(startAngle + zeroAngle);
 					valueAngle -= zeroAngle;
 				}
 			}
@@ -116,7 +116,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 			
 			// Draw shadow
 			if (HasDropShadow)
-				ShadowHelper.Draw(drawingContext, geometry, 2, 2);
+				ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2);
 
 			// Draw background
 			drawingContext.DrawGeometry(Background, pen, geometry);

@@ -218,7 +218,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 					if (HasDropShadow) {
 						if (geometry != null) {
 							//// Draw the drop shadow
-							ShadowHelper.Draw(drawingContext, geometry, 2, 2, valueAngle);
+							ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, valueAngle);
 						}
 					}
 

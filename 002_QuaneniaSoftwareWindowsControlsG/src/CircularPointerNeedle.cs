@@ -196,7 +196,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 							break;
 						default:
 							if (geometry != null)
-								ShadowHelper.DrawShadowForGeometry(drawingContext, geometry, 2.0, 2.0, angle);
+								ShadowHelper.DrawShadow(drawingContext, geometry, 2.0, 2.0, angle);
 							break;
 					}
 				}
@@ -231,7 +231,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 							drawingContext.PushTransform(transform);
 							try {
 								if (this.HasDropShadow)
-									ShadowHelper.DrawShadowForGeometry(drawingContext, geometry, 2.0, 2.0, angle);
+									ShadowHelper.DrawShadow(drawingContext, geometry, 2.0, 2.0, angle);
 
 								drawingContext.DrawGeometry(this.Background, pen, geometry);
 							} finally {
@@ -244,7 +244,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 
 						// Draw the knob indicator
 						Geometry indicatorGeometry = new EllipseGeometry(new Rect(location.X + width - height - 10, location.Y - height / 2, height, height));
-						Brush indicatorBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.AdjustBrightness(Colors.Black, 2f, 68), ColorHelper.AdjustBrightness(Colors.Black, 3f, 51), LinearGradientType.TopLeftToBottomRight);
+						Brush indicatorBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.ModColor(Colors.Black, 2f, 68), ColorHelper.ModColor(Colors.Black, 3f, 51), LinearGradientType.TopLeftToBottomRight);
 						drawingContext.DrawGeometry(indicatorBrush, null, indicatorGeometry);
 						break;
 					default:

@@ -157,7 +157,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 
           System.Windows.Media.Geometry geometry = AlgorithmHelper.GetArcPathGeometry(new AlgorithmHelper.VariableArcPathGeometryParameters(center, startOuterRadius, startInnerRadius, endOuterRadius, endInnerRadius, startAngle, sweepAngle));
           if (this.HasDropShadow) {
-              ShadowHelper.DrawDropShadow(drawingContext, geometry, 2.0, 2.0);
+              ShadowHelper.DrawShadow(drawingContext, geometry, 2.0, 2.0);
           }
 
           drawingContext.DrawGeometry(this.Background, pen, geometry);

@@ -23,7 +23,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 
         protected override System.Windows.Media.DoubleCollection GetValues ()
         {
-            return this.GetMajorTickValues(this.StartValue, this.EndValue, this.SkipValues, this.MaximumTickVisibility, this.MinimumTickVisibility);
+            return this.CalculateTicks(this.StartValue, this.EndValue, this.SkipValues, this.MaximumTickVisibility, this.MinimumTickVisibility);
         }
 
         /// <summary>

@@ -83,7 +83,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 		/// <returns>A set of values.</returns>
 		protected override DoubleCollection GetValues() {
 			// Return the collection of values
-			return GetValues(this.StartValue, this.EndValue, this.SkipValues, this.MaximumTickVisibility, this.MinimumTickVisibility);
+			return CalculateTicks(this.StartValue, this.EndValue, this.SkipValues, this.MaximumTickVisibility, this.MinimumTickVisibility);
 		}
 
 		/// <summary>

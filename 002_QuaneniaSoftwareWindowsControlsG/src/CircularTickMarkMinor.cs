@@ -66,7 +66,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 		/// </summary>
 		/// <returns>A set of values.</returns>
 		protected override DoubleCollection GetValues() {
-			return GetValues(StartValue, EndValue, SkipValues);
+			return CalculateTicks(StartValue, EndValue, SkipValues);
 		}
 
 		/// <summary>

@@ -20,8 +20,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 
 		public DotColorShape(Point center, double radius, ColorShapeDirection direction)
 		{
-			Point p1 = AlgorithmHelper.GetPolarCoordinate(center, radius, 225);
-			Point p2 = AlgorithmHelper.GetPolarCoordinate(center, radius, 45);
+			Point p1 = AlgorithmHelper.GetPoint(center, radius, 225);
+			Point p2 = AlgorithmHelper.GetPoint(center, radius, 45);
 			this.BaseRectangle = new Rect(p1, p2);
 			this.Direction = direction;
 		}

@@ -113,7 +113,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 
 				// Invalidate the LED's automation peer, if it exists
 				if (UIElementAutomationPeer.FromElement(led) is LedAutomationPeer ledAutomationPeer)
-					ledAutomationPeer.InvalidateLedState((LedState)e.OldValue, (LedState)e.NewValue);
+					ledAutomationPeer.LedState_RaiseValueChangedEvent((LedState)e.OldValue, (LedState)e.NewValue);
 			}
 		}
 
@@ -454,8 +454,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 				var gradient = new RadialGradientBrush();
 				gradient.GradientOrigin = gradient.Center = new Point(0.5, 0.5);
 				gradient.RadiusX = gradient.RadiusY = 0.6;
-				gradient.GradientStops.Add(new GradientStop(ColorHelper.Lighter(backgroundEffectColor, 2.00f), 0.0));
-				gradient.GradientStops.Add(new GradientStop(ColorHelper.Lighter(backgroundEffectColor, 1.00f), 0.65));
+				gradient.GradientStops.Add(new GradientStop(ColorHelper.ModColor(backgroundEffectColor, 2.00f), 0.0));
+				gradient.GradientStops.Add(new GradientStop(ColorHelper.ModColor(backgroundEffectColor, 1.00f), 0.65));
 				gradient.GradientStops.Add(new GradientStop(Colors.Black, 1.0));
 				ledBrush = gradient;
 			}
@@ -470,8 +470,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 				var gradient = new RadialGradientBrush();
 				gradient.GradientOrigin = gradient.Center = new Point(0.5, 0.5);
 				gradient.RadiusX = gradient.RadiusY = 0.6;
-				gradient.GradientStops.Add(new GradientStop(ColorHelper.Lighter(effectColor, 2.00f), 0.0));
-				gradient.GradientStops.Add(new GradientStop(ColorHelper.Lighter(effectColor, 1.00f), 0.65));
+				gradient.GradientStops.Add(new GradientStop(ColorHelper.ModColor(effectColor, 2.00f), 0.0));
+				gradient.GradientStops.Add(new GradientStop(ColorHelper.ModColor(effectColor, 1.00f), 0.65));
 				gradient.GradientStops.Add(new GradientStop(Colors.Black, 1.0));
 				ledBrush = gradient;
 			}

@@ -1,6 +1,7 @@
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
+using System.Windows.Controls;
 using QuaneniaSoftware.Windows.Controls.Gauge.Primitives;
 using System;
 using System.Windows.Media;
@@ -98,7 +99,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 			Rect barRect = new Rect();
 			switch (this.Orientation)
 			{
-				case ScaleOrientation.Horizontal:
+				case Orientation.Horizontal:
         
 					// Get measurements given current rendering state
         			barExtent = this.ScaleBarExtent;
@@ -177,7 +178,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 					}
 					break;
 
-				case ScaleOrientation.Vertical:
+				case Orientation.Vertical:
         
 					// Get measurements given current rendering state
     				barExtent = this.ScaleBarExtent;
@@ -272,13 +273,13 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 			{
 				case PointerBarType.Rectangle:
         			Geometry rectG = new RectangleGeometry(barRect);
-					if (this.HasDropShadow) ShadowHelper.Draw(drawingContext, rectG, 2, 2);
+					if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, rectG, 2, 2);
 					drawingContext.DrawGeometry(this.Background, pen, rectG);
 					break;
 
 				case PointerBarType.RoundedRectangle:
         			Geometry roundRectG = new RectangleGeometry(barRect, 3, 3);
-					if (this.HasDropShadow) ShadowHelper.Draw(drawingContext, roundRectG, 2, 2);
+					if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, roundRectG, 2, 2);
 					drawingContext.DrawGeometry(this.Background, pen, roundRectG);
 					break;	
 
@@ -290,7 +291,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 					PathFigure bulbF = new PathFigure();
 					switch (this.Orientation)
 					{
-						case ScaleOrientation.Horizontal:
+						case Orientation.Horizontal:
 							if (isReversed)
 							{
 								bulbF.StartPoint = barRect.BottomRight;
@@ -304,7 +305,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 								bulbF.Segments.Add(new ArcSegment(barRect.TopLeft, new Size(pointerExtent, pointerExtent), 0, true, SweepDirection.Clockwise, true));
 							}
 							break;
-						case ScaleOrientation.Vertical:
+						case Orientation.Vertical:
 							if (isReversed)
 							{
 								bulbF.StartPoint = barRect.TopRight;
@@ -324,7 +325,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 					bulbPathG.Figures.Add(bulbF);
 					bulbG.Geometry2 = bulbPathG;
 
-					if (this.HasDropShadow) ShadowHelper.Draw(drawingContext, bulbG, 2, 2);
+					if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, bulbG, 2, 2);
 					drawingContext.DrawGeometry(this.Background, pen, bulbG);
 					break;
 					
@@ -334,7 +335,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 					PathFigure roundBulbF = new PathFigure();
 					switch (this.Orientation)
 					{
-						case ScaleOrientation.Horizontal:
+						case Orientation.Horizontal:
 							if (barRect.Width < radius)
 							{
 								radius = barRect.Width;
@@ -371,7 +372,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 								roundBulbF.Segments.Add(new ArcSegment(barRect.TopLeft, new Size(pointerExtent, pointerExtent), 0, true, SweepDirection.Clockwise, true));
 							}
 							break;
-						case ScaleOrientation.Vertical:
+						case Orientation.Vertical:
 							if (barRect.Height < radius)
 							{
 								radius = barRect.Height;
@@ -413,7 +414,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 					PathGeometry roundBulbG = new PathGeometry();
 					roundBulbG.Figures.Add(roundBulbF);
 
-					if (this.HasDropShadow) ShadowHelper.Draw(drawingContext, roundBulbG, 2, 2);
+					if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, roundBulbG, 2, 2);
 					drawingContext.DrawGeometry(this.Background, pen, roundBulbG);
 					break;	
 
@@ -426,7 +427,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 					Geometry segmentG;
 					switch (this.Orientation)
 					{
-						case ScaleOrientation.Horizontal:
+						case Orientation.Horizontal:
 							if (isReversed)
 							{
 								segmentStart = barRect.Right - pointerExtent;
@@ -445,7 +446,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 									}
 
 									segmentG = new RectangleGeometry(barRect, cornerRadius, cornerRadius);
-									if (this.HasDropShadow) ShadowHelper.Draw(drawingContext, segmentG, 2, 2);
+									if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, segmentG, 2, 2);
 									drawingContext.DrawGeometry(this.Background, pen, segmentG);
 
 									if (segmentStart <= segmentEnd) break;
@@ -466,7 +467,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 										barRect.Width = Math.Max(barRect.Width - (barRect.Right - segmentEnd), 0);
 
 									segmentG = new RectangleGeometry(barRect, cornerRadius, cornerRadius);
-									if (this.HasDropShadow) ShadowHelper.Draw(drawingContext, segmentG, 2, 2);
+									if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, segmentG, 2, 2);
 									drawingContext.DrawGeometry(this.Background, pen, segmentG);
 
 									if (segmentStart >= segmentEnd) break;
@@ -474,7 +475,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 								}
 							}
 							break;
-						case ScaleOrientation.Vertical:
+						case Orientation.Vertical:
 							if (isReversed)
 							{
 								segmentStart = barRect.Top;
@@ -489,7 +490,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 										barRect.Height = Math.Max(barRect.Height - (barRect.Bottom - segmentEnd), 0);
 
 									segmentG = new RectangleGeometry(barRect, cornerRadius, cornerRadius);
-									if (this.HasDropShadow) ShadowHelper.Draw(drawingContext, segmentG, 2, 2);
+									if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, segmentG, 2, 2);
 									drawingContext.DrawGeometry(this.Background, pen, segmentG);
 
 									if (segmentStart >= segmentEnd) break;
@@ -514,7 +515,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 									}
 
 									segmentG = new RectangleGeometry(barRect, cornerRadius, cornerRadius);
-									if (this.HasDropShadow) ShadowHelper.Draw(drawingContext, segmentG, 2, 2);
+									if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, segmentG, 2, 2);
 									drawingContext.DrawGeometry(this.Background, pen, segmentG);
 
 									if (segmentStart <= segmentEnd) break;

@@ -226,7 +226,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 			PathGeometry geometry = new PathGeometry();
 			geometry.Figures.Add(figure);
 
-			if (this.HasDropShadow) ShadowHelper.DrawDropShadow(drawingContext, geometry, 2, 2);
+			if (this.HasDropShadow) ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2);
 			drawingContext.DrawGeometry(this.Background, pen, geometry);
 			base.OnRender(drawingContext);
 		}

@@ -45,7 +45,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 		/// </summary>
 		/// <returns>The values for the tick marks.</returns>
 		protected override DoubleCollection GetValues() {
-			return this.GetTickValues(this.StartValue, this.EndValue, this.SkipValues, this.MaximumTickVisibility, this.MinimumTickVisibility);
+			return this.CalculateTickLocations(this.StartValue, this.EndValue, this.SkipValues, this.MaximumTickVisibility, this.MinimumTickVisibility);
 		}
 
 		/// <summary>

@@ -22,8 +22,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 
 		public PointerColorShape(Point center, double radius, ColorReflection colorReflection, ColorShapeDirection direction)
 		{
-			Point p1 = AlgorithmHelper.GetPolarCoordinate(center, radius, 225);
-			Point p2 = AlgorithmHelper.GetPolarCoordinate(center, radius, 45);
+			Point p1 = AlgorithmHelper.GetPoint(center, radius, 225);
+			Point p2 = AlgorithmHelper.GetPoint(center, radius, 45);
 			this.BaseRectangle = new Rect(p1, p2);
 			this.ColorReflectionProperty = colorReflection;
 			this.Direction = direction;

@@ -167,7 +167,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 			if (Minimum == Maximum)
 			{
 				if (this.IsReversed)
-					return AlgorithmHelper.GetEquivalentAngle(SweepAngle);
+					return AlgorithmHelper.NormalizeAngle(SweepAngle);
 				return 0;
 			}
 
@@ -235,10 +235,10 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 				return (this.IsReversed ? Maximum : Minimum);
 
 			double SweepAngle = this.SweepAngle;
-			if (angle == AlgorithmHelper.GetEquivalentAngle(StartAngle + SweepAngle))
+			if (angle == AlgorithmHelper.NormalizeAngle(StartAngle + SweepAngle))
 				return (this.IsReversed ? Minimum : Maximum);
 
-			double relativeAngle = AlgorithmHelper.GetAngle(StartAngle, angle);
+			double relativeAngle = AlgorithmHelper.GetAngleDifference(StartAngle, angle);
 			double value;
 
 			if (relativeAngle > SweepAngle)

@@ -22,7 +22,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 			DoubleCollection minorTicks = CalculateTicks(this.MinorInterval, this.MinorIntervalType, ticksMin, ticksMax, visibilityValues, TickVisibility.Never, TickVisibility.Never);
 			// Minor ticks that coincide with major ticks are dropped so the two kinds never draw
 			// at the same value.
-			DoubleHelper.EliminateOverlappingValues(minorTicks, majorTicks);
+			DoubleHelper.RemoveAll(minorTicks, majorTicks);
 			return minorTicks;
 		}
 
@@ -60,7 +60,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 			double scaleMin = this.Minimum;
 			// A sweep that is a whole multiple of 360 degrees puts the minimum and maximum on the
 			// same spot, so the minimum end tick is then left out to avoid a double tick.
-			bool isFullCircle = (0d == AlgorithmHelper.CalculateMathematicalRemainder(this.SweepAngle));
+			bool isFullCircle = (0d == AlgorithmHelper.NormalizeAngle(this.SweepAngle));
 			
 			// Check if a min/max was not provided
 			if (Double.IsNaN(ticksMin))
@@ -112,7 +112,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 					// OnInterval.
 					if (((value > scaleMin) && (value < scaleMax)) || ((TickVisibility.OnInterval == maximumVisibility) && DoubleHelper.AreClose(value, scaleMax)))
 					{
-						if ((value >= ticksMin) && (value <= ticksMax) && !DoubleHelper.ContainsClose(visibilityValues, value))
+						if ((value >= ticksMin) && (value <= ticksMax) && !DoubleHelper.Contains(visibilityValues, value))
 							result.Add(value);
 					}
 
@@ -145,7 +145,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 				{
 					if (((value > scaleMin) && (value < scaleMax)) || ((TickVisibility.OnInterval == minimumVisibility) && DoubleHelper.AreClose(value, scaleMin) && !isFullCircle))
 					{
-						if ((value >= ticksMin) && (value <= ticksMax) && !DoubleHelper.ContainsClose(visibilityValues, value))
+						if ((value >= ticksMin) && (value <= ticksMax) && !DoubleHelper.Contains(visibilityValues, value))
 							result.Add(value);
 					}
 
@@ -176,7 +176,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 							((TickVisibility.OnInterval == maximumVisibility) && DoubleHelper.AreClose(value, scaleMax)) ||
 							((TickVisibility.OnInterval == minimumVisibility) && DoubleHelper.AreClose(value, scaleMin) && !isFullCircle))
 						{
-							if ((value >= ticksMin) && (value <= ticksMax) && !DoubleHelper.ContainsClose(visibilityValues, value))
+							if ((value >= ticksMin) && (value <= ticksMax) && !DoubleHelper.Contains(visibilityValues, value))
 								result.Add(value);
 						}
 
@@ -205,7 +205,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 								((TickVisibility.OnInterval == maximumVisibility) && DoubleHelper.AreClose(value, scaleMax)) ||
 								((TickVisibility.OnInterval == minimumVisibility) && DoubleHelper.AreClose(value, scaleMin)))
 							{
-								if ((value >= ticksMin) && (value <= ticksMax) && !DoubleHelper.ContainsClose(visibilityValues, value))
+								if ((value >= ticksMin) && (value <= ticksMax) && !DoubleHelper.Contains(visibilityValues, value))
 									result.Add(value);
 							}
 						}
@@ -238,9 +238,9 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 			if (scaleMin == scaleMax)
 			{
 				if (IsReversed)
-					return AlgorithmHelper.CalculateMathematicalRemainder(scaleStartAngle + scaleSweepAngle);
+					return AlgorithmHelper.NormalizeAngle(scaleStartAngle + scaleSweepAngle);
 				else
-					return AlgorithmHelper.CalculateMathematicalRemainder(scaleStartAngle);
+					return AlgorithmHelper.NormalizeAngle(scaleStartAngle);
 			}
 
 			// Keep the value within the scale's range
@@ -269,9 +269,9 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 
 				// Return the angle
 				if (IsReversed)
-					return AlgorithmHelper.CalculateMathematicalRemainder(scaleStartAngle + scaleSweepAngle - lineAngle);
+					return AlgorithmHelper.NormalizeAngle(scaleStartAngle + scaleSweepAngle - lineAngle);
 				else
-					return AlgorithmHelper.CalculateMathematicalRemainder(scaleStartAngle + lineAngle);
+					return AlgorithmHelper.NormalizeAngle(scaleStartAngle + lineAngle);
 			}
 			else
 			{
@@ -280,9 +280,9 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 
 				// Return the angle
 				if (IsReversed)
-					return AlgorithmHelper.CalculateMathematicalRemainder(scaleStartAngle + (scaleMax - value) * rangeFactor);
+					return AlgorithmHelper.NormalizeAngle(scaleStartAngle + (scaleMax - value) * rangeFactor);
 				else
-					return AlgorithmHelper.CalculateMathematicalRemainder(scaleStartAngle + (value - scaleMin) * rangeFactor);
+					return AlgorithmHelper.NormalizeAngle(scaleStartAngle + (value - scaleMin) * rangeFactor);
 			}
 		}
 

@@ -206,7 +206,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 								// Move the text away from the scale by its extent along the radius
 								if (this.ScalePlacement != ScalePlacement.Overlay)
 								{
-									Point direction = AlgorithmHelper.GetPointOnCircle(new Point(), 1d, angle);
+									Point direction = AlgorithmHelper.GetPoint(new Point(), 1d, angle);
 									widthTranslate = Math.Abs(direction.X) * rect.Width / 2 + Math.Abs(direction.Y) * rect.Height / 2;
 									if (this.ScalePlacement == ScalePlacement.Inside)
 									{
@@ -286,7 +286,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 							// Check for drop shadow
 							if (this.HasDropShadow)
 							{
-								ShadowHelper.EmulateDropShadow(
+								ShadowHelper.DrawShadow(
 									drawingContext,
 									textGeometry,
 									2, 2,

@@ -211,7 +211,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 					break;
 				}
 			}
-			double tickAngle = AlgorithmHelper.ConvertAngleToTick(Angle);
+			double tickAngle = AlgorithmHelper.NormalizeAngle(Angle);
 			DoubleCollection values = GetValues();
 			if (values != null)
 			{

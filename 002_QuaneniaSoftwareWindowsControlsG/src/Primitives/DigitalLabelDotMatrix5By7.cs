@@ -23,8 +23,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 		internal DigitalLabelDotMatrix5by7(DotMatrixShapeType shapeType)
 			: base()
 		{
-			// Stored as given. Any value other than EllipseShape draws square dots, because only
-			// EllipseShape sets a corner radius.
+			// Stored as given. Any value other than Ellipse draws square dots, because only
+			// Ellipse sets a corner radius.
 			this.shapeType = shapeType;
 		}
 
@@ -60,7 +60,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 			double shapeHeight = 0;
 			// For a square dot the radii stay 0, so the rounded rectangle is drawn with sharp
 			// corners.
-			if (shapeType == DotMatrixShapeType.EllipseShape)
+			if (shapeType == DotMatrixShapeType.Ellipse)
 			{
 				// Calculate radius
 				shapeWidth = elementWidth / 2;
@@ -78,7 +78,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 		/// </summary>
 		/// <param name="value">An object that represents the value to validate.</param>
 		/// <returns>A <see cref="bool"/> indicating if the value is valid.</returns>
-		protected override bool IsValid(char value)
+		protected override bool IsNarrowSymbol(char value)
 		{
 			// All supported
 			return false;
@@ -93,7 +93,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Maintainability", "CA1505:AvoidUnmaintainableCode")]
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Performance", "CA1814:PreferJaggedArraysOverMultidimensional")]
-		protected override void DrawValue(DrawingContext drawingContext, Rect dotMatrix, char value)
+		protected override void DrawSymbol(DrawingContext drawingContext, Rect dotMatrix, char value)
 		{
 			// Define the array
 			int[,] shape = new int[5, 7];

@@ -98,9 +98,9 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 		/// <returns>
 		/// <c>true</c> if the character is supported; otherwise <c>false</c>.
 		/// </returns>
-		protected override bool IsCharacterSupported(char character) {
+		protected override bool IsNarrowSymbol(char character) {
 			// Only '.' and ':' are reported here. Letters, digits and the dash fallback are still
-			// rendered by OnRenderCharacter whatever this returns.
+			// rendered by DrawSymbol whatever this returns.
 			return ((character == '.') || (character == ':'));
 		}
 
@@ -112,7 +112,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 		/// <param name="character">The character to render.</param>
 		[SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
 		[SuppressMessage("Microsoft.Maintainability", "CA1505:AvoidUnmaintainableCode")]
-		protected override void OnRenderCharacter(DrawingContext drawingContext, Rect rect, char character) {
+		protected override void DrawSymbol(DrawingContext drawingContext, Rect rect, char character) {
 			int[] numbers;
 			switch (character) {
 				case '0':

@@ -369,8 +369,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 		/// <c>true</c> if <paramref name="character"/> is a valid decimal point for the
 		/// display; otherwise, <c>false</c>.
 		/// </returns>
-		protected override bool IsDecimalPoint(char character) {
-			// Both '.' and ':' are handled as decimal points. DrawCharacter draws them as round
+		protected override bool IsNarrowSymbol(char character) {
+			// Both '.' and ':' are handled as decimal points. DrawSymbol draws them as round
 			// dots instead of segments.
 			return ((character == '.') || (character == ':'));
 		}
@@ -383,7 +383,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 		/// <param name="character">The character to draw.</param>
 		[SuppressMessage("Microsoft.Maintainability", "CA1505:AvoidUnmaintainableCode")]
 		[SuppressMessage("Microsoft.Maintainability", "CA1502:AvoidExcessiveComplexity")]
-		protected override void DrawCharacter(DrawingContext drawingContext, Rect logicalRectangle, char character) {
+		protected override void DrawSymbol(DrawingContext drawingContext, Rect logicalRectangle, char character) {
 			// The dot characters return early. They skip the dimmed segment layer, so a decimal
 			// point or colon never shows ghost segments behind it.
 			switch (character) {

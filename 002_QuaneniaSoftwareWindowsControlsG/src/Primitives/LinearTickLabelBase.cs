@@ -1,5 +1,6 @@
 using System; 
 using System.Windows; 
+using System.Windows.Controls;
 using System.Windows.Media; 
 using System.Globalization; 
 using System.ComponentModel; 
@@ -280,7 +281,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 
 							// Render the shadow before the text 
 							if (this.HasDropShadow) 
-								ShadowHelper.Render(drawingContext, geometry, 2, 2, angle, mirrorTransform); 
+								ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle, mirrorTransform); 
 
 							if (mirrorTransform != null) 
 								drawingContext.PushTransform(mirrorTransform); 

@@ -144,7 +144,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 			TickMarkDirection direction = TickMarkDirection.Left;
 			ScalePlacement scalePlacement = this.ScalePlacement;
 			
-			if (this.Orientation == LinearOrientation.Horizontal) {
+			if (this.Orientation == Orientation.Horizontal) {
 				double width = this.TickMarkExtent.GetPixels(this.ActualWidth);
 				double height = this.TickMarkAscent.GetPixels(this.ActualHeight);
 				double left = center.X - this.ScaleBarExtent / 2 - width / 2;
@@ -236,12 +236,12 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 					break;
 			}
 
-			double angle = AlgorithmHelper.GetRadians(this.Angle);
+			double angle = AlgorithmHelper.NormalizeAngle(this.Angle);
 			DoubleCollection values = GetValues();
 			if (values != null) {
 				foreach (double value in values) {
 					double extent = CalculateExtent(value);
-					if (this.Orientation == LinearOrientation.Horizontal)
+					if (this.Orientation == Orientation.Horizontal)
 						drawingContext.PushTransform(new TranslateTransform(extent, 0));
 					else
 						drawingContext.PushTransform(new TranslateTransform(0, -extent));
@@ -254,7 +254,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 							try {
 								if (geometry != null) {
 									if (this.HasDropShadow)
-										ShadowHelper.DrawDropShadow(drawingContext, geometry, 2, 2, angle);
+										ShadowHelper.DrawShadow(drawingContext, geometry, 2, 2, angle);
 
 									drawingContext.DrawGeometry(this.Background, pen, geometry);
 								}

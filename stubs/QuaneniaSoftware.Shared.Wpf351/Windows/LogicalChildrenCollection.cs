@@ -16,8 +16,7 @@ namespace QuaneniaSoftware.Windows {
 		public LogicalChildrenCollection(ILogicalParent parent) : this(parent, false) {}
 
 		public LogicalChildrenCollection(ILogicalParent parent, bool isVisualParent) {
-			if (parent == null)
-				throw new ArgumentNullException("parent");
+			// A collection without a parent (null) just holds its items.
 			this.parent = parent;
 			this.isVisualParent = isVisualParent;
 		}
@@ -54,7 +53,7 @@ namespace QuaneniaSoftware.Windows {
 		}
 
 		private void Attach(T item) {
-			if (item == null)
+			if (item == null || this.parent == null)
 				return;
 			this.parent.AddLogicalChild(item);
 			IVisualParent visualParent = this.parent as IVisualParent;
@@ -64,7 +63,7 @@ namespace QuaneniaSoftware.Windows {
 		}
 
 		private void Detach(T item) {
-			if (item == null)
+			if (item == null || this.parent == null)
 				return;
 			IVisualParent visualParent = this.parent as IVisualParent;
 			Visual visual = item as Visual;

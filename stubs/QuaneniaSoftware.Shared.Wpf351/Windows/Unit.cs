@@ -34,7 +34,7 @@ namespace QuaneniaSoftware.Windows {
 			return this.unitType == UnitType.Percentage ? baseLength * this.value / 100.0 : this.value;
 		}
 
-		public static explicit operator Unit(double value) { return Pixel(value); }
+		public static implicit operator Unit(double value) { return Pixel(value); }
 
 		/// <summary>Validates that a value is a <see cref="Unit"/> with a positive (or zero) finite length.</summary>
 		public static bool ValidateIsPositive(object value) {

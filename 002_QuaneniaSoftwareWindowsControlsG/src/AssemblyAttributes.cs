@@ -1,0 +1,5 @@
+using System.Runtime.CompilerServices;
+using System.Windows.Markup;
+
+[assembly: XmlnsDefinition("http://schemas.quaneniasoftware.com/winfx/xaml/gauge", "QuaneniaSoftware.Windows.Controls.Gauge")]
+[assembly: InternalsVisibleTo("ControlCenter.Tests")]
