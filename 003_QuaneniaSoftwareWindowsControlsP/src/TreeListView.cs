@@ -83,6 +83,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 		/// <summary>Initializes a new instance of the <see cref="TreeListView"/> class.</summary>
 		public TreeListView() {
 			Grid.SetIsSharedSizeScope(this, true);
+			this.CoerceValue(ColumnsProperty);
 
 			this.AddHandler(FrameworkElement.LoadedEvent, new RoutedEventHandler(this.OnLoaded));
 			this.AddHandler(FrameworkElement.UnloadedEvent, new RoutedEventHandler(this.OnUnloaded));

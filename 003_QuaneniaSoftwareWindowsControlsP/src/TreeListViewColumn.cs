@@ -162,6 +162,13 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 			index = -1;
 		}
 
+		/// <summary>
+		/// Detaches the column from its collection, so that it can be added to a collection again.
+		/// </summary>
+		internal void DetachFromTreeListView() {
+			this.Index = -1;
+		}
+
 		///////////////////////////////////////////////////////////////////////////////////////////////
 		///	<summary>
 		///	  Gets or sets the style applied to a cell within the column.

@@ -6,7 +6,7 @@ namespace Zalvarex.ControlCenter.Client.IF
     public enum ModuleID
     {
         /// <summary>
-        /// The dashboard module.
+        /// The dashboard module (also meant by ControlCenter and SystemDashboard).
         /// </summary>
         Dashboard = 1
     }

@@ -13,7 +13,7 @@ namespace Zalvarex.ControlCenter.Client.IF
     public enum ShellCommandID
     {
         /// <summary>
-        /// Changes the api server.
+        /// Changes the api server (also meant by SetServer).
         /// </summary>
         Server,
         /// <summary>

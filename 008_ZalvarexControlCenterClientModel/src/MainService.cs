@@ -478,7 +478,7 @@ namespace Zalvarex.ControlCenter.Client.Model
             {
                 var data = Client.GetServerLogfile();
                 // The returned ZipFile is owned by the caller, which must dispose it.
-                var zip = Ionic.Zip.ZipFile.Read(data);
+                var zip = Ionic.Zip.ZipFile.Read(new MemoryStream(data));
                 return zip;
             }
             catch (FaultException<Problem> fe)
@@ -759,7 +759,7 @@ namespace Zalvarex.ControlCenter.Client.Model
                         singleCast(this, new ServerMessageEventArgs { MessageType = messageType, Message = message });
                 }
             }
-            if (messageType == MessageType.ForceToClose)
+            if (messageType == MessageType.SERVER_SHUTDOWN)
             {
                 Action<bool> close = this.Close;
                 // BeginInvoke runs Close on the thread pool, so this method, and the server

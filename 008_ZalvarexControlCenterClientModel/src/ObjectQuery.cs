@@ -89,7 +89,7 @@ namespace Zalvarex.ControlCenter.Client.Model
 
       _observer = new ObjectQueryServiceObserver(this);
 
-      Logger.Instance.Information(Priority.None, string.Format("Query {0} created.", _queryId.ToString()));
+      Logger.Instance.Information(Priority.Low, string.Format("Query {0} created.", _queryId.ToString()));
 
       ObjectQueryService.Instance.attach(_queryId, _observer);
       ObjectQueryService.Instance.SessionCreated += ObjectQueryService_SessionCreated;
@@ -119,7 +119,7 @@ namespace Zalvarex.ControlCenter.Client.Model
 
       if (!MainService.Instance.IsLoggedIn)
       {
-        Logger.Instance.Warning(Priority.None, string.Format("The subscription for query {0} can not be executed, because no user is currently logged on to the server.", _queryId));
+        Logger.Instance.Warning(Priority.Low, string.Format("The subscription for query {0} can not be executed, because no user is currently logged on to the server.", _queryId));
         NotifyProblemOccured(_queryId, new Problem() { IsWarning = true, Message = "The subscription can not be executed, because no user is currently logged on to the server." });
         return;
       }
@@ -132,7 +132,7 @@ namespace Zalvarex.ControlCenter.Client.Model
       // controls.
       _dispatcher.Invoke(new Action(() => Clear()));
 
-      Logger.Instance.Information(Priority.None, string.Format("Subscribe query {0}.", _queryId.ToString()));
+      Logger.Instance.Information(Priority.Low, string.Format("Subscribe query {0}.", _queryId.ToString()));
 
       ObjectQueryService.Instance.Subscribe(_queryId, sharedBufferName, getFilter, cndFilter);
     }
@@ -144,12 +144,12 @@ namespace Zalvarex.ControlCenter.Client.Model
 
       if (!MainService.Instance.IsLoggedIn)
       {
-        Logger.Instance.Warning(Priority.None, string.Format("The subscription for query {0} can not be executed, because no user is currently logged on to the server.", _queryId));
+        Logger.Instance.Warning(Priority.Low, string.Format("The subscription for query {0} can not be executed, because no user is currently logged on to the server.", _queryId));
         NotifyProblemOccured(_queryId, new Problem() { IsWarning = true, Message = "The subscription can not be executed, because no user is currently logged on to the server." });
         return;
       }
 
-      Logger.Instance.Information(Priority.None, string.Format("Subscribe query {0}.", _queryId.ToString()));
+      Logger.Instance.Information(Priority.Low, string.Format("Subscribe query {0}.", _queryId.ToString()));
 
       // Subscribe with arguments repeats the login check and logs a second time; it returns early
       // if IsSubscribed became true in between.
@@ -160,7 +160,7 @@ namespace Zalvarex.ControlCenter.Client.Model
       }
       else
       {
-        Logger.Instance.Warning(Priority.None, string.Format("No subscription paramter set for query {0}.", _queryId.ToString()));
+        Logger.Instance.Warning(Priority.Low, string.Format("No subscription paramter set for query {0}.", _queryId.ToString()));
         NotifyProblemOccured(_queryId, new Problem() { IsWarning = true, Message = "No subscription paramter set."});
       }
     }
@@ -171,7 +171,7 @@ namespace Zalvarex.ControlCenter.Client.Model
       if (!MainService.Instance.IsLoggedIn) return;
       if (!IsSubscribed) return;
 
-      Logger.Instance.Information(Priority.None, string.Format("Unsubscribe query {0}.", _queryId.ToString()));
+      Logger.Instance.Information(Priority.Low, string.Format("Unsubscribe query {0}.", _queryId.ToString()));
 
       ObjectQueryService.Instance.Unsubscribe(_queryId);
       IsSubscribed = false;
@@ -184,7 +184,7 @@ namespace Zalvarex.ControlCenter.Client.Model
     {
       if (!MainService.Instance.IsLoggedIn)
       {
-        Logger.Instance.Warning(Priority.None, string.Format("The conditions for query {0} can not be changed, because no user is currently logged on to the server.", _queryId));
+        Logger.Instance.Warning(Priority.Low, string.Format("The conditions for query {0} can not be changed, because no user is currently logged on to the server.", _queryId));
         NotifyProblemOccured(_queryId, new Problem() { IsWarning = true, Message = "The conditions can not be changed, because no user is currently logged on to the server." });
         return;
       }
@@ -193,7 +193,7 @@ namespace Zalvarex.ControlCenter.Client.Model
       if (!IsSubscribed) 
         return;
 
-      Logger.Instance.Information(Priority.None,
+      Logger.Instance.Information(Priority.Low,
         string.Format("Change filter conditions of query {0}.", _queryId.ToString()));
 
       ObjectQueryService.Instance.ChangeCondition(_queryId, newCndFilter);
@@ -203,7 +203,7 @@ namespace Zalvarex.ControlCenter.Client.Model
     {
       if (!MainService.Instance.IsLoggedIn)
       {
-        Logger.Instance.Warning(Priority.None,
+        Logger.Instance.Warning(Priority.Low,
                                 string.Format("Can not execute query {0}: No user is logged on.", _queryId));
         NotifyProblemOccured(_queryId,
                              new Problem()
@@ -214,7 +214,7 @@ namespace Zalvarex.ControlCenter.Client.Model
         return;
       }
 
-      Logger.Instance.Information(Priority.None, string.Format("Execute query {0}.", _queryId.ToString()));
+      Logger.Instance.Information(Priority.Low, string.Format("Execute query {0}.", _queryId.ToString()));
 
       // The result comes back as an Added change; while ExecuteFinished has a handler it goes
       // there and not into the list.
@@ -236,7 +236,7 @@ namespace Zalvarex.ControlCenter.Client.Model
 
     private void ObjectQueryService_SessionClosed(object sender, SessionClosedEventArgs e)
     {
-      Logger.Instance.Information(Priority.None, string.Format("Query {0} Session {1} closed.", _queryId.ToString(), e.SessionId));
+      Logger.Instance.Information(Priority.Low, string.Format("Query {0} Session {1} closed.", _queryId.ToString(), e.SessionId));
 
       _dispatcher.Invoke(new Action(() =>
                                       {
@@ -254,7 +254,7 @@ namespace Zalvarex.ControlCenter.Client.Model
 
     private void ObjectQueryService_SessionCreated(object sender, SessionCreatedEventArgs e)
     {
-      Logger.Instance.Information(Priority.None, string.Format("Query {0} Session {1} created.", _queryId.ToString(), e.SessionId));
+      Logger.Instance.Information(Priority.Low, string.Format("Query {0} Session {1} created.", _queryId.ToString(), e.SessionId));
 
       _dispatcher.Invoke(new Action(() =>
                                       {
@@ -318,7 +318,7 @@ namespace Zalvarex.ControlCenter.Client.Model
               {
                 if (item.Index < 0)
                 {
-                  Logger.Instance.Warning(Priority.None,
+                  Logger.Instance.Warning(Priority.Low,
                                           string.Format("Query: {0} ChangeAction: {1} ObjectId: {2} Invalid index: {3}",
                                                         queryId, action.ToString(), item.Id.ToString(),
                                                         item.Index.ToString()));
@@ -329,11 +329,11 @@ namespace Zalvarex.ControlCenter.Client.Model
                 else
                 {
                   if (item == lastItem) Progress = progress;
-                  // An index at or past the last position appends; for example with Count 3, index
-                  // 2 or index 7 both append at the end.
-                  if (item.Index < Count - 1)
+                  // An index past the last position appends; for example with Count 3, index 2
+                  // goes in before the last item, and index 3 or index 7 append at the end.
+                  if (item.Index < Count)
                   {
-                    Logger.Instance.Information(Priority.None,
+                    Logger.Instance.Information(Priority.Low,
                                                 string.Format("Query: {0} Action: {1} ObjectId: {2} InsertAt({3})",
                                                               queryId, action.ToString(), item.Id.ToString(),
                                                               item.Index.ToString()));
@@ -341,7 +341,7 @@ namespace Zalvarex.ControlCenter.Client.Model
                   }
                   else
                   {
-                    Logger.Instance.Information(Priority.None,
+                    Logger.Instance.Information(Priority.Low,
                                                 string.Format("Query: {0} Action: {1} ObjectId: {2} Count: {3} Add()",
                                                               queryId, action.ToString(), item.Id.ToString(),
                                                               Count.ToString()));
@@ -377,7 +377,7 @@ namespace Zalvarex.ControlCenter.Client.Model
               // Single throws if the id is missing or occurs twice; the catch logs it and the
               // remaining items are still handled.
               DTObject remove = this.Single(o => o.Id == item.Id);
-              Logger.Instance.Information(Priority.None,
+              Logger.Instance.Information(Priority.Low,
                                           string.Format("Query: {0} Action: {1} ObjectId: {2} RemoveAt({3})", queryId,
                                                         action.ToString(), remove.Id.ToString(),
                                                         remove.Index.ToString()));
@@ -404,7 +404,7 @@ namespace Zalvarex.ControlCenter.Client.Model
               DTObject change = this.Single(o => o.Id == item.Id);
               if (change.Index != item.Index)
               {
-                Logger.Instance.Information(Priority.None,
+                Logger.Instance.Information(Priority.Low,
                                             string.Format("Query: {0} Action: {1} ObjectId: {2} Move({3}, {4})", queryId,
                                                           action.ToString(), change.Id.ToString(), change.Index.ToString(),
                                                           item.Index.ToString()));
@@ -424,7 +424,7 @@ namespace Zalvarex.ControlCenter.Client.Model
                 }
                 index++;
               }
-              Logger.Instance.Information(Priority.None,
+              Logger.Instance.Information(Priority.Low,
                                           string.Format("Query: {0} Action: {1} ObjectId: {2} SetItem({3})", queryId,
                                                         action.ToString(), change.Id.ToString(), change.Index.ToString()));
               // Replaces the item with itself so that bound views get a replace notification for
@@ -446,7 +446,7 @@ namespace Zalvarex.ControlCenter.Client.Model
           try
           {
             Progress = progress;
-            Logger.Instance.Information(Priority.None, string.Format("Query: {0} Action: {1}", queryId, action.ToString()));
+            Logger.Instance.Information(Priority.Low, string.Format("Query: {0} Action: {1}", queryId, action.ToString()));
             Clear();
           }
           catch (Exception ex)
@@ -463,7 +463,7 @@ namespace Zalvarex.ControlCenter.Client.Model
     {
       if (problem.IsWarning)
       {
-        Logger.Instance.Warning(Priority.None, string.Format("Query {0} Warning: {1}", queryId.ToString(), problem.Message));
+        Logger.Instance.Warning(Priority.Low, string.Format("Query {0} Warning: {1}", queryId.ToString(), problem.Message));
       }
       else
       {

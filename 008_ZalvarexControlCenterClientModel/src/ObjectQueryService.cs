@@ -17,6 +17,24 @@ namespace Zalvarex.ControlCenter.Client.Model
     /// </summary>
     public class ObjectQueryService
     {
+        /// <summary>
+        /// Property ids of query objects (DTObject.Keys).
+        /// </summary>
+        public enum AttributeInternalIds : int
+        {
+            /// <summary>The class of a node, as the node tree fetches it.</summary>
+            Type = 1537,
+        }
+
+        /// <summary>
+        /// Values of the Type property.
+        /// </summary>
+        public enum TypeIds : int
+        {
+            /// <summary>A saved dashboard; the same id as its persist object type.</summary>
+            Dashboard = (int)SharedData.Main.PersistObjectType.DASHBOARD,
+        }
+
         #region Properties
 
         /// <summary>
@@ -81,7 +99,7 @@ namespace Zalvarex.ControlCenter.Client.Model
                     // Close is the only writer shown, and it always assigns null, so the next
                     // Client read builds a new connection.
                     _client = value;
-                    Logger.Instance.Information(Priority.Normal, "Service destroyed.");
+                    Logger.Instance.Information(Priority.Medium, "Service destroyed.");
                 }
             }
         }
@@ -123,7 +141,7 @@ namespace Zalvarex.ControlCenter.Client.Model
             Application.Current.Exit += Application_Exit;
             MainService.Instance.SessionClosed += MainService_SessionClosed;
             MainService.Instance.SessionCreated += MainService_SessionCreated;
-            Logger.Instance.Information(Priority.Normal, "Service created.");
+            Logger.Instance.Information(Priority.Medium, "Service created.");
         }
         #endregion Constructors
 
@@ -153,7 +171,7 @@ namespace Zalvarex.ControlCenter.Client.Model
             // A duplicate id keeps the observer already attached, and the new one is ignored
             // without error.
             _observer.TryAdd(observerId, o);
-            Logger.Instance.Information(Priority.Normal, String.Format("Observer {0} attached.", observerId.ToString()));
+            Logger.Instance.Information(Priority.Medium, String.Format("Observer {0} attached.", observerId.ToString()));
         }
 
         /// <summary>
@@ -165,7 +183,7 @@ namespace Zalvarex.ControlCenter.Client.Model
             IObjectQueryServiceObserver obs;
             // Detaching an unknown id changes nothing, but the detach is still logged.
             _observer.TryRemove(observerId, out obs);
-            Logger.Instance.Information(Priority.Normal, String.Format("Observer {0} detached.", observerId.ToString()));
+            Logger.Instance.Information(Priority.Medium, String.Format("Observer {0} detached.", observerId.ToString()));
         }
 
         /// <summary>
@@ -184,9 +202,9 @@ namespace Zalvarex.ControlCenter.Client.Model
             {
                 try
                 {
-                    Logger.Instance.Information(Priority.Normal, String.Format("Subscribe observer {0}.", observerId.ToString()));
+                    Logger.Instance.Information(Priority.Medium, String.Format("Subscribe observer {0}.", observerId.ToString()));
                     Client.Subscribe(observerId, sharedBufferName, getFilter, cndFilter);
-                    Logger.Instance.Information(Priority.Normal, String.Format("Observer {0} subscribed.", observerId.ToString()));
+                    Logger.Instance.Information(Priority.Medium, String.Format("Observer {0} subscribed.", observerId.ToString()));
                 }
                 catch (FaultException<Problem> ex)
                 {
@@ -223,9 +241,9 @@ namespace Zalvarex.ControlCenter.Client.Model
             // fault handling.
             try
             {
-                Logger.Instance.Information(Priority.Normal, String.Format("Unsubscribe observer {0}.", observerId.ToString()));
+                Logger.Instance.Information(Priority.Medium, String.Format("Unsubscribe observer {0}.", observerId.ToString()));
                 Client.Unsubscribe(observerId);
-                Logger.Instance.Information(Priority.Normal, String.Format("Observer {0} unsubscribed.", observerId.ToString()));
+                Logger.Instance.Information(Priority.Medium, String.Format("Observer {0} unsubscribed.", observerId.ToString()));
             }
             catch (FaultException<Problem> ex)
             {
@@ -258,9 +276,9 @@ namespace Zalvarex.ControlCenter.Client.Model
             {
                 try
                 {
-                    Logger.Instance.Information(Priority.Normal, String.Format("Change filter condition of observer {0}.", observerId.ToString()));
+                    Logger.Instance.Information(Priority.Medium, String.Format("Change filter condition of observer {0}.", observerId.ToString()));
                     Client.ChangeCondition(observerId, newCndFilter);
-                    Logger.Instance.Information(Priority.Normal, String.Format("Filter condition of observer {0} changed.", observerId.ToString()));
+                    Logger.Instance.Information(Priority.Medium, String.Format("Filter condition of observer {0} changed.", observerId.ToString()));
                 }
                 catch (FaultException<Problem> ex)
                 {
@@ -295,9 +313,9 @@ namespace Zalvarex.ControlCenter.Client.Model
             {
                 try
                 {
-                    Logger.Instance.Information(Priority.Normal, String.Format("Execute observer {0}.", observerId.ToString()));
+                    Logger.Instance.Information(Priority.Medium, String.Format("Execute observer {0}.", observerId.ToString()));
                     Client.ExecuteQuery(observerId, sharedBufferName, getFilter, cndFilter);
-                    Logger.Instance.Information(Priority.Normal, String.Format("Observer {0} executed.", observerId.ToString()));
+                    Logger.Instance.Information(Priority.Medium, String.Format("Observer {0} executed.", observerId.ToString()));
                 }
                 catch (FaultException<Problem> ex)
                 {
@@ -328,7 +346,7 @@ namespace Zalvarex.ControlCenter.Client.Model
             try
             {
                 Client.SetSessionId(sessionId);
-                Logger.Instance.Information(Priority.Normal, String.Format("Session ID changed: {0}", sessionId));
+                Logger.Instance.Information(Priority.Medium, String.Format("Session ID changed: {0}", sessionId));
             }
             catch (FaultException<Problem> ex)
             {
@@ -354,7 +372,7 @@ namespace Zalvarex.ControlCenter.Client.Model
         /// <param name="e">The <see cref="ExitEventArgs"/> instance containing the event data.</param>
         private void Application_Exit(object sender, ExitEventArgs e)
         {
-            Logger.Instance.Information(Priority.Normal, "Application exit -> service will be closed...");
+            Logger.Instance.Information(Priority.Medium, "Application exit -> service will be closed...");
             Close();
         }
 
@@ -419,7 +437,7 @@ namespace Zalvarex.ControlCenter.Client.Model
                 {
                     // The finally drops the client whatever happened above, so the next Client
                     // read reconnects.
-                    Logger.Instance.Information(Priority.Normal, "Service closed.");
+                    Logger.Instance.Information(Priority.Medium, "Service closed.");
                     Client = null;
                 }
             }
@@ -432,7 +450,7 @@ namespace Zalvarex.ControlCenter.Client.Model
         /// <param name="e">The <see cref="UnhandledExceptionEventArgs"/> instance containing the event data.</param>
         void UnhandledExceptionEventHandler(object sender, UnhandledExceptionEventArgs e)
         {
-            Logger.Instance.Information(Priority.Normal, "Unhandled exception -> service will be closed...");
+            Logger.Instance.Information(Priority.Medium, "Unhandled exception -> service will be closed...");
             // Only releases the connection. The exception itself is left to the runtime.
             Close();
         }
@@ -444,7 +462,7 @@ namespace Zalvarex.ControlCenter.Client.Model
         /// <param name="e">The <see cref="DispatcherUnhandledExceptionEventArgs"/> instance containing the event data.</param>
         void UnhandledUIExceptionEventHandler(object sender, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e)
         {
-            Logger.Instance.Information(Priority.Normal, "Unhandled UI exception -> service will be closed...");
+            Logger.Instance.Information(Priority.Medium, "Unhandled UI exception -> service will be closed...");
             // e.Handled is left unchanged, so the dispatcher's default handling still applies
             // after the close.
             Close();
@@ -461,7 +479,7 @@ namespace Zalvarex.ControlCenter.Client.Model
             // make builds a client for the current session state. Subscribers receive the
             // MainService event args with this instance as sender.
             Close();
-            Logger.Instance.Information(Priority.Normal, string.Format("Session {0} closed.", e.SessionId));
+            Logger.Instance.Information(Priority.Medium, string.Format("Session {0} closed.", e.SessionId));
 
             if (SessionClosed != null)
                 SessionClosed(this, e);
@@ -477,7 +495,7 @@ namespace Zalvarex.ControlCenter.Client.Model
             // Same order for a new session: the old connection goes first. While IsLoggedIn is
             // true, the next Client read then sends the new session id.
             Close();
-            Logger.Instance.Information(Priority.Normal, string.Format("Session {0} created.", e.SessionId));
+            Logger.Instance.Information(Priority.Medium, string.Format("Session {0} created.", e.SessionId));
 
             if (SessionCreated != null)
                 SessionCreated(this, e);
@@ -524,7 +542,7 @@ namespace Zalvarex.ControlCenter.Client.Model
             // problem must not be null. The problem is logged even when no observer is attached to
             // receive it.
             if (problem.IsWarning)
-                Logger.Instance.Warning(Priority.Normal, String.Format("Observer {0} Warning {1}: ", observerId.ToString(), problem.Message));
+                Logger.Instance.Warning(Priority.Medium, String.Format("Observer {0} Warning {1}: ", observerId.ToString(), problem.Message));
             else
                 Logger.Instance.Error(String.Format("Observer {0} Error {1}: ", observerId.ToString(), problem.Message));
 

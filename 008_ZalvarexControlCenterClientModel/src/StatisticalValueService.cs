@@ -79,7 +79,7 @@ namespace Zalvarex.ControlCenter.Client.Model
             MainService.Instance.SessionClosed += MainService_SessionClosed;
             MainService.Instance.SessionCreated += MainService_SessionCreated;
 
-            Logger.Instance.Information(Priority.None, "Service created.");
+            Logger.Instance.Information(Priority.Low, "Service created.");
         }
 
         #endregion
@@ -137,7 +137,7 @@ namespace Zalvarex.ControlCenter.Client.Model
             // If the id is already registered, TryAdd keeps the existing observer and ignores the
             // new one.
             _observer.TryAdd(observerId, o);
-            Logger.Instance.Information(Priority.None, string.Format("Observer {0} attached.", observerId.ToString()));
+            Logger.Instance.Information(Priority.Low, string.Format("Observer {0} attached.", observerId.ToString()));
         }
 
 
@@ -150,13 +150,13 @@ namespace Zalvarex.ControlCenter.Client.Model
             IStatisticalValueServiceObserver observer;
             // An unknown id is ignored, and only the log line is written.
             _observer.TryRemove(observerId, out observer);
-            Logger.Instance.Information(Priority.None, string.Format("Observer {0} detached.", observerId.ToString()));
+            Logger.Instance.Information(Priority.Low, string.Format("Observer {0} detached.", observerId.ToString()));
         }
 
         // GetStatisticalValues
         public void GetStatisticalValues(Guid observerId, string timeZoneInfoId, DateTime startTime, DateTime endTime, List<CounterKey> counterInfos, bool fullResults)
         {
-            Logger.Instance.Information(Priority.None, string.Format("GetStatisticalValues {0}", observerId));
+            Logger.Instance.Information(Priority.Low, string.Format("GetStatisticalValues {0}", observerId));
             // The call is fire-and-forget on a pool thread. Failures never reach the caller and
             // arrive only through the observer's ProblemOccurred.
             Task.Factory.StartNew(() =>
@@ -188,7 +188,7 @@ namespace Zalvarex.ControlCenter.Client.Model
         // SubscribeStatValHistories
         public void SubscribeStatValHistories(Guid observerId, string timeZoneInfoId, TimeSpan displayedTimeRange, List<CounterKey> counterInfos, bool fullResults)
         {
-            Logger.Instance.Information(Priority.None, string.Format("SubscribeStatValHistories {0}", observerId));
+            Logger.Instance.Information(Priority.Low, string.Format("SubscribeStatValHistories {0}", observerId));
             Task.Factory.StartNew(() =>
             {
                 try
@@ -218,7 +218,7 @@ namespace Zalvarex.ControlCenter.Client.Model
         // UnsubscribeStatValHistories
         public void UnsubscribeStatValHistories(Guid observerId)
         {
-            Logger.Instance.Information(Priority.None, string.Format("UnsubscribeStatValHistories {0}", observerId));
+            Logger.Instance.Information(Priority.Low, string.Format("UnsubscribeStatValHistories {0}", observerId));
             Task.Factory.StartNew(() =>
             {
                 try
@@ -248,7 +248,7 @@ namespace Zalvarex.ControlCenter.Client.Model
         // GetStatisticalValuesGrouped
         public void GetStatisticalValuesGrouped(Guid observerId, string timeZoneInfoId, DateTime startTime, DateTime endTime, List<CounterKey> counterInfos, bool fullResults, GroupingInterval groupingInterval)
         {
-            Logger.Instance.Information(Priority.None, string.Format("GetStatisticalValuesGrouped {0}", observerId));
+            Logger.Instance.Information(Priority.Low, string.Format("GetStatisticalValuesGrouped {0}", observerId));
             Task.Factory.StartNew(() =>
             {
                 try
@@ -278,7 +278,7 @@ namespace Zalvarex.ControlCenter.Client.Model
         // SubscribeStatValGroupedHistories
         public void SubscribeStatValGroupedHistories(Guid observerId, string timeZoneInfoId, TimeSpan displayedTimeRange, List<CounterKey> counterInfos, bool fullResults, GroupingInterval groupingInterval)
         {
-            Logger.Instance.Information(Priority.None, string.Format("SubscribeStatValGroupedHistories {0}", observerId));
+            Logger.Instance.Information(Priority.Low, string.Format("SubscribeStatValGroupedHistories {0}", observerId));
             Task.Factory.StartNew(() =>
             {
                 try
@@ -308,7 +308,7 @@ namespace Zalvarex.ControlCenter.Client.Model
         // UnsubscribeStatValGroupedHistories
         public void UnsubscribeStatValGroupedHistories(Guid observerId)
         {
-            Logger.Instance.Information(Priority.None, string.Format("UnsubscribeStatValGroupedHistories {0}", observerId));
+            Logger.Instance.Information(Priority.Low, string.Format("UnsubscribeStatValGroupedHistories {0}", observerId));
             Task.Factory.StartNew(() =>
             {
                 try
@@ -348,7 +348,7 @@ namespace Zalvarex.ControlCenter.Client.Model
             try
             {
                 Client.SetSessionId(sessionId);
-                Logger.Instance.Information(Priority.None, string.Format("Session ID changed: {0}", sessionId));
+                Logger.Instance.Information(Priority.Low, string.Format("Session ID changed: {0}", sessionId));
             }
             catch (FaultException<Problem> ex)
             {
@@ -398,7 +398,7 @@ namespace Zalvarex.ControlCenter.Client.Model
 
             // problem must not be null, because IsWarning is read before any check.
             if (problem.IsWarning)
-                Logger.Instance.Warning(Priority.None, string.Format("Warning observer {0}: {1}", observerId.ToString(), problem.Message));
+                Logger.Instance.Warning(Priority.Low, string.Format("Warning observer {0}: {1}", observerId.ToString(), problem.Message));
             else
                 Logger.Instance.Error(string.Format("Error observer {0}: {1}", observerId.ToString(), problem.Message));
 
@@ -413,19 +413,19 @@ namespace Zalvarex.ControlCenter.Client.Model
 
         private void UnhandledExceptionEventHandler(object sender, UnhandledExceptionEventArgs e)
         {
-            Logger.Instance.Information(Priority.None, "Unhandled exception -> service will be closed...");
+            Logger.Instance.Information(Priority.Low, "Unhandled exception -> service will be closed...");
             Close();
         }
 
         private void UnhandledUIExceptionEventHandler(object sender, System.Windows.Threading.DispatcherUnhandledExceptionEventArgs e)
         {
-            Logger.Instance.Information(Priority.None, "Unhandled UI exception -> service will be closed...");
+            Logger.Instance.Information(Priority.Low, "Unhandled UI exception -> service will be closed...");
             Close();
         }
 
         private void Application_Exit(object sender, System.Windows.ExitEventArgs e)
         {
-            Logger.Instance.Information(Priority.None, "Application exit -> service will be closed...");
+            Logger.Instance.Information(Priority.Low, "Application exit -> service will be closed...");
             Close();
         }
 
@@ -489,7 +489,7 @@ namespace Zalvarex.ControlCenter.Client.Model
                 }
                 finally
                 {
-                    Logger.Instance.Information(Priority.None, "Service closed.");
+                    Logger.Instance.Information(Priority.Low, "Service closed.");
                     // Clearing happens even if Close or Abort threw. Otherwise a broken channel
                     // would be reused.
                     Client = null;
@@ -504,7 +504,7 @@ namespace Zalvarex.ControlCenter.Client.Model
         private void MainService_SessionClosed(object sender, SessionClosedEventArgs e)
         {
             Close();
-            Logger.Instance.Information(Priority.None, string.Format("Session {0} closed.", e.SessionId));
+            Logger.Instance.Information(Priority.Low, string.Format("Session {0} closed.", e.SessionId));
 
             if (SessionClosed != null)
                 SessionClosed(this, e);
@@ -517,7 +517,7 @@ namespace Zalvarex.ControlCenter.Client.Model
         private void MainService_SessionCreated(object sender, SessionCreatedEventArgs e)
         {
             Close();
-            Logger.Instance.Information(Priority.None, string.Format("Session {0} created.", e.SessionId));
+            Logger.Instance.Information(Priority.Low, string.Format("Session {0} created.", e.SessionId));
 
             if (SessionCreated != null)
                 SessionCreated(this, e);
@@ -565,7 +565,7 @@ namespace Zalvarex.ControlCenter.Client.Model
                 lock (_sync)
                 {
                     _client = value;
-                    Logger.Instance.Information(Priority.None, "Service destroyed.");
+                    Logger.Instance.Information(Priority.Low, "Service destroyed.");
                 }
             }
         }

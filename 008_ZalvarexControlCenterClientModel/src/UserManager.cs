@@ -5,8 +5,6 @@ using System.Windows.Threading;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.ServiceModel.Channels;
-using Zalvarex.ControlCenter.SharedData.Main.Requests;
-using Zalvarex.ControlCenter.SharedData.Main.Responses;
 using Zalvarex.ControlCenter.SharedData.Main;
 using Zalvarex.ControlCenter.SharedData;
 using Logger = Zalvarex.ControlCenter.Services.Logger.Logger;
@@ -21,7 +19,11 @@ namespace Zalvarex.ControlCenter.Client.Model
     /// </summary>
     public enum Privileges : int
     {
+        /// <summary>No privilege needed.</summary>
+        None = 0,
+        /// <summary>Also meant by AllowReadSystemDashboardModule and DashboardLoadSave.</summary>
         SMC_DASHBOARD_VIEW = 217,
+        /// <summary>Also meant by DashboardExportImport.</summary>
         SMC_DASHBOARD_EDIT = 219,
         SMC_DASHBOARD_DELETE = 220,
     }
@@ -32,6 +34,9 @@ namespace Zalvarex.ControlCenter.Client.Model
     /// </summary>
     public enum Licenses : int
     {
+        /// <summary>No license needed.</summary>
+        None = 0,
+        /// <summary>The basic ControlCenter license (also meant by Vienna | RalnoTo | Basic).</summary>
         SMC_DASHBOARD = -20,
     }
 
@@ -192,12 +197,12 @@ namespace Zalvarex.ControlCenter.Client.Model
 
         private void MainSercice_SessionCreated(object sender, SessionCreatedEventArgs e)
         {
-            Logger.Instance.Information(Priority.medium, String.Format("Session {0} created.", e.SessionId));
+            Logger.Instance.Information(Priority.Medium, String.Format("Session {0} created.", e.SessionId));
         }
 
         private void MainService_SessionClosed(object sender, SessionClosedEventArgs e)
         {
-            Logger.Instance.Information(Priority.medium, String.Format("Session {0} closed.", e.SessionId));
+            Logger.Instance.Information(Priority.Medium, String.Format("Session {0} closed.", e.SessionId));
 
             // Cleared before the application-exit test, so the collections are empty even when no
             // events follow.
@@ -243,7 +248,7 @@ namespace Zalvarex.ControlCenter.Client.Model
                         {
                             Privileges.Add(privilege);
 
-                            Logger.Instance.Information(Priority.medium,
+                            Logger.Instance.Information(Priority.Medium,
                                 String.Format("Privilege granted: {0} ({1})", privilege.Name, privilege.Id.ToString()));
                         }
                     }
@@ -257,7 +262,7 @@ namespace Zalvarex.ControlCenter.Client.Model
                         {
                             Privileges.Remove(list[0]);
 
-                            Logger.Instance.Information(Priority.medium,
+                            Logger.Instance.Information(Priority.Medium,
                                 String.Format("Privilege denied: {0} ({1})", list[0].Name, privilege.Id.ToString()));
                         }
                     }
@@ -286,7 +291,7 @@ namespace Zalvarex.ControlCenter.Client.Model
                         {
                             Licenses.Add(license);
 
-                            Logger.Instance.Information(Priority.medium,
+                            Logger.Instance.Information(Priority.Medium,
                                 String.Format("License granted: {0}", license.Id.ToString()));
                         }
                     }
@@ -300,7 +305,7 @@ namespace Zalvarex.ControlCenter.Client.Model
                         {
                             Licenses.Remove(list[0]);
 
-                            Logger.Instance.Information(Priority.medium,
+                            Logger.Instance.Information(Priority.Medium,
                                 String.Format("License denied: {0}", list[0].Id.ToString()));
                         }
                     }
@@ -319,7 +324,7 @@ namespace Zalvarex.ControlCenter.Client.Model
                             Licenses.Remove(list[0]);
                             Licenses.Add(changed_license);
 
-                            Logger.Instance.Information(Priority.medium,
+                            Logger.Instance.Information(Priority.Medium,
                                 String.Format("License changed: {0}", changed_license.Id.ToString()));
                         }
                     }
@@ -332,7 +337,7 @@ namespace Zalvarex.ControlCenter.Client.Model
 
         private void MainService_UserDeleted(object sender, UserDeletedEventArgs e)
         {
-            Logger.Instance.Information(Priority.medium,
+            Logger.Instance.Information(Priority.Medium,
                 String.Format("User {0} has been deleted.", e.UserId.ToString()));
 
             // Always notifies, unlike a session close. UserDeleted is raised last, so its handlers

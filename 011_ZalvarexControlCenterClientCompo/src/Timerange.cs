@@ -58,8 +58,8 @@ namespace Zalvarex.ControlCenter.Client.Components.IF
             System.Diagnostics.Debug.Assert(s != null);
             string[] Values = s.Split(';');
             Timerange Timerange = new Timerange();
-            // Parsing uses the current culture, so text written under another culture may fail to
-            // read back.
+            // Text other than the round-trip form ToString writes is read in the current culture
+            // and as local time.
             Timerange.StartTime = DateTime.Parse(Values[0]);
             Timerange.EndTime = DateTime.Parse(Values[1]);
             return Timerange;
@@ -67,8 +67,9 @@ namespace Zalvarex.ControlCenter.Client.Components.IF
 
         public override string ToString()
         {
-            // Uses the current culture's default format, which carries no UTC marker.
-            return StartTime.ToString() + ";" + EndTime.ToString();
+            // The round-trip format carries the UTC marker, so Parse reads the same instants back
+            // under any culture and time zone.
+            return StartTime.ToString("o") + ";" + EndTime.ToString("o");
         }
     }
 }

@@ -98,7 +98,7 @@ namespace Zalvarex.ControlCenter.Client.Components
             _container = new CompositionContainer(aggregateCatalog);
 
             //Add all Component Types
-            _componentCatalog.TryAdd(typeof(IComponentFactory<IWidgetConfiguration>), ComponentType.Dashboard.ToString());
+            _componentCatalog.TryAdd(typeof(IComponentFactory<IWidgetConfiguration>), ComponentType.DataWidget.ToString());
             // The enum name is used as the file group name, so Dashboard, Memo and Space must
             // match the group names in the deployment manifest.
             _componentCatalog.TryAdd(typeof(IComponentFactory<IMemo>), ComponentType.Memo.ToString());

@@ -52,6 +52,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 		/// </summary>
 		protected override void UpdateItems() {
 			this.ItemsSource = null;
+			if (this.Columns == null) return;
 			bool stretch = false;
 			MultiBinding multiBinding = null;
 			TreeListViewColumnHeader lastColumnHeader = null;

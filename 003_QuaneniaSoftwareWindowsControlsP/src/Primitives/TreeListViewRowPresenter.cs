@@ -90,7 +90,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 			}
 			
 			// Ensure the cell style is bound
-			Binding styleBinding = new Binding("Style") { Source = column };
+			Binding styleBinding = new Binding("CellContainerStyle") { Source = column };
 			cell.SetBinding(StyleProperty, styleBinding);
 
 			return cell;

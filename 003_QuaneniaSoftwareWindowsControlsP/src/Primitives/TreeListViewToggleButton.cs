@@ -1,9 +1,11 @@
 using QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives;
+using System;
 using System.ComponentModel;
 using System.Diagnostics.CodeAnalysis;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Controls.Primitives;
+using System.Windows.Media;
 
 namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 	/// <summary>
@@ -47,6 +49,22 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 		public bool IsAutoIndentationEnabled {
 			get { return (bool)GetValue(IsAutoIndentationEnabledProperty); }
 			set { SetValue(IsAutoIndentationEnabledProperty, value); }
+		}
+
+		/// <summary>
+		/// Indents the button by <see cref="TreeListView.IndentationIncrement"/> for each level of its row below the top
+		/// when <see cref="IsAutoIndentationEnabled"/> is set, then measures it.
+		/// </summary>
+		protected override Size MeasureOverride(Size constraint) {
+			if (this.IsAutoIndentationEnabled) {
+				int level = -1;
+				for (DependencyObject element = this; (element != null) && !(element is TreeView); element = VisualTreeHelper.GetParent(element)) {
+					if (element is TreeViewItem) level++;
+				}
+				Thickness margin = new Thickness(Math.Max(0, level) * TreeListView.GetIndentationIncrement(this), 0, 0, 0);
+				if (this.Margin != margin) this.Margin = margin;
+			}
+			return base.MeasureOverride(constraint);
 		}
 	}
 }

@@ -93,7 +93,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives
 				// Create the accessor
 				if (parentIsImmutable)
 					dataAccessor = new ImmutablePropertyDescriptorDataAccessor(parentAccessor, descriptor);
-				else if ((options.CollectionDisplayMode != CollectionDisplayMode.Default) && (CollectionHelper.IsCollectionType(descriptor.PropertyType)))
+				else if ((options.CollectionDisplayMode != PropertyGridCollectionDisplayMode.Default) && (CollectionHelper.IsCollectionType(descriptor.PropertyType)))
 					dataAccessor = new CollectionPropertyDescriptorDataAccessor(parentAccessor, value, descriptor);
 				else
 					dataAccessor = new PropertyDescriptorDataAccessor(parentAccessor, value, descriptor);

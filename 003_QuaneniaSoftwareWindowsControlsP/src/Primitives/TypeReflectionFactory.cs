@@ -145,7 +145,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives
 				PropertyDataAccessorBase dataAccessor;
 				if (parentIsImmutable)
 					dataAccessor = new ImmutablePropertyDescriptorDataAccessor(parentAccessor, descriptor);
-				else if ((options.CollectionDisplayMode != CollectionDisplayMode.Default) && (CollectionHelper.IsCollectionType(descriptor.PropertyType)))
+				else if ((options.CollectionDisplayMode != PropertyGridCollectionDisplayMode.Default) && (CollectionHelper.IsCollectionType(descriptor.PropertyType)))
 					dataAccessor = new CollectionPropertyDescriptorDataAccessor(parentAccessor, value, descriptor);
 				else
 					dataAccessor = new PropertyDescriptorDataAccessor(parentAccessor, value, descriptor);

@@ -15,7 +15,7 @@ using QuaneniaSoftware.Windows.Media;
 using QuaneniaSoftware.Windows.Media.Animation;
 using QuaneniaSoftware.Windows.Themes;
 
-namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Themes {
+namespace QuaneniaSoftware.Windows.Controls.TreeListView.Themes {
 	/// <summary>
 	/// Provides a Royale theme NormalColor <see cref="ResourceDictionary"/>.
 	/// </summary>

@@ -68,6 +68,7 @@ namespace Zalvarex.ControlCenter.Client.Model.MainServiceReference {
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Changed = 1,
         
+        /// <summary>Also meant by Remove.</summary>
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Removed = 2,
     }
@@ -76,9 +77,11 @@ namespace Zalvarex.ControlCenter.Client.Model.MainServiceReference {
     [System.Runtime.Serialization.DataContractAttribute(Name="MessageType", Namespace="http://schemas.datacontract.org/2004/07/Zalvarex.ControlCenter.Server.Main")]
     public enum MessageType : int {
         
+        /// <summary>Also meant by ForceToClose and Error: shown as a warning, then the session is closed.</summary>
         [System.Runtime.Serialization.EnumMemberAttribute()]
         SERVER_SHUTDOWN = 0,
         
+        /// <summary>Also meant by Modal: shown as an information.</summary>
         [System.Runtime.Serialization.EnumMemberAttribute()]
         ADMIN_MESSAGE = 1,
     }
@@ -90,6 +93,7 @@ namespace Zalvarex.ControlCenter.Client.Model.MainServiceReference {
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Added = 0,
         
+        /// <summary>Also meant by Remove.</summary>
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Removed = 1,
     }

@@ -6,9 +6,11 @@ namespace Zalvarex.ControlCenter.Client.Model.ObjectQueryServiceReference {
         "")]
     public enum CFMethod : int {
         
+        /// <summary>Names the property to test (param: property id). Also meant by Is, Lit, AddClass, ADD_CLASS, CF_TYPEPROPERTYFILTER, WORD_FILTER.</summary>
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Predicate = 0,
         
+        /// <summary>The named property equals the value (param: value). Also meant by eR, Ref, Chld, AddFilter, SET_GROUP_TAG, CF_GROUPFILTER, AND_IS_EQUAL.</summary>
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Predicate_eq = 1,
         
@@ -63,9 +65,11 @@ namespace Zalvarex.ControlCenter.Client.Model.ObjectQueryServiceReference {
         "")]
     public enum GFMethod : int {
         
+        /// <summary>The property ids to fetch, in Values order. Also meant by Cv, Ref, AddProjection, ADD_ATT, G_TYPE, PROPERTY_FETCH.</summary>
         [System.Runtime.Serialization.EnumMemberAttribute()]
         Props = 0,
         
+        /// <summary>Sort by (property id, direction). Also meant by Ov, Sort, AddSortOrder, ADD_PSEU_ATT, G_FIELD, ORDER_BY.</summary>
         [System.Runtime.Serialization.EnumMemberAttribute()]
         AddToSortlist = 1,
     }

@@ -10,10 +10,14 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.IF.Types
         }
 
         /// <summary>
-        /// Stays -1 when the one-argument constructor is used. No member here reads it back, so it
-        /// is set only through the second constructor.
+        /// Stays -1 when the one-argument constructor is used; it is set only through the second
+        /// constructor, and the widget factory reads it as the analyse control to start with.
         /// </summary>
         private int _analyseControlTypeId = -1;
+        public int AnalyseControlTypeId
+        {
+            get { return _analyseControlTypeId; }
+        }
 
         /// <summary>
         /// Leaves the analysis control id at its default of -1.

@@ -28,7 +28,7 @@ namespace QuaneniaSoftware.Windows.Controls.TreeListView.Themes {
 		/// Gets the relative location URI of the resource dictionary.
 		/// </summary>
 		public override Uri LocationUri {
-			get { return new Uri(String.Format(CultureInfo.InvariantCulture, "/{0};component/Themes/Luna.Metallic.xaml", Assembly.GetExecutingAssembly()), UriKind.Relative);  }
+			get { return new Uri(String.Format(CultureInfo.InvariantCulture, "/{0};component/Themes/Luna.Metallic.xaml", Assembly.GetExecutingAssembly().GetName().Name), UriKind.Relative);  }
 		}
 		
 		/// <summary>

@@ -6,11 +6,11 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
     public enum DashboardCommand
     {
         /// <summary>
-        /// Views the dashboard.
+        /// Views the dashboard (also meant by OpenDashboard).
         /// </summary>
         ViewDashboard = 1,
         /// <summary>
-        /// Sets the time range.
+        /// Sets the time range (also meant by SetTimerange).
         /// </summary>
         Timerange = 2
     }
