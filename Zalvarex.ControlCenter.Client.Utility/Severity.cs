@@ -27,24 +27,35 @@ namespace Zalvarex.ControlCenter.Client.Utility
         public const int FATAL = (int)Severities.Fatal;
         public const int NONE = (int)Severities.None;
 
-        public static readonly SolidColorBrush ColorNormal = CreateBrush(Colors.LimeGreen);
-        public static readonly SolidColorBrush ColorHarmless = CreateBrush(Colors.DeepSkyBlue);
-        public static readonly SolidColorBrush ColorWarning = CreateBrush(Colors.Gold);
-        public static readonly SolidColorBrush ColorMinor = CreateBrush(Colors.Orange);
-        public static readonly SolidColorBrush ColorCritical = CreateBrush(Colors.OrangeRed);
-        public static readonly SolidColorBrush ColorFatal = CreateBrush(Colors.Red);
-        public static readonly SolidColorBrush ColorNone = CreateBrush(Colors.Gray);
-
-        // Indexed by the level, NONE first.
-        private static readonly SolidColorBrush[] _colors =
-            { ColorNone, ColorFatal, ColorCritical, ColorMinor, ColorWarning, ColorHarmless, ColorNormal };
+        // Properties rather than static fields: a field typed with a WPF brush makes the whole class
+        // fail to load where PresentationCore is absent (the Mono test run), even when only levels
+        // and names are used.
+        public static SolidColorBrush ColorNormal { get { return CreateBrush(Colors.LimeGreen); } }
+        public static SolidColorBrush ColorHarmless { get { return CreateBrush(Colors.DeepSkyBlue); } }
+        public static SolidColorBrush ColorWarning { get { return CreateBrush(Colors.Gold); } }
+        public static SolidColorBrush ColorMinor { get { return CreateBrush(Colors.Orange); } }
+        public static SolidColorBrush ColorCritical { get { return CreateBrush(Colors.OrangeRed); } }
+        public static SolidColorBrush ColorFatal { get { return CreateBrush(Colors.Red); } }
+        public static SolidColorBrush ColorNone { get { return CreateBrush(Colors.Gray); } }
 
         public int CurrentSeverity { get; set; }
 
         /// <summary> The level's colour; an unknown level shows as none. </summary>
         public SolidColorBrush Background
         {
-            get { return CurrentSeverity >= NONE && CurrentSeverity <= NORMAL ? _colors[CurrentSeverity] : ColorNone; }
+            get
+            {
+                switch (CurrentSeverity)
+                {
+                    case FATAL: return ColorFatal;
+                    case CRITICAL: return ColorCritical;
+                    case MINOR: return ColorMinor;
+                    case WARNING: return ColorWarning;
+                    case HARMLESS: return ColorHarmless;
+                    case NORMAL: return ColorNormal;
+                    default: return ColorNone;
+                }
+            }
         }
 
         public string Name

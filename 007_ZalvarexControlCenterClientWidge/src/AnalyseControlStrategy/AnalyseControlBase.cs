@@ -9,8 +9,6 @@ using System.Windows.Media.Animation;
 using QuaneniaSoftware.Windows.Controls.Ribbon.Controls;
 using Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy;
 using Zalvarex.ControlCenter.Client.Widgets.DataWidget.Types;
-using Zalvarex.ControlCenter.Client.Widgets.DataWidget.Control.GraphicalControlInternal;
-using Zalvarex.ControlCenter.Client.Widgets.DataWidget.Control;
 using System.Windows.Threading;
 
 namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrategy

@@ -13,7 +13,6 @@ using Zalvarex.ControlCenter.Client.Utility;
 using Zalvarex.ControlCenter.Client.Model;
 using ChartFX.WPF;
 using ChartFX.WPF.Annotation;
-using ChartFX.WPF.Internal;
 using Zalvarex.ControlCenter.Services.Logger;
 using InteractionMode = Zalvarex.ControlCenter.Client.Components.IF.InteractionMode;
 using AxisSection = ChartFX.WPF.AxisSection;
@@ -210,9 +209,9 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
 				return false;
 			}
 
-			if (_widgetManager.InteractionMode != InteractionMode.ViewMode)
+			if (_widgetManager.InteractionMode != InteractionMode.View)
 			{
-				Logger.Instance.Information(Priority.Debug, "DEBUG No action out of view mode");
+				Logger.Instance.Information(Priority.Low, "DEBUG No action out of view mode");
 				return false;
 			}
 
@@ -231,11 +230,11 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
 				return false;
 			}
 
-			Logger.Instance.Information(Priority.Debug, "DEBUG Left mouse button pressed...");
+			Logger.Instance.Information(Priority.Low, "DEBUG Left mouse button pressed...");
 
 			if (Double.IsInfinity(_baseChart.AxisY.Max) || Double.IsInfinity(_baseChart.AxisY.Min))
 			{
-				Logger.Instance.Information(Priority.Debug, "DEBUG No action when AxisY Min or Max is infinity");
+				Logger.Instance.Information(Priority.Low, "DEBUG No action when AxisY Min or Max is infinity");
 				return false;
 			}
 
@@ -244,31 +243,31 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
 			if (_baseChart.AxisY.Max == double.MinValue
 				|| _baseChart.AxisY.Min == double.MaxValue)
 			{
-				Logger.Instance.Information(Priority.Debug, "DEBUG No action when AxisY Min or Max is double.MinValue/double.MaxValue");
+				Logger.Instance.Information(Priority.Low, "DEBUG No action when AxisY Min or Max is double.MinValue/double.MaxValue");
 				return false;
 			}
 
 			if (_baseChart.AxisY.Min == _baseChart.AxisY.Max)
 			{
-				Logger.Instance.Information(Priority.Debug, "DEBUG No action when AxisY Min == Max");
+				Logger.Instance.Information(Priority.Low, "DEBUG No action when AxisY Min == Max");
 				return false;
 			}
 
 			// A Y range of -0.01 to 0 is refused as well as the degenerate ranges above.
 			if (_baseChart.AxisY.Min == -0.01 && _baseChart.AxisY.Max == 0)
 			{
-				Logger.Instance.Information(Priority.Debug, "DEBUG No action when AxisY Min == 0.01 and Max == 0");
+				Logger.Instance.Information(Priority.Low, "DEBUG No action when AxisY Min == 0.01 and Max == 0");
 				return false;
 			}
 
-			Logger.Instance.Information(Priority.Debug, "DEBUG Simulate zoom is allowed!");
+			Logger.Instance.Information(Priority.Low, "DEBUG Simulate zoom is allowed!");
 			return true;
 		}
 
 		private void _baseChart_MouseDown(object sender, MouseButtonEventArgs e)
 		{
 			#region #designate mouse down event for zooming
-			Logger.Instance.Information(Priority.Debug, "DEBUG");
+			Logger.Instance.Information(Priority.Low, "DEBUG");
 			if (!SimulateZoomAllowed(e))
 			{
 				return;
@@ -277,21 +276,21 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
 			// This flag is what lets MouseMove and MouseUp act; if zoom is refused here, a later
 			// release does nothing.
 			_zoomSimulationActive = true;
-			Logger.Instance.Information(Priority.Debug, "DEBUG Adjust the Y-value of the rectangle to AxisY.Max=" + _baseChart.AxisY.Max);
+			Logger.Instance.Information(Priority.Low, "DEBUG Adjust the Y-value of the rectangle to AxisY.Max=" + _baseChart.AxisY.Max);
 			Annotations.SetAttachY(_rectangle, _baseChart.AxisY.Max);
 
 			Point position = e.GetPosition(_baseChart);
-			Logger.Instance.Information(Priority.Debug, "DEBUG Mouse position is " + position);
+			Logger.Instance.Information(Priority.Low, "DEBUG Mouse position is " + position);
 			HitTestResults hr = _baseChart.HitTest(position);
 			Point ptPixel = hr.PositionRelativeToPlotArea;
-			Logger.Instance.Information(Priority.Debug, "DEBUG Position relative to plot area (in pixel) is " + ptPixel + ", IsInsidePlotArea=" + hr.IsInsidePlotArea);
+			Logger.Instance.Information(Priority.Low, "DEBUG Position relative to plot area (in pixel) is " + ptPixel + ", IsInsidePlotArea=" + hr.IsInsidePlotArea);
 			_minXpixel = ptPixel.X;
-			Logger.Instance.Information(Priority.Debug, "DEBUG Remember _minXPixel=" + _minXpixel);
+			Logger.Instance.Information(Priority.Low, "DEBUG Remember _minXPixel=" + _minXpixel);
 
 			_minX = _baseChart.AxisX.PixelToValue(ptPixel.X);
-			Logger.Instance.Information(Priority.Debug, "DEBUG _minX (in value) = _baseChart.AxisX.PixelToValue(pt.X)=" + _minX);
+			Logger.Instance.Information(Priority.Low, "DEBUG _minX (in value) = _baseChart.AxisX.PixelToValue(pt.X)=" + _minX);
 
-			Logger.Instance.Information(Priority.Debug, "DEBUG Adjust the X-value of the rectangle to _minX=" + _minX);
+			Logger.Instance.Information(Priority.Low, "DEBUG Adjust the X-value of the rectangle to _minX=" + _minX);
 			Annotations.SetAttachX(_rectangle, _minX);
 			#endregion
 		}
@@ -345,14 +344,14 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
 				return;
 			}
 
-			Logger.Instance.Information(Priority.Debug, "DEBUG Zoom simulation is active...");
+			Logger.Instance.Information(Priority.Low, "DEBUG Zoom simulation is active...");
 			_zoomSimulationActive = false;
 
 			Point position = e.GetPosition(_baseChart);
-			Logger.Instance.Information(Priority.Debug, "DEBUG Mouse position is " + position);
+			Logger.Instance.Information(Priority.Low, "DEBUG Mouse position is " + position);
 			HitTestResults hr = _baseChart.HitTest(position);
 			Point ptPixel = hr.PositionRelativeToPlotArea;
-			Logger.Instance.Information(Priority.Debug, "DEBUG Position relative to plot area (in pixel) is " + ptPixel + ", IsInsidePlotArea=" + hr.IsInsidePlotArea);
+			Logger.Instance.Information(Priority.Low, "DEBUG Position relative to plot area (in pixel) is " + ptPixel + ", IsInsidePlotArea=" + hr.IsInsidePlotArea);
 
 			// The final range is built from the press pixel and the release pixel, whichever side
 			// the release falls on, so _minX is always the smaller value; e.g. press at 300 px and
@@ -360,7 +359,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
 			if (ptPixel.X > _minXpixel)
 			{
 				_maxX = _baseChart.AxisX.PixelToValue(ptPixel.X);
-				Logger.Instance.Information(Priority.Debug, "DEBUG X-value of the last point _maxX=" + _maxX);
+				Logger.Instance.Information(Priority.Low, "DEBUG X-value of the last point _maxX=" + _maxX);
 			}
 			else
 			{
@@ -374,7 +373,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
 			// used only when the method returns true.
 			if (ShouldNotifyZoomChanged(_minX, _maxX, out zoomedMinDate, out zoomedMaxDate))
 			{
-				Logger.Instance.Information(Priority.Debug, "Trigger the zoom change to the timerange");
+				Logger.Instance.Information(Priority.Low, "Trigger the zoom change to the timerange");
 
 				// Axis values are local to the current time zone, so they are converted back to
 				// UTC before the zoom is passed on.
@@ -401,17 +400,17 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
 
 			if (zoomedMin == zoomedMax)
 			{
-				Logger.Instance.Information(Priority.Debug, "DEBUG No Action: zoomedMin == zoomedMax==" + zoomedMin);
+				Logger.Instance.Information(Priority.Low, "DEBUG No Action: zoomedMin == zoomedMax==" + zoomedMin);
 				return false;
 			}
 
 			if (_elementDict.Count == 0)
 			{
-				Logger.Instance.Information(Priority.Debug, "DEBUG No zooming since no element is added");
+				Logger.Instance.Information(Priority.Low, "DEBUG No zooming since no element is added");
 				return false;
 			}
 
-			Logger.Instance.Information(Priority.Debug, "DEBUG minX=" + zoomedMin + ", maxX=" + zoomedMax);
+			Logger.Instance.Information(Priority.Low, "DEBUG minX=" + zoomedMin + ", maxX=" + zoomedMax);
 
 			return true;
 		}
@@ -723,38 +722,38 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
 			_baseChart.AxisX.GetScrollView(out scrollViewStart, out scrollViewEnd);
 			if (scrollViewEnd == double.MinValue)
 			{
-				Logger.Instance.Information(Priority.Debug, action + " scrollViewEnd == double.MinValue==" + double.MinValue);
+				Logger.Instance.Information(Priority.Low, action + " scrollViewEnd == double.MinValue==" + double.MinValue);
 				return;
 			}
 			if (scrollViewEnd == double.MaxValue)
 			{
-				Logger.Instance.Information(Priority.Debug, action + " scrollViewEnd == double.MaxValue==" + double.MaxValue);
+				Logger.Instance.Information(Priority.Low, action + " scrollViewEnd == double.MaxValue==" + double.MaxValue);
 				return;
 			}
 			if (scrollViewStart == double.MinValue)
 			{
-				Logger.Instance.Information(Priority.Debug, action + " scrollViewStart == double.MinValue==" + double.MinValue);
+				Logger.Instance.Information(Priority.Low, action + " scrollViewStart == double.MinValue==" + double.MinValue);
 				return;
 			}
 			if (scrollViewStart == double.MaxValue)
 			{
-				Logger.Instance.Information(Priority.Debug, action + " scrollViewStart == double.MaxValue==" + double.MaxValue);
+				Logger.Instance.Information(Priority.Low, action + " scrollViewStart == double.MaxValue==" + double.MaxValue);
 				return;
 			}
 			if (scrollViewStart < 0)
 			{
-				Logger.Instance.Information(Priority.Debug, action + " scrollViewStart < 0:" + scrollViewStart);
+				Logger.Instance.Information(Priority.Low, action + " scrollViewStart < 0:" + scrollViewStart);
 				return;
 			}
 			if (scrollViewEnd < 0)
 			{
-				Logger.Instance.Information(Priority.Debug, action + " scrollViewEnd < 0:" + scrollViewEnd);
+				Logger.Instance.Information(Priority.Low, action + " scrollViewEnd < 0:" + scrollViewEnd);
 				return;
 			}
 
 			DateTime scrollViewStartDate = DataUnit.DoubleToDate(scrollViewStart);
 			DateTime scrollViewEndDate = DataUnit.DoubleToDate(scrollViewEnd);
-			Logger.Instance.Information(Priority.Debug, action + " ScrollView Start: " + scrollViewStartDate + " (" + scrollViewStart + "), End: " + scrollViewEndDate + " (" + scrollViewEnd + ")");
+			Logger.Instance.Information(Priority.Low, action + " ScrollView Start: " + scrollViewStartDate + " (" + scrollViewStart + "), End: " + scrollViewEndDate + " (" + scrollViewEnd + ")");
 		}
 
 		#endregion
@@ -884,12 +883,12 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
 			// a DateTime axis.
 			if (element.DataResult != null
 				&& element.DataResult.IsValid
-				&& element.DataResult.InteractionMode != InteractionMode.SelectionMode
+				&& element.DataResult.InteractionMode != InteractionMode.Design
 				&& _baseChart.AxisX.Labels.Format == AxisFormat.DateTime)	// execluded pie chart since it has numeric value on X axis
 			{
 				DateTime adjustedMin = TimeZoneInfo.ConvertTime(WidgetManager.Timerange.StartTime, CurrentTimezone.Instance.TimeZoneInfo);
 				DateTime adjustedMax = TimeZoneInfo.ConvertTime(WidgetManager.Timerange.EndTime, CurrentTimezone.Instance.TimeZoneInfo);
-				Logger.Instance.Information(Priority.Debug, "Set AxisX range to " + adjustedMin + " - " + adjustedMax);
+				Logger.Instance.Information(Priority.Low, "Set AxisX range to " + adjustedMin + " - " + adjustedMax);
 				_baseChart.AxisX.Min = adjustedMin;
 				_baseChart.AxisX.Max = adjustedMax;
 			}

@@ -7,6 +7,7 @@ using Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy;
 using Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy.Elements;
 using Zalvarex.ControlCenter.Client.Widgets.DataWidget.Types;
 using Zalvarex.ControlCenter.Client.Utility;
+using Severity = Zalvarex.ControlCenter.Client.Utility.Severity;
 using Zalvarex.ControlCenter.Services.Logger;
 
 namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrategy

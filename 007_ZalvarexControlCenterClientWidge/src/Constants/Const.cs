@@ -279,7 +279,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.Constants
 			// therefore also triggers this message.
 			if (result.Count != 1)
 			{
-				Logger.Instance.Information(Priority.Normal, "Please check: Some map allows an analyse control to show multiple data type of the same element");
+				Logger.Instance.Information(Priority.Medium, "Please check: Some map allows an analyse control to show multiple data type of the same element");
 			}
 
 			return result;
@@ -304,14 +304,14 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.Constants
 		public static List<AnalyseControlType> GetAlternativeAnalyseControlTypes(List<ElementType> elementTypes)
 		{
 			List<AnalyseControlType> AlternativeAnalyseControlTypes = new List<AnalyseControlType>();
-			// The dicontarty is used to count the number of hits of a given AnalyseControlType, the AnalyseControlType 
-			// has to apply to all the elements in the elementtype list!
-			Dictionary<DataType, int> DataTypeHitRate = new Dictionary<DataType, int>();
 			foreach (AnalyseControlType analyseControlType in Enum.GetValues(typeof(AnalyseControlType)))
 			{
 				// TextLabelBox and None are skipped, so they never appear among the alternatives.
 				if (analyseControlType != AnalyseControlType.TextLabelBox && analyseControlType != AnalyseControlType.None)
 				{
+					// The dicontarty is used to count the number of hits of a given AnalyseControlType, the AnalyseControlType 
+					// has to apply to all the elements in the elementtype list!
+					Dictionary<DataType, int> DataTypeHitRate = new Dictionary<DataType, int>();
 					foreach (ElementType elementType in elementTypes)
 					{
 						List<DataType> dataTypes = Const.GetMatchingDataTypes(elementType, analyseControlType);

@@ -402,7 +402,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy
                                 GetElementsParameters.THRESHOLDSET_NAME )]
                             != null)
                         {
-                           _thresholdSet.Name = (string)
+                           activeThresholdSet.Name = (string)
                               thresholdSetListValue.Values[_paramsGetFilterInfoQuery.IndexOf(
                                   GetElementsParameters.THRESHOLDSET_NAME )];
                         }
@@ -553,7 +553,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy
          // Warnings are only logged. Only errors produce a widget message and the problem event.
          if (e.Problem.IsWarning)
          {
-            Logger.Instance.Warning( Priority.Default, String.Format( "Counter info query {0} warning: {1}", e.QueryId.ToString(), e.Problem.ToString() ) );
+            Logger.Instance.Warning( Priority.Medium, String.Format( "Counter info query {0} warning: {1}", e.QueryId.ToString(), e.Problem.ToString() ) );
          }
          else
          {
@@ -566,7 +566,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy
 
       private void OnElementDetectionQueryExecuteFinished(object sender, ObjectQueryExecuteResultEventArgs e)
       {
-         Logger.Instance.Information( Priority.Default, "Processing counter by node query result for query: " + e.QueryId.ToString() );
+         Logger.Instance.Information( Priority.Medium, "Processing counter by node query result for query: " + e.QueryId.ToString() );
 
          // Assumed missing until a row matches. This covers null and empty results as well.
          _state = ElementInfoState.NotExist;
@@ -575,11 +575,11 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy
 
          if (objectList == null)
          {
-            Logger.Instance.Warning( Priority.Default, String.Format( "Query result for query {0} is null.", e.QueryId.ToString() ) );
+            Logger.Instance.Warning( Priority.Medium, String.Format( "Query result for query {0} is null.", e.QueryId.ToString() ) );
          }
          else if (objectList.Count == 0)
          {
-            Logger.Instance.Warning( Priority.Default, String.Format( "Query result for query {0} is empty.", e.QueryId.ToString() ) );
+            Logger.Instance.Warning( Priority.Medium, String.Format( "Query result for query {0} is empty.", e.QueryId.ToString() ) );
          }
          else
          {
@@ -641,7 +641,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy
       {
          if (e.Problem.IsWarning)
          {
-            Logger.Instance.Warning( Priority.Default, String.Format( "Counter by node query {0} warning: {1}", e.QueryId.ToString(), e.Problem.ToString() ) );
+            Logger.Instance.Warning( Priority.Medium, String.Format( "Counter by node query {0} warning: {1}", e.QueryId.ToString(), e.Problem.ToString() ) );
          }
          else
          {

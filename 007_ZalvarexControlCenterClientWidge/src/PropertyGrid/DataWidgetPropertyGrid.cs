@@ -5,11 +5,11 @@ using QuaneniaSoftware.Windows.Controls.PropertyGrid;
 using Zalvarex.ControlCenter.Client.Components.IF;
 using Zalvarex.ControlCenter.Client.Model;
 using Zalvarex.ControlCenter.Client.Utility;
+using Severity = Zalvarex.ControlCenter.Client.Utility.Severity;
 using Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy.ElementInfo;
 using Zalvarex.ControlCenter.Client.Widgets.DataWidget.Types;
 using Zalvarex.ControlCenter.Client.Widgets.DataWidget.Utilities;
 using Zalvarex.ControlCenter.Services.Logger;
-using Zalvarex.ControlCenter.Services.Logger.Interfaces;
 using Timerange = Zalvarex.ControlCenter.Client.Components.IF.Timerange;
 
 

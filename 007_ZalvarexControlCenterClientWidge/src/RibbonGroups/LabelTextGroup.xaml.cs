@@ -51,7 +51,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.RibbonGroups
             {
                 SetValue(LabelFontColorProperty, value);
 
-                if(this._focusedWidget != null && this._focusedWidget.InteractionMode == InteractionMode.Designer)
+                if(this._focusedWidget != null && this._focusedWidget.InteractionMode == InteractionMode.Design)
                 {
                     var newColor = new SolidColorBrush() { Color = value };
                     if((this._focusedWidget.LabelFontColor as SolidColorBrush).Color != newColor.Color)
@@ -69,7 +69,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.RibbonGroups
             if(this._focusedWidget == null)
                 return;
 
-            if(this._focusedWidget.InteractionMode == InteractionMode.Runtime)
+            if(this._focusedWidget.InteractionMode == InteractionMode.View)
             {
                 CanEditLabelOptions = false;
             }
@@ -96,7 +96,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.RibbonGroups
 
         private void OnFocusedWidgetGotFocus(object sender, RoutedEventArgs e)
         {
-            if (this._focusedWidget.InteractionMode == InteractionMode.Runtime)
+            if (this._focusedWidget.InteractionMode == InteractionMode.View)
             {
                 CanEditLabelOptions = false;
             }

@@ -22,6 +22,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.Types
 		AvailabilityGrouped = 102,
 
 		StatisticalValueCollection = 1000,
+		StatisticalValueCollectionUngrouped = 1003,
 		EventCollection = 1001,
 		AvailabilityCollection = 1002,
 

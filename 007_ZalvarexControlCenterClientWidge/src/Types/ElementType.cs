@@ -5,6 +5,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.Types
 	/// </summary>
 	public enum ElementType
 	{
+		None = -1,
 		PollDefinition,
 		Node
 	}

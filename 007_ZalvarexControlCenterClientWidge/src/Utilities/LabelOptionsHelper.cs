@@ -11,7 +11,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.Utilities {
             // Base layout shared by every control type; the switch below changes only the fields
             // that differ.
             LabelOptions labelOptions = new LabelOptions {
-                LabelOrientation = LabelOrientation.Normal,
+                LabelOrientation = LabelOrientation.Top,
                 LabelTextVerticalAlignment = VerticalAlignment.Top,
                 LabelTextHorizontalAlignment = TextAlignment.Center,
                 LabelTextWrapping = TextWrapping.Wrap,
@@ -26,7 +26,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.Utilities {
                 // Bullet labels sit beside the bar, angled, left aligned and vertically centred,
                 // taking 80 percent of the space.
                 case AnalyseControlType.Bullet:
-                    labelOptions.LabelOrientation = LabelOrientation.Angled;
+                    labelOptions.LabelOrientation = LabelOrientation.Left;
                     labelOptions.LabelTextVerticalAlignment = VerticalAlignment.Center;
                     labelOptions.LabelTextHorizontalAlignment = TextAlignment.Left;
                     labelOptions.LabelSizePercent = 80;
@@ -40,12 +40,12 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.Utilities {
                     labelOptions.LabelSizePercent = 10;
                     break;
                 case AnalyseControlType.LinearGaugeHorizontal:
-                    labelOptions.LabelOrientation = LabelOrientation.Normal;
+                    labelOptions.LabelOrientation = LabelOrientation.Top;
                     labelOptions.LabelSizePercent = 10;
                     break;
                 // Vertical gauges rotate the label and give it 80 percent, like Bullet.
                 case AnalyseControlType.LinearGaugeVertical:
-                    labelOptions.LabelOrientation = LabelOrientation.Rotated;
+                    labelOptions.LabelOrientation = LabelOrientation.Left;
                     labelOptions.LabelSizePercent = 80;
                     break;
                 // Charts keep the base options unchanged; unlisted types fall through to the base

@@ -59,12 +59,12 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.Utilities {
 			// equality.
 			List<CFStmt> cf = new List<CFStmt>() { 
 			        new CFStmt () { 
-						Method = CFMethod.WORD_FILTER, 
+						Method = CFMethod.Predicate, 
 						Params = new List<object> { NodeProperty } 
 						}, 
 
 					new CFStmt () { 
-						Method = CFMethod.AND_IS_EQUAL, 
+						Method = CFMethod.Predicate_eq, 
 						Params = new List<object> { nodeId } 
 					} 
 			};
@@ -82,23 +82,23 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.Utilities {
 
             List<CFStmt> cf = new List<CFStmt>() { 
 			        new CFStmt () { 
-						Method = CFMethod.WORD_FILTER, 
+						Method = CFMethod.Predicate, 
 						Params = new List<object> { NodeProperty } 
 						}, 
 
 					new CFStmt () { 
-						Method = CFMethod.AND_IS_EQUAL, 
+						Method = CFMethod.Predicate_eq, 
 						Params = new List<object> { nodeId } 
 					},
 
 
 			        new CFStmt () { 
-						Method = CFMethod.WORD_FILTER, 
+						Method = CFMethod.Predicate, 
 						Params = new List<object> { SubTypeProperty } 
 						}, 
 
 					new CFStmt () { 
-						Method = CFMethod.AND_IS_EQUAL, 
+						Method = CFMethod.Predicate_eq, 
 						Params = new List<object> { pollDefDetails.SubTypeName } 
 					}
 
@@ -113,12 +113,12 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.Utilities {
 		public static List<CFStmt> BuildConditionFilterPollDefinition(int pollDefinitionId) {
 			List<CFStmt> cf = new List<CFStmt>() { 
 			        new CFStmt () { 
-						Method = CFMethod.WORD_FILTER, 
+						Method = CFMethod.Predicate, 
 						Params = new List<object> { PollDefinitionIdProperty } 
 						}, 
 
 					new CFStmt () { 
-						Method = CFMethod.AND_IS_EQUAL, 
+						Method = CFMethod.Predicate_eq, 
 						Params = new List<object> { pollDefinitionId } 
 					} 
 			};
@@ -139,12 +139,12 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.Utilities {
 
 			List<GFStmt> gf = new List<GFStmt> { 
 					   new GFStmt() { 
-						   Method = GFMethod.PROPERTY_FETCH, 
+						   Method = GFMethod.Props, 
 						   Params = queryParameters
 					   },
 
 					new GFStmt () { 
-						Method = GFMethod.ORDER_BY, 
+						Method = GFMethod.AddToSortlist, 
 						Params = new List<object> { sortParam, (int) sortCriteria} 
 					} 
 			};
@@ -165,7 +165,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.Utilities {
 
 			List<GFStmt> gf = new List<GFStmt> { 
 					   new GFStmt() { 
-						   Method = GFMethod.PROPERTY_FETCH, 
+						   Method = GFMethod.Props, 
 						   Params = queryParameters
 					   }
 			};

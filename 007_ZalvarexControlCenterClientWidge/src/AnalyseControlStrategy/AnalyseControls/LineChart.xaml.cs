@@ -1,5 +1,4 @@
 using ChartFX.WPF;
-using Zalvarex.ControlCenter.Client.Widgets.DataWidget.ColumnStrategy.Columns;
 using Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy;
 using Zalvarex.ControlCenter.Client.Widgets.DataWidget.Types;
 using Zalvarex.ControlCenter.Services.Logger;

@@ -12,8 +12,7 @@ using GaugeUnit = QuaneniaSoftware.Windows.Unit;
 
 namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrategy.AnalyseControls
 {
-    [GeneratedCode("PresentationBuildTasks", "4.0.0.0")]
-    public class LinearGaugeVertical : AnalyseControlGaugeBase, IComponentConnector 
+    public partial class LinearGaugeVertical : AnalyseControlGaugeBase
     {
         #region Member
         private List<LinearRange> _defaultRanges = new List<LinearRange>
@@ -21,7 +20,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
                     new LinearRange
                         {
                             StartValue = 0,
-                            EndValue = 10,
+                            EndValue = 20,
                             Background = Severity.ColorNormal,
                             ScalePlacement = ScalePlacement.Opposite,
                             EndAscent = GaugeUnit.Percentage(5),
@@ -79,15 +78,6 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
                             Margin = new Thickness(25, 0, 0, 0)
                         }
                 };
-        #region Xaml Member
-        internal global::QuaneniaSoftware.Windows.Controls.Gauge.LinearGauge _linearGaugeVertical;
-        internal global::QuaneniaSoftware.Windows.Controls.Gauge.LinearTickSet _linearGaugeTickSet;
-        internal global::QuaneniaSoftware.Windows.Controls.Gauge.LinearTickLabelMajor _linearTickLabelMajor;
-        internal global::QuaneniaSoftware.Windows.Controls.Gauge.LinearTickLabelMinor _linearTickLabelMinor;
-        #endregion
-        #region Connector
-        private bool _contentLoaded;
-        #endregion
         #endregion
 
         #region Constructor
@@ -178,43 +168,6 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
             {
                 _linearGaugeTickSet.Ranges.Add(defaultRange);
             }
-        }
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        public void InitializeComponent() {
-            if (_contentLoaded) {
-                return;
-            }
-            _contentLoaded = true;
-            System.Uri resourceLocater = new System.Uri("/Zalvarex.ControlCenter.Client.Widgets.DataWidget;component/analysecontrolstrategy/analysecontrols/lineargaugevertical.xaml", System.UriKind.Relative);
-            System.Windows.Application.LoadComponent(this, resourceLocater);
-        }
-        
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        internal System.Delegate _CreateDelegate(System.Type delegateType, string handler) {
-            return System.Delegate.CreateDelegate(delegateType, this, handler);
-        }
-        
-        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
-        [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
-        void System.Windows.Markup.IComponentConnector.Connect(int connectionId, object target) {
-            int i = (int)connectionId;
-
-            switch (i)
-            {
-                case 1:
-                    this._linearGaugeVertical = ((QuaneniaSoftware.Windows.Controls.Gauge.LinearGauge)(target));
-                    return;
-                case 2:
-                    this._linearGaugeTickSet = ((QuaneniaSoftware.Windows.Controls.Gauge.LinearTickSet)(target));
-                    return;
-                case 3:
-                    this._linearTickLabelMajor = ((QuaneniaSoftware.Windows.Controls.Gauge.LinearTickLabelMajor)(target));
-                    return;
-                case 4:
-                    this._linearTickLabelMinor = ((QuaneniaSoftware.Windows.Controls.Gauge.LinearTickLabelMinor)(target));
-                    return;
-            }
-            this._contentLoaded = true;
         }
         #endregion
     }

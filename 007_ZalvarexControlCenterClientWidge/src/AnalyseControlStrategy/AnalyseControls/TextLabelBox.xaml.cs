@@ -1,5 +1,4 @@
 using Zalvarex.ControlCenter.Client.Widgets.DataWidget.Commands;
-using Zalvarex.ControlCenter.Client.Widgets.DataWidget.Controls;
 using Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy;
 using Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy.Elements;
 using Zalvarex.ControlCenter.Client.Widgets.DataWidget.Types;
