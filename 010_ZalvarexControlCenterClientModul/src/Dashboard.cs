@@ -292,7 +292,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
 
         public void Export()
         {
-            if (!UserManager.Instance.HasPrivilege(Privileges.DashboardExportImport))
+            if (!UserManager.Instance.HasPrivilege(Privileges.SMC_DASHBOARD_EDIT))
             {
                 return;
             }
@@ -344,7 +344,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
 
         public void Import()
         {
-            if (!UserManager.Instance.HasPrivilege(Privileges.DashboardExportImport))
+            if (!UserManager.Instance.HasPrivilege(Privileges.SMC_DASHBOARD_EDIT))
             {
                 return;
             }
@@ -409,7 +409,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
 
         public bool Save()
         {
-            if (!UserManager.Instance.HasPrivilege(Privileges.DashboardExportImport))
+            if (!UserManager.Instance.HasPrivilege(Privileges.SMC_DASHBOARD_EDIT))
             {
                 return false;
             }
@@ -436,7 +436,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             Mouse.OverrideCursor = Cursors.Wait;
 
             // save to object service
-            PersistObject o = new PersistObject(PersistObjectType.Dashboard);
+            PersistObject o = new PersistObject(PersistObjectType.DASHBOARD);
             // The Identifier is only sent for ids above 0. SaveObject returns the id, which is
             // stored through the DashboardId setter and so starts the subscription.
             if (DashboardId > 0)
@@ -470,7 +470,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
 
         public void Rename()
         {
-            if (!UserManager.Instance.HasPrivilege(Privileges.DashboardExportImport))
+            if (!UserManager.Instance.HasPrivilege(Privileges.SMC_DASHBOARD_EDIT))
             {
                 return;
             }
@@ -486,7 +486,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                 if (DashboardId >= 0)
                 {
                     // save to object service
-                    PersistObject o = new PersistObject(PersistObjectType.Dashboard);
+                    PersistObject o = new PersistObject(PersistObjectType.DASHBOARD);
                     if (DashboardId >= 0)
                     {
                         o.PropertyTable["Identifier"] = DashboardId;
@@ -518,7 +518,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
 
         public bool Load(int dashboardId)
         {
-            if (!UserManager.Instance.HasPrivilege(Privileges.DashboardLoadSave))
+            if (!UserManager.Instance.HasPrivilege(Privileges.SMC_DASHBOARD_VIEW))
             {
                 return false;
             }
@@ -526,7 +526,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             // load from object service
             try
             {
-                PersistObject o = MainService.Instance.LoadObject(PersistObjectType.Dashboard, dashboardId);
+                PersistObject o = MainService.Instance.LoadObject(PersistObjectType.DASHBOARD, dashboardId);
                 // A stored object without an Xml property returns false without a message and
                 // leaves the dashboard unchanged.
                 string xml = o.PropertyTable["Xml"] as string;
@@ -556,7 +556,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
         {
             // Import ends up here, so importing needs both the export/import privilege and the
             // load/save privilege.
-            if (!UserManager.Instance.HasPrivilege(Privileges.DashboardLoadSave))
+            if (!UserManager.Instance.HasPrivilege(Privileges.SMC_DASHBOARD_VIEW))
             {
                 return;
             }
@@ -608,11 +608,11 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                             control = ComponentManager.Instance.GetComponent<IComponentFactory<IWidgetConfiguration>>().Load(dataNode);
                             break;
 
-                        case ComponentType.MemoWidget:
+                        case ComponentType.Memo:
                             control = ComponentManager.Instance.GetComponent<IComponentFactory<IMemo>>().Load(dataNode);
                             break;
 
-                        case ComponentType.SpaceWidget:
+                        case ComponentType.Space:
                             control = ComponentManager.Instance.GetComponent<IComponentFactory<ISpace>>().Load(dataNode);
                             break;
 
@@ -648,7 +648,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
         /// <summary>
         /// This builds the document that LoadFromXml reads back. For example: Dashboard
         /// Name="Plant" Version="1.0" Background="#FFFFFFFF", containing Widgets/Widget Name
-        /// Type="MemoWidget" with Data Version="1.0", then Panels, then Layout holding the
+        /// Type="Memo" with Data Version="1.0", then Panels, then Layout holding the
         /// serializer string. The Dashboard node is returned, and its OwnerDocument holds the whole
         /// file.
         /// </summary>
@@ -848,13 +848,13 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                     ComponentType controlType = (ComponentType)(e.Data.GetData(typeof(ComponentType)));
                     switch (controlType)
                     {
-                        case ComponentType.MemoWidget:
+                        case ComponentType.Memo:
                             IMemo m = ComponentManager.Instance.GetComponent<IComponentFactory<IMemo>>().CreatePart(null);
                             CreateWidget(m, null);
                             e.Handled = true;
                             return;
 
-                        case ComponentType.SpaceWidget:
+                        case ComponentType.Space:
                             ISpace s = ComponentManager.Instance.GetComponent<IComponentFactory<ISpace>>().CreatePart(null);
                             CreateWidget(s, null);
                             e.Handled = true;
@@ -1023,24 +1023,24 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
 
             switch (current.ViewMode)
             {
-                case ViewMode.Group:
-                    current.ViewMode = ViewMode.Ungroup;
+                case ViewMode.Normal:
+                    current.ViewMode = ViewMode.Maximized;
                     break;
-                case ViewMode.Ungroup:
-                    current.ViewMode = ViewMode.Group;
+                case ViewMode.Maximized:
+                    current.ViewMode = ViewMode.Normal;
                     break;
             }
 
             foreach (ToolWindow t in _dockSite.ToolWindows)
             {
                 IViewMode item = t as IViewMode;
-                if (current.ViewMode == ViewMode.Ungroup)
+                if (current.ViewMode == ViewMode.Maximized)
                 {
                     if (t.UniqueId != toolWindow.UniqueId)
                     {
                         if (item != null)
                         {
-                            item.ViewMode = ViewMode.Off;
+                            item.ViewMode = ViewMode.Minimized;
                         }
 
                         if (t.IsOpen)
@@ -1058,7 +1058,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
 
                     if (item != null)
                     {
-                        item.ViewMode = ViewMode.Group;
+                        item.ViewMode = ViewMode.Normal;
                     }
                 }
             }
@@ -1093,24 +1093,24 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
 
                 switch (current.ViewMode)
                 {
-                    case ViewMode.Group:
-                        current.ViewMode = ViewMode.Ungroup;
+                    case ViewMode.Normal:
+                        current.ViewMode = ViewMode.Maximized;
                         break;
-                    case ViewMode.Ungroup:
-                        current.ViewMode = ViewMode.Group;
+                    case ViewMode.Maximized:
+                        current.ViewMode = ViewMode.Normal;
                         break;
                 }
 
                 foreach (ToolWindow t in _dockSite.ToolWindows)
                 {
                     IViewMode item = t as IViewMode;
-                    if (current.ViewMode == ViewMode.Ungroup)
+                    if (current.ViewMode == ViewMode.Maximized)
                     {
                         if (t.UniqueId != toolWindow.UniqueId)
                         {
                             if (item != null)
                             {
-                                item.ViewMode = ViewMode.Off;
+                                item.ViewMode = ViewMode.Minimized;
                             }
                             t.Close();
                         }
@@ -1120,7 +1120,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                         t.Open();
                         if (item != null)
                         {
-                            item.ViewMode = ViewMode.Group;
+                            item.ViewMode = ViewMode.Normal;
                         }
                     }
                 }
@@ -1149,13 +1149,13 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
 
             List<CFStmt> colStmts = new List<CFStmt>()
             {
-                new CFStmt(){ Method = CFMethod.Is, Params=new List<object>(){ 1 } },
-                new CFStmt(){ Method = CFMethod.eR, Params=new List<object>(){ nodeId } }
+                new CFStmt(){ Method = CFMethod.Predicate, Params=new List<object>(){ 1 } },
+                new CFStmt(){ Method = CFMethod.Predicate_eq, Params=new List<object>(){ nodeId } }
             };
             List<GFStmt> valStmts = new List<GFStmt>()
             {
-                new GFStmt(){ Method = GFMethod.Cv, Params=new List<object>(){ 1330, 16, 1329, 17, 36869, 1541, 16416, 16400, 37058 } },
-                new GFStmt(){ Method = GFMethod.Ov, Params=new List<object>(){ 1, 1 } }
+                new GFStmt(){ Method = GFMethod.Props, Params=new List<object>(){ 1330, 16, 1329, 17, 36869, 1541, 16416, 16400, 37058 } },
+                new GFStmt(){ Method = GFMethod.AddToSortlist, Params=new List<object>(){ 1, 1 } }
             };
             _nodePropertiesQuery.Subscribe("SharedBufferServerNode", valStmts, colStmts);
         }

@@ -67,13 +67,13 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                 // construct a separate command.
                 if (toggleInteractionMode == null)
                 {
-                    // The first argument is the command name and typeof(Ribbon) is the owner type;
+                    // The first argument is the command name and typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon) is the owner type;
                     // the two image paths are pack URIs into this assembly, large image first and
                     // small image second, and a wrong path only shows up when the image is loaded.
-                    toggleInteractionMode = new RibbonCommand("ToggleInteractionMode", typeof(Ribbon), Resources.CommandLabelInteractionModeView,
+                    toggleInteractionMode = new RibbonCommand("ToggleInteractionMode", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelInteractionModeView,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_chart_32.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_chart_16.png",
-                                           Resources.CommandToolTipInteractionModeView);
+                                           Properties.Resources.CommandToolTipInteractionModeView);
                 }
                 return toggleInteractionMode;
             }
@@ -93,10 +93,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                 // images here only affects commands not yet created.
                 if (newDashboard == null)
                 {
-                    newDashboard = new RibbonCommand("NewDashboard", typeof(Ribbon), Resources.CommandLabelNewDashboard,
+                    newDashboard = new RibbonCommand("NewDashboard", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelNewDashboard,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_new_32.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_new_16.png",
-                                           Resources.CommandToolTipNewDashboard);
+                                           Properties.Resources.CommandToolTipNewDashboard);
                 }
                 return newDashboard;
             }
@@ -110,10 +110,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             {
                 if (openDashboard == null)
                 {
-                    openDashboard = new RibbonCommand("OpenDashboard", typeof(Ribbon), Resources.CommandLabelOpenDashboard,
+                    openDashboard = new RibbonCommand("OpenDashboard", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelOpenDashboard,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_up_32.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_up_16.png",
-                                           Resources.CommandToolTipOpenDashboard);
+                                           Properties.Resources.CommandToolTipOpenDashboard);
                 }
                 return openDashboard;
             }
@@ -128,10 +128,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             {
                 if (closeDashboard == null)
                 {
-                    closeDashboard = new RibbonCommand("CloseDashboard", typeof(Ribbon), Resources.CommandLabelCloseDashboard,
+                    closeDashboard = new RibbonCommand("CloseDashboard", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelCloseDashboard,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_down_32.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_down_16.png",
-                                           Resources.CommandToolTipCloseDashboard);
+                                           Properties.Resources.CommandToolTipCloseDashboard);
                 }
                 return closeDashboard;
             }
@@ -146,10 +146,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             {
                 if (saveDashboard == null)
                 {
-                    saveDashboard = new RibbonCommand("SaveDashboard", typeof(Ribbon), Resources.CommandLabelSaveDashboard,
+                    saveDashboard = new RibbonCommand("SaveDashboard", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelSaveDashboard,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/disk_blue_32.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/disk_blue_16.png",
-                                           Resources.CommandToolTipSaveDashboard);
+                                           Properties.Resources.CommandToolTipSaveDashboard);
                 }
                 return saveDashboard;
             }
@@ -164,10 +164,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             {
                 if (renameDashboard == null)
                 {
-                    renameDashboard = new RibbonCommand("RenameDashboard", typeof(Ribbon), Resources.CommandLabelRenameDashboard,
+                    renameDashboard = new RibbonCommand("RenameDashboard", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelRenameDashboard,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_gear_32.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_gear_16.png",
-                                           Resources.CommandToolTipRenameDashboard);
+                                           Properties.Resources.CommandToolTipRenameDashboard);
                 }
                 return renameDashboard;
             }
@@ -182,10 +182,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             {
                 if (copyDashboard == null)
                 {
-                    copyDashboard = new RibbonCommand("CopyDashboard", typeof(Ribbon), Resources.CommandLabelCopyDashboard,
+                    copyDashboard = new RibbonCommand("CopyDashboard", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelCopyDashboard,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/documents_32.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/documents_16.png",
-                                           Resources.CommandToolTipCopyDashboard);
+                                           Properties.Resources.CommandToolTipCopyDashboard);
                 }
                 return copyDashboard;
             }
@@ -200,10 +200,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             {
                 if (deleteDashboard == null)
                 {
-                    deleteDashboard = new RibbonCommand("DeleteDashboard", typeof(Ribbon), Resources.CommandLabelDeleteDashboard,
+                    deleteDashboard = new RibbonCommand("DeleteDashboard", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelDeleteDashboard,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_delete_32.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_delete_16.png",
-                                           Resources.CommandToolTipDeleteDashboard);
+                                           Properties.Resources.CommandToolTipDeleteDashboard);
                 }
                 return deleteDashboard;
             }
@@ -218,10 +218,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             {
                 if (exportDashboard == null)
                 {
-                    exportDashboard = new RibbonCommand("ExportDashboard", typeof(Ribbon), Resources.CommandLabelExportDashboard,
+                    exportDashboard = new RibbonCommand("ExportDashboard", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelExportDashboard,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_out_32.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_out_16.png",
-                                           Resources.CommandToolTipExportDashboard);
+                                           Properties.Resources.CommandToolTipExportDashboard);
                 }
                 return exportDashboard;
             }
@@ -236,10 +236,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             {
                 if (importDashboard == null)
                 {
-                    importDashboard = new RibbonCommand("ImportDashboard", typeof(Ribbon), Resources.CommandLabelImportDashboard,
+                    importDashboard = new RibbonCommand("ImportDashboard", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelImportDashboard,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_into_32.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_into_16.png",
-                                           Resources.CommandToolTipImportDashboard);
+                                           Properties.Resources.CommandToolTipImportDashboard);
                 }
                 return importDashboard;
             }
@@ -258,10 +258,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                 {
                     // DeleteGroupPanel and DeleteWidget use the same images but keep separate
                     // command names, so handlers can tell the two deletions apart.
-                    deleteGroupPanel = new RibbonCommand("DeleteGroupPanel", typeof(Ribbon), Resources.CommandLabelDeleteGroupPanel,
+                    deleteGroupPanel = new RibbonCommand("DeleteGroupPanel", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelDeleteGroupPanel,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/delete2_32.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/delete2_16.png",
-                                           Resources.CommandToolTipDeleteGroupPanel);
+                                           Properties.Resources.CommandToolTipDeleteGroupPanel);
                 }
                 return deleteGroupPanel;
             }
@@ -276,10 +276,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             {
                 if (renameGroupPanel == null)
                 {
-                    renameGroupPanel = new RibbonCommand("RenameGroupPanel", typeof(Ribbon), Resources.CommandLabelRenameGroupPanel,
+                    renameGroupPanel = new RibbonCommand("RenameGroupPanel", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelRenameGroupPanel,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/pencil2_32.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/pencil2_16.png",
-                                           Resources.CommandToolTipRenameGroupPanel);
+                                           Properties.Resources.CommandToolTipRenameGroupPanel);
                 }
                 return renameGroupPanel;
             }
@@ -298,10 +298,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             {
                 if (deleteWidget == null)
                 {
-                    deleteWidget = new RibbonCommand("DeleteWidget", typeof(Ribbon), Resources.CommandLabelDeleteWidget,
+                    deleteWidget = new RibbonCommand("DeleteWidget", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelDeleteWidget,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/delete2_32.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/delete2_16.png",
-                                           Resources.CommandToolTipDeleteWidget);
+                                           Properties.Resources.CommandToolTipDeleteWidget);
                 }
                 return deleteWidget;
             }
@@ -324,10 +324,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                 {
                     // The time range commands pass the same image for both the large and small
                     // slot, so the ribbon scales one bitmap for both sizes.
-                    timeSpanNavigateCurrent = new RibbonCommand("TimeSpanNavigateCurrent", typeof(Ribbon), Resources.CommandLabelTimeSpanNavigateCurrent,
+                    timeSpanNavigateCurrent = new RibbonCommand("TimeSpanNavigateCurrent", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelTimeSpanNavigateCurrent,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/TimeStopRight_48.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/TimeStopRight_48.png",
-                                           Resources.CommandToolTipTimeSpanNavigateCurrent);
+                                           Properties.Resources.CommandToolTipTimeSpanNavigateCurrent);
                 }
                 return timeSpanNavigateCurrent;
             }
@@ -341,10 +341,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             {
                 if (timerangeRefresh == null)
                 {
-                    timerangeRefresh = new RibbonCommand("TimeRangeRefresh", typeof(Ribbon), Resources.CommandLabelTimeRangeRefresh,
+                    timerangeRefresh = new RibbonCommand("TimeRangeRefresh", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelTimeRangeRefresh,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/refresh_48.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/refresh_48.png",
-                                           Resources.CommandToolTipTimeRangeRefresh);
+                                           Properties.Resources.CommandToolTipTimeRangeRefresh);
                 }
                 return timerangeRefresh;
             }
@@ -359,10 +359,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             {
                 if (timerangeZoomIn == null)
                 {
-                    timerangeZoomIn = new RibbonCommand("TimeRangeZoomIn", typeof(Ribbon), Resources.CommandLabelTimeRangeZoomIn,
+                    timerangeZoomIn = new RibbonCommand("TimeRangeZoomIn", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelTimeRangeZoomIn,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/zoom_in.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/zoom_in.png",
-                                           Resources.CommandToolTipTimeRangeZoomIn);
+                                           Properties.Resources.CommandToolTipTimeRangeZoomIn);
                 }
                 return timerangeZoomIn;
             }
@@ -376,10 +376,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             {
                 if (timerangeZoomOut == null)
                 {
-                    timerangeZoomOut = new RibbonCommand("TimeRangeZoomOut", typeof(Ribbon), Resources.CommandLabelTimeRangeZoomOut,
+                    timerangeZoomOut = new RibbonCommand("TimeRangeZoomOut", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelTimeRangeZoomOut,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/zoom_out.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/zoom_out.png",
-                                           Resources.CommandToolTipTimeRangeZoomOut);
+                                           Properties.Resources.CommandToolTipTimeRangeZoomOut);
                 }
                 return timerangeZoomOut;
             }
@@ -396,10 +396,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                 {
                     // The command name is spelled correctly even though the backing field is not,
                     // so code matching by name sees "TimeRangeZoomNone".
-                    timreangeZoomNone = new RibbonCommand("TimeRangeZoomNone", typeof(Ribbon), Resources.CommandLabelTimeRangeZoomNone,
+                    timreangeZoomNone = new RibbonCommand("TimeRangeZoomNone", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelTimeRangeZoomNone,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/view_1_1.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/view_1_1.png",
-                                           Resources.CommandToolTipTimeRangeZoomNone);
+                                           Properties.Resources.CommandToolTipTimeRangeZoomNone);
                 }
                 return timreangeZoomNone;
             }

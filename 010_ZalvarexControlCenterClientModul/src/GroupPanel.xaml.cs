@@ -78,7 +78,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             }
         }
 
-        public static readonly DependencyProperty ViewModeProperty = DependencyProperty.Register("ViewMode", typeof(ViewMode), typeof(GroupPanel), new PropertyMetadata(ViewMode.Masterview));
+        public static readonly DependencyProperty ViewModeProperty = DependencyProperty.Register("ViewMode", typeof(ViewMode), typeof(GroupPanel), new PropertyMetadata(ViewMode.Normal));
         public ViewMode ViewMode
         {
             get
@@ -95,7 +95,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             }
         }
 
-        public static readonly DependencyProperty InteractionModeProperty = DependencyProperty.Register("InteractionMode", typeof(InteractionMode), typeof(GroupPanel), new PropertyMetadata(InteractionMode.AdvancedTasks));
+        public static readonly DependencyProperty InteractionModeProperty = DependencyProperty.Register("InteractionMode", typeof(InteractionMode), typeof(GroupPanel), new PropertyMetadata(InteractionMode.Design));
         public InteractionMode InteractionMode
         {
             get
@@ -109,7 +109,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                 if (this.InteractionMode == value) { return; }
 
                 SetValue(InteractionModeProperty, value);
-                if (value == InteractionMode.Navigate)
+                if (value == InteractionMode.View)
                 {
                     this.CanDrag = false;
                 }
@@ -388,7 +388,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
         public void Delete()
         {
             // No is the default button, so pressing Enter does not delete the panel.
-            if (MessageBox.Show(string.Format(Resources.QuestionDeleteGroupPanel, this.Title), Resources.TitleDeleteGroupPanel, MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No) == MessageBoxResult.Yes)
+            if (MessageBox.Show(string.Format(Properties.Resources.QuestionDeleteGroupPanel, this.Title), Properties.Resources.TitleDeleteGroupPanel, MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No) == MessageBoxResult.Yes)
             {
                 Destroy();
             }
@@ -404,7 +404,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
         private void OnDragOver(object sender, DragEventArgs e)
         {
             e.Handled = false;
-            if (InteractionMode != InteractionMode.AdvancedTasks)
+            if (InteractionMode != InteractionMode.Design)
             {
                 return;
             }
@@ -491,7 +491,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                 }
                 // A dropped poll definition always becomes a new Trend widget holding that
                 // definition.
-                ConfigurationControlCombination con = new Zalvarex.ControlCenter.Client.Widgets.DataWidget.IF.Types.ConfigurationControlCombination(WidgetConfigurationType.Trend);
+                ConfigurationControlCombination con = new Zalvarex.ControlCenter.Client.Widgets.DataWidget.IF.Types.ConfigurationControlCombination(WidgetConfigurationType.StandardLineChartConfiguration);
                 IWidgetConfiguration newWidgetConfiguration = ComponentManager.Instance.GetComponent<IComponentFactory<IWidgetConfiguration>>().CreatePart(con);
                 Widget newWidget = CreateWidget(newWidgetConfiguration, null);
                 newWidgetConfiguration.Show();
@@ -561,7 +561,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                 ContainerSplitter containerSplitter = child as ContainerSplitter;
                 if (containerSplitter != null)
                 {
-                    if (InteractionMode == InteractionMode.AdvancedTasks)
+                    if (InteractionMode == InteractionMode.Design)
                     {
                         containerSplitter.Visibility = System.Windows.Visibility.Visible;
                         containerSplitter.Background = System.Windows.Media.Brushes.WhiteSmoke;
@@ -636,17 +636,17 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             // on that unchanged value and reopens every window.
             switch (viewModeHolder.ViewMode)
             {
-                case ViewMode.Masterview:
-                    viewModeHolder.ViewMode = ViewMode.Detailview;
+                case ViewMode.Normal:
+                    viewModeHolder.ViewMode = ViewMode.Maximized;
                     break;
-                case ViewMode.Detailview:
-                    viewModeHolder.ViewMode = ViewMode.Masterview;
+                case ViewMode.Maximized:
+                    viewModeHolder.ViewMode = ViewMode.Normal;
                     break;
             }
             foreach (ToolWindow innerTw in _dockSite.ToolWindows)
             {
                 IViewMode iVm = innerTw as IViewMode;
-                if (viewModeHolder.ViewMode == ViewMode.Detailview)
+                if (viewModeHolder.ViewMode == ViewMode.Maximized)
                 {
                     // Windows are compared by UniqueId, so only the clicked widget stays open in
                     // Detailview.
@@ -654,7 +654,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                     {
                         if (iVm != null)
                         {
-                            iVm.ViewMode = ViewMode.Background;
+                            iVm.ViewMode = ViewMode.Minimized;
                         }
                         // Closed rather than destroyed, so the window stays in ToolWindows and the
                         // Open call in the Masterview branch can bring it back.
@@ -666,7 +666,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                     innerTw.Open();
                     if (iVm != null)
                     {
-                        iVm.ViewMode = ViewMode.Masterview;
+                        iVm.ViewMode = ViewMode.Normal;
                     }
                 }
             }

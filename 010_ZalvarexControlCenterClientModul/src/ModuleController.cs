@@ -17,7 +17,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard {
 	/// <summary>
 	/// Main Class of the Dashboard-Module
 	/// </summary>
-	[ModuleMetadata(ModuleID.SystemDashboard)]
+	[ModuleMetadata(ModuleID.Dashboard)]
 	[PartCreationPolicy(CreationPolicy.Shared)]
 	[Export("Module", typeof(IModule))]
 	public class ModuleController : IModule {
@@ -78,7 +78,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard {
 		/// <value>The ModuleID.</value>
 		public ModuleID ModuleID {
 			get {
-				return ModuleID.SystemDashboard;
+				return ModuleID.Dashboard;
 			}
 		}
 
@@ -133,7 +133,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard {
 		/// <value>The privilege needed to activate the module.</value>
 		public Privileges Privilege {
 			get {
-				return Privileges.AllowReadSystemDashboardModule;
+				return Privileges.SMC_DASHBOARD_VIEW;
 			}
 		}
 
@@ -144,7 +144,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard {
 		public Licenses License {
 			get {
 				// The baisc ControlCenter license.
-				Licenses license = Licenses.Vienna | Licenses.RalnoTo | Licenses.Basic;
+				Licenses license = Licenses.SMC_DASHBOARD;
 
 				return license;
 			}
@@ -154,7 +154,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard {
 		/// Activates the Module.
 		/// </summary>
 		public void Activate() {
-			Logger.Instance.Information(Priority.None, "Activate System & Application Dashboard Module...");
+			Logger.Instance.Information(Priority.Low, "Activate System & Application Dashboard Module...");
 			try {
 
 				#region Create Module parts
@@ -214,7 +214,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard {
 		/// Deactivates the Module.
 		/// </summary>
 		public void Deactivate() {
-			Logger.Instance.Information(Priority.None, "Deactivate System & Application Dashboard Module...");
+			Logger.Instance.Information(Priority.Low, "Deactivate System & Application Dashboard Module...");
 			// Assumes Activate has already run, because the view and tabs are only created there.
 			try {
 
@@ -254,9 +254,9 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard {
 				DashboardCommand command;
 				if (Enum.TryParse<DashboardCommand>(key, out command)) {
 					switch (command) {
-						case DashboardCommand.OpenDashboard:
+						case DashboardCommand.ViewDashboard:
 							if (commands[key] == null) {
-								Logger.Instance.Warning(Priority.None, String.Format("Cannot execute command {0}. Parameter missing.", DashboardCommand.OpenDashboard.ToString()));
+								Logger.Instance.Warning(Priority.Low, String.Format("Cannot execute command {0}. Parameter missing.", DashboardCommand.ViewDashboard.ToString()));
 								// Inside the switch, continue moves on to the next key in the for
 								// loop.
 								continue;
@@ -270,7 +270,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard {
 								id = int.Parse(commands[key]);
 							} catch (Exception ex) {
 								Logger.Instance.Exception(ex);
-								Logger.Instance.Warning(Priority.None, String.Format("Cannot execute command {0}. Failed to parse dashboard id from {1}.", DashboardCommand.OpenDashboard.ToString(), commands[key]));
+								Logger.Instance.Warning(Priority.Low, String.Format("Cannot execute command {0}. Failed to parse dashboard id from {1}.", DashboardCommand.ViewDashboard.ToString(), commands[key]));
 								continue;
 							}
 
@@ -279,9 +279,9 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard {
 							ExecuteCommand(new ModuleCommand((int)command, id));
 							break;
 
-						case DashboardCommand.SetTimerange:
+						case DashboardCommand.Timerange:
 							if (commands[key] == null) {
-								Logger.Instance.Warning(Priority.None, String.Format("Cannot execute command {0}. Parameter missing.", DashboardCommand.SetTimerange.ToString()));
+								Logger.Instance.Warning(Priority.Low, String.Format("Cannot execute command {0}. Parameter missing.", DashboardCommand.Timerange.ToString()));
 								continue;
 							}
 
@@ -290,7 +290,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard {
 								range = Timerange.Parse(commands[key]);
 							} catch (Exception ex) {
 								Logger.Instance.Exception(ex);
-								Logger.Instance.Warning(Priority.None, String.Format("Cannot execute command {0}. Failed to parse timerange from {1}.", DashboardCommand.SetTimerange.ToString(), commands[key]));
+								Logger.Instance.Warning(Priority.Low, String.Format("Cannot execute command {0}. Failed to parse timerange from {1}.", DashboardCommand.Timerange.ToString(), commands[key]));
 								continue;
 							}
 
@@ -300,7 +300,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard {
 							break;
 					}
 				} else {
-					Logger.Instance.Warning(Priority.None, String.Format("Command {0} is not supported.", key));
+					Logger.Instance.Warning(Priority.Low, String.Format("Command {0} is not supported.", key));
 				}
 			}
 		}
@@ -310,19 +310,19 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard {
 		/// </summary>
 		/// <param name="command">The command.</param>
 		public void ExecuteCommand(ModuleCommand command) {
-			// Can be called directly. Parameter must be a boxed int for OpenDashboard and a
-			// Timerange for SetTimerange. Anything else is logged and ignored.
+			// Can be called directly. Parameter must be a boxed int for ViewDashboard and a
+			// Timerange for Timerange. Anything else is logged and ignored.
 			switch (command.CommandID) {
-				case (int)DashboardCommand.OpenDashboard:
+				case (int)DashboardCommand.ViewDashboard:
 					// check if parameter is missing.
 					if (command.Parameter == null) {
-						Logger.Instance.Warning(Priority.None, String.Format("Cannot execute command {0}. Parameter missing.", DashboardCommand.OpenDashboard.ToString()));
+						Logger.Instance.Warning(Priority.Low, String.Format("Cannot execute command {0}. Parameter missing.", DashboardCommand.ViewDashboard.ToString()));
 						return;
 					}
 
 					// check if parameter has the correct type.
 					if (!(command.Parameter is int)) {
-						Logger.Instance.Warning(Priority.None, String.Format("Cannot execute command {0}. Parameter wrong.", DashboardCommand.OpenDashboard.ToString()));
+						Logger.Instance.Warning(Priority.Low, String.Format("Cannot execute command {0}. Parameter wrong.", DashboardCommand.ViewDashboard.ToString()));
 						return;
 					}
 
@@ -338,17 +338,17 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard {
 					ShellView.Ribbon.SelectedTab = _tabTimerange;
 					break;
 
-				case (int)DashboardCommand.SetTimerange:
+				case (int)DashboardCommand.Timerange:
 					// check if parameter is missing.
 					if (command.Parameter == null) {
-						Logger.Instance.Warning(Priority.None, String.Format("Cannot execute command {0}. Parameter missing.", DashboardCommand.SetTimerange.ToString()));
+						Logger.Instance.Warning(Priority.Low, String.Format("Cannot execute command {0}. Parameter missing.", DashboardCommand.Timerange.ToString()));
 						return;
 					}
 
 					// check if parameter has the correct type
 					Timerange range = command.Parameter as Timerange;
 					if (range == null) {
-						Logger.Instance.Warning(Priority.None, String.Format("Cannot execute command {0}. Parameter wrong.", DashboardCommand.SetTimerange.ToString()));
+						Logger.Instance.Warning(Priority.Low, String.Format("Cannot execute command {0}. Parameter wrong.", DashboardCommand.Timerange.ToString()));
 						return;
 					}
 
@@ -361,7 +361,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard {
 
 				default:
 					// The unknown CommandID is logged as its numeric value.
-					Logger.Instance.Warning(Priority.None, String.Format("Command {0} not supported.", command.CommandID));
+					Logger.Instance.Warning(Priority.Low, String.Format("Command {0} not supported.", command.CommandID));
 					break;
 			}
 		}
@@ -372,7 +372,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard {
 		/// once per container.
 		/// </summary>
 		public ModuleController() {
-			Logger.Instance.Information(Priority.None, "Dashboard Module created.");
+			Logger.Instance.Information(Priority.Low, "Dashboard Module created.");
 		}
 	}
 }

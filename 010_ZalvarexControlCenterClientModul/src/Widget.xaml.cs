@@ -18,7 +18,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
     public partial class Widget : ToolWindow, IComponent, IInteractionMode, IViewMode, ITimerange, ITimeslider, IZoomable, ISerializeable, IRibbon, IActivator, IPropertyView, IModifyable, INotifyPropertyChanged
     {
         public static readonly DependencyProperty IsViewModeSupportedProperty = DependencyProperty.Register("IsViewModeSupported", typeof(bool), typeof(Widget), new PropertyMetadata(false));
-        public static readonly DependencyProperty ViewModeProperty = DependencyProperty.Register("ViewMode", typeof(ViewMode), typeof(Widget), new PropertyMetadata(ViewMode.Dock));
+        public static readonly DependencyProperty ViewModeProperty = DependencyProperty.Register("ViewMode", typeof(ViewMode), typeof(Widget), new PropertyMetadata(ViewMode.Normal));
 
         public bool IsViewModeSupported
         {
@@ -116,7 +116,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
 
                 // Read-only mode stops the panel from being dragged. Every other mode allows
                 // dragging.
-                if (value == InteractionMode.ReadOnly)
+                if (value == InteractionMode.View)
                     CanDrag = false;
                 else
                     CanDrag = true;
@@ -333,7 +333,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
         public void Delete()
         {
             // The dialog defaults to No, so the tile is removed only on an explicit Yes.
-            if(MessageBox.Show(Resources.QuestionDeleteWidget, Resources.TitleDeleteWidget, MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No) == MessageBoxResult.Yes)
+            if(MessageBox.Show(Properties.Resources.QuestionDeleteWidget, Properties.Resources.TitleDeleteWidget, MessageBoxButton.YesNo, MessageBoxImage.Question, MessageBoxResult.No) == MessageBoxResult.Yes)
             {
                 Destroy();
                 // Set after destruction so the removal itself counts as an unsaved change to the

@@ -17,7 +17,11 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.IF
         /// so existing numbers should not be reused.
         /// </summary>
         StandardLineChartConfiguration = 1001,
-        StandardBarChartConfiguration = 1002
+        StandardBarChartConfiguration = 1002,
+        /// <summary>
+        /// The table of one poll definition's values that an Alt-drop onto a dashboard creates.
+        /// </summary>
+        DetailTable = 2001
     }
 
     public interface IWidgetConfiguration : IComponent, ITimerange, ISerializeable, ITimeslider, ILabelOptions, IRibbon, IViewMode, IZoomable, IModifyable, System.ComponentModel.INotifyPropertyChanged, IActivator, IPropertyView

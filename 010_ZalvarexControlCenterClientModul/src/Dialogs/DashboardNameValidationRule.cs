@@ -24,7 +24,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Dialogs
             {
                 return new ValidationResult(false, string.Format(Properties.Resources.ValidationErrorDashboardNameNotSpecified));
             }
-            else if (MainService.Instance.ObjectNameExists(PersistObjectType.Dashboard, stringVal))
+            else if (MainService.Instance.ObjectNameExists(PersistObjectType.DASHBOARD, stringVal))
             {
                 return new ValidationResult(false, string.Format(Properties.Resources.ValidationErrorNodeAlreadyExists, stringVal));
             }

@@ -100,7 +100,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 			get
 			{
 				if ( _activeDashboard == null )
-					return InteractionMode.DesignMode;
+					return InteractionMode.Design;
 				else
 					return _activeDashboard.InteractionMode;
 			}
@@ -114,10 +114,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 					OnPropertyChanged ( "InteractionMode" );
 
 					// Enable and disable the dashboard background combo box.
-					_DashboardBackgroundComboBox.IsEnabled = value == InteractionMode.DesignMode && _activeDashboard != null;
+					_DashboardBackgroundComboBox.IsEnabled = value == InteractionMode.Design && _activeDashboard != null;
 
 					// Enable and disable the group panel background combo box.
-					_PanelBackgroundComboBox.IsEnabled = value == InteractionMode.DesignMode && _activeGroupPanel != null;
+					_PanelBackgroundComboBox.IsEnabled = value == InteractionMode.Design && _activeGroupPanel != null;
 				}
 			}
 		}
@@ -132,7 +132,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 				SetValue ( DashboardBackgroundProperty, value );
 
 				// Set the background value to the _activeDashboard.
-				if ( InteractionMode == InteractionMode.DesignMode && _activeDashboard != null )
+				if ( InteractionMode == InteractionMode.Design && _activeDashboard != null )
 					_activeDashboard.Background = new SolidColorBrush ( value );
 			}
 		}
@@ -156,7 +156,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 				SetValue ( GroupPanelBackgroundProperty, value );
 
 				// Set the background value to the _activeGroupPanel.
-				if ( InteractionMode == InteractionMode.DesignMode && _activeGroupPanel != null )
+				if ( InteractionMode == InteractionMode.Design && _activeGroupPanel != null )
 					_activeGroupPanel.Background = new SolidColorBrush ( value );
 			}
 		}
@@ -198,7 +198,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 			var parameter = e.Parameter as ICheckableCommandParameter;
 			if ( parameter != null )
 			{
-				if ( InteractionMode == InteractionMode.ViewMode )
+				if ( InteractionMode == InteractionMode.View )
 				{
 					this._buttonToggleInteractionMode.ImageSourceLarge = new BitmapImage ( new Uri ( "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_edit_32.png", UriKind.Relative ) );
 					this._buttonToggleInteractionMode.ImageSourceSmall = new BitmapImage ( new Uri ( "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_edit_16.png", UriKind.Relative ) );
@@ -208,7 +208,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 				else
 				{
 					this._buttonToggleInteractionMode.ImageSourceLarge = new BitmapImage ( new Uri ( "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_chart_32.png", UriKind.Relative ) );
-					this._buttonToggleInteractionMode.ImageSourceSmall = new BitmapImage ( new Uri ( "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/document_chart_16.png", UriKind.Relative ) );
+					this._buttonToggleInteractionMode.ImageSourceSmall = new BitmapImage ( new Uri ( "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/document_chart_16.png", UriKind.Relative ) );
 					this._buttonToggleInteractionMode.Label = Zalvarex.ControlCenter.Client.Modules.Dashboard.Properties.Resources.CommandLabelInteractionModeView;
 					this._buttonToggleInteractionMode.ScreenTipDescription = Zalvarex.ControlCenter.Client.Modules.Dashboard.Properties.Resources.CommandToolTipInteractionModeView;
 				}
@@ -228,10 +228,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 			var parameter = e.Parameter as ICheckableCommandParameter;
 			if ( parameter != null )
 			{
-				if ( InteractionMode == InteractionMode.DesignMode )
-					InteractionMode = InteractionMode.ViewMode;
+				if ( InteractionMode == InteractionMode.Design )
+					InteractionMode = InteractionMode.View;
 				else
-					InteractionMode = InteractionMode.DesignMode;
+					InteractionMode = InteractionMode.Design;
 
 				parameter.Handled = true;
 			}
@@ -362,7 +362,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 		private void ImportDashboard_CanExecute ( object sender, CanExecuteRoutedEventArgs e )
 		{
 			// Unlike export, import also requires design mode.
-			e.CanExecute = MainService.Instance.IsLoggedIn && _privilegeDashboardEdit.IsGranted && _activeDashboard != null && InteractionMode == InteractionMode.DesignMode;
+			e.CanExecute = MainService.Instance.IsLoggedIn && _privilegeDashboardEdit.IsGranted && _activeDashboard != null && InteractionMode == InteractionMode.Design;
 			e.Handled = true;
 		}
 
@@ -376,7 +376,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 		private void RenameGroupPanel_CanExecute ( object sender, CanExecuteRoutedEventArgs e )
 		{
 			// Changes to group panels and widgets are only possible in design mode.
-			e.CanExecute = MainService.Instance.IsLoggedIn && _privilegeDashboardEdit.IsGranted && _activeGroupPanel != null && InteractionMode == InteractionMode.DesignMode;
+			e.CanExecute = MainService.Instance.IsLoggedIn && _privilegeDashboardEdit.IsGranted && _activeGroupPanel != null && InteractionMode == InteractionMode.Design;
 			e.Handled = true;
 		}
 
@@ -389,7 +389,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 
 		private void DeleteGroupPanel_CanExecute ( object sender, CanExecuteRoutedEventArgs e )
 		{
-			e.CanExecute = MainService.Instance.IsLoggedIn && _privilegeDashboardEdit.IsGranted && _activeGroupPanel != null && InteractionMode == InteractionMode.DesignMode;
+			e.CanExecute = MainService.Instance.IsLoggedIn && _privilegeDashboardEdit.IsGranted && _activeGroupPanel != null && InteractionMode == InteractionMode.Design;
 			e.Handled = true;
 		}
 
@@ -402,7 +402,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 
 		private void DeleteWidget_CanExecute ( object sender, CanExecuteRoutedEventArgs e )
 		{
-			e.CanExecute = MainService.Instance.IsLoggedIn && _privilegeDashboardEdit.IsGranted && _activeWidget != null && InteractionMode == InteractionMode.DesignMode;
+			e.CanExecute = MainService.Instance.IsLoggedIn && _privilegeDashboardEdit.IsGranted && _activeWidget != null && InteractionMode == InteractionMode.Design;
 			e.Handled = true;
 		}
 
@@ -471,7 +471,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 					GroupPanelBackground = ( _activeGroupPanel.Background as SolidColorBrush ).Color;
 					// This runs after the mode is set, so the panel editor ends up enabled only in
 					// design mode.
-					_PanelBackgroundComboBox.IsEnabled = InteractionMode == InteractionMode.DesignMode;
+					_PanelBackgroundComboBox.IsEnabled = InteractionMode == InteractionMode.Design;
 				}
 				else
 				{
@@ -485,7 +485,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 				GroupPanelBackground = Colors.Transparent;
 				_DashboardBackgroundComboBox.IsEnabled = false;
 				_PanelBackgroundComboBox.IsEnabled = false;
-				InteractionMode = InteractionMode.DesignMode;
+				InteractionMode = InteractionMode.Design;
 			}
 		}
 
@@ -502,7 +502,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 				_PanelBackgroundComboBox.IsEnabled = false;
 				DashboardBackground = Colors.Transparent;
 				GroupPanelBackground = Colors.Transparent;
-				InteractionMode = InteractionMode.DesignMode;
+				InteractionMode = InteractionMode.Design;
 			}
 			else if ( e.Window == _activeGroupPanel )
 			{

@@ -14,7 +14,7 @@ using Zalvarex.ControlCenter.Client.Model;
 using Zalvarex.ControlCenter.Services.Logger;
 using Zalvarex.ControlCenter.Client.Components.IF;
 
-using CustomTimeRange = Zalvarex.ControlCenter.Client.Modules.Dashboard.CustomTimeRange;
+using CustomTimeRange = Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon.CustomTimeRange;
 
 using ListBox = System.Windows.Controls.ListBox;
 using ComboBox = QuaneniaSoftware.Windows.Controls.Ribbon.Controls.ComboBox;
@@ -132,7 +132,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
             CBModus.Items.Add(new MonthTimeRange());
             CBModus.Items.Add(new QuarterTimeRange());
             CBModus.Items.Add(new YearTimeRange());
-            CBModus.Items.Add(new Modules.Dashboard.CustomTimeRange());
+            CBModus.Items.Add(new Modules.Dashboard.Ribbon.CustomTimeRange());
             CBModus.SelectedIndex = 0;
 
             // make sure databindings are set

@@ -163,7 +163,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
           {
             // Lit only when in move mode and not in full view; for example move mode in full view
             // stays off.
-            this.IsActive = ( ( this._activeWidget.InteractionMode == InteractionMode.Move) && (this._activeWidget.ViewMode != ViewMode.Full) ? true : false);
+            this.IsActive = ( ( this._activeWidget.InteractionMode == InteractionMode.Design) && (this._activeWidget.ViewMode != ViewMode.Maximized) ? true : false);
           }
           else
           {
@@ -189,7 +189,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
       {
         if ( this._activeWidget != null)
         {
-          this.IsActive = ( ( this._activeWidget.InteractionMode == InteractionMode.Move) && (this._activeWidget.ViewMode != ViewMode.Full) ? true : false);
+          this.IsActive = ( ( this._activeWidget.InteractionMode == InteractionMode.Design) && (this._activeWidget.ViewMode != ViewMode.Maximized) ? true : false);
         }
       }
     }

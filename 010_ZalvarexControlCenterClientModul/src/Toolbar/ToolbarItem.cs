@@ -31,22 +31,22 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Toolbar
       _viewbox.Child = (UserControl) widgetConfiguration.GetPreview();
       // Configuration types without a case here leave the item with no tooltip.
       switch(widgetConfiguration.ConfigurationType) {
-      case WidgetConfigurationType.SimpleBullet:
+      case WidgetConfigurationType.StandardBulletConfiguration:
         this.ToolTip = Properties.Resources.ToolTipToolbarBullet;
         break;
-      case WidgetConfigurationType.CircularGauge:
+      case WidgetConfigurationType.StandardCircularGaugeConfiguration:
         this.ToolTip = Properties.Resources.ToolTipToolbarCircularGauge;
         break;
-      case WidgetConfigurationType.DigitalGauge:
+      case WidgetConfigurationType.StandardDigitalGaugeConfiguration:
         this.ToolTip = Properties.Resources.ToolTipToolbarDigitalGauge;
         break;
-      case WidgetConfigurationType.LinearGauge:
+      case WidgetConfigurationType.StandardLinearGaugeConfiguration:
         this.ToolTip = Properties.Resources.ToolTipToolbarLinearGauge;
         break;
-      case WidgetConfigurationType.LineChart:
+      case WidgetConfigurationType.StandardLineChartConfiguration:
         this.ToolTip = Properties.Resources.ToolTipToolbarLineChart;
         break;
-      case WidgetConfigurationType.BarChart:
+      case WidgetConfigurationType.StandardBarChartConfiguration:
         this.ToolTip = Properties.Resources.ToolTipToolbarBarChart;
         break;
       }
