@@ -413,7 +413,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.Memo
 
         public ComponentType Type
         {
-            get { return ComponentType.DataWidget; }
+            get { return ComponentType.Memo; }
         }
 
 

@@ -9,7 +9,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.Memo {
   /// </summary>
   public partial class MemoGroup : Group {
     /// <summary>
-    /// The XAML declares no children, so the group starts empty.
+    /// The XAML declares the formatting controls for the MemoCommands and the editing commands.
     /// </summary>
     public MemoGroup() {
       InitializeComponent();

@@ -36,7 +36,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.Space
         #region IData Members
         public ComponentType Type
         {
-            get { return ComponentType.DataWidget; }
+            get { return ComponentType.Space; }
         }
         #endregion
 
@@ -45,7 +45,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.Space
         {
             get
             {
-                return InteractionMode.Iteractive;
+                return InteractionMode.View;
             }
             set
             {

@@ -36,6 +36,13 @@ namespace QuaneniaSoftware.Windows.Controls.Ribbon.Controls
             SetBinding(ToolTipProperty, new Binding("ScreenTipDescription") { Source = this });
             // Handlers that check or uncheck the button read this parameter.
             SetCurrentValue(CommandParameterProperty, new CheckableCommandParameter());
+            // A provider registered after the command was set is taken when the button is shown,
+            // unless the label is already bound or set.
+            Loaded += (s, e) =>
+            {
+                if (ReadLocalValue(LabelProperty) == DependencyProperty.UnsetValue)
+                    ApplyUIProvider();
+            };
         }
 
         public string Label
@@ -65,9 +72,13 @@ namespace QuaneniaSoftware.Windows.Controls.Ribbon.Controls
         protected override void OnPropertyChanged(DependencyPropertyChangedEventArgs e)
         {
             base.OnPropertyChanged(e);
-            if (e.Property != CommandProperty)
-                return;
-            // The button takes the label, images and screen tip of its new command.
+            if (e.Property == CommandProperty)
+                ApplyUIProvider();
+        }
+
+        private void ApplyUIProvider()
+        {
+            // The button takes the label, images and screen tip of its command.
             RibbonCommandUIProvider provider = RibbonCommandUIManager.GetUIProvider(Command);
             if (provider == null)
                 return;
