@@ -15,6 +15,9 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 		/// <summary>Identifies the <c>DisplayName</c> dependency property.</summary>
 		public static readonly DependencyProperty DisplayNameProperty = DependencyProperty.Register("DisplayName", typeof(string), typeof(PropertyGridItem), new FrameworkPropertyMetadata(null));
 
+		/// <summary>Identifies the <c>Visibility</c> dependency property.</summary>
+		public static readonly DependencyProperty VisibilityProperty = DependencyProperty.Register("Visibility", typeof(Visibility), typeof(PropertyGridItem), new FrameworkPropertyMetadata(Visibility.Visible));
+
 		/// <summary>Identifies the <c>SortImportance</c> dependency property.</summary>
 		public static readonly DependencyProperty SortImportanceProperty = DependencyProperty.Register("SortImportance", typeof(PropertyGridSortImportance), typeof(PropertyGridItem), new FrameworkPropertyMetadata(PropertyGridSortImportance.Properties));
 
@@ -31,6 +34,12 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 		public string DisplayName {
 			get { return (string)GetValue(DisplayNameProperty); }
 			set { SetValue(DisplayNameProperty, value); }
+		}
+
+		/// <summary>Gets or sets the visibility of the item's row.</summary>
+		public Visibility Visibility {
+			get { return (Visibility)GetValue(VisibilityProperty); }
+			set { SetValue(VisibilityProperty, value); }
 		}
 
 		/// <summary>Gets or sets the sort importance.</summary>

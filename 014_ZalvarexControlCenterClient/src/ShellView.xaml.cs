@@ -197,7 +197,7 @@ namespace Zalvarex.ControlCenter.Client
         CommandBindings.Add(new CommandBinding(ApplicationCommands.MaximizeRibbon, MaximizeRibbon_Executed, MaximizeRibbon_CanExecute));
 
         //  Log..
-        Logger.Instance.Information(Priority.Normal, "ShellView created.");
+        Logger.Instance.Information(Priority.Medium, "ShellView created.");
       }
       catch (Exception ex)
       {
@@ -217,7 +217,7 @@ namespace Zalvarex.ControlCenter.Client
     private void UserManager_PrivilegesChanged(object sender, PrivilegesEventArgs e)
     {
       //  Check if privileges have been removed from the user..
-      if (e.Action == Model.MainServiceReference.PrivilegeChangeAction.Remove)
+      if (e.Action == Model.MainServiceReference.PrivilegeChangeAction.Removed)
       {
         //  Show a message on a new thread.
         Task.Factory.StartNew(() =>
@@ -272,7 +272,7 @@ namespace Zalvarex.ControlCenter.Client
     private void UserManager_LicensesChanged(object sender, LicensesEventArgs e)
     {
       //  Check if licenses have been removed from the user..
-      if (e.Action == Model.MainServiceReference.LicenseChangeAction.Remove)
+      if (e.Action == Model.MainServiceReference.LicenseChangeAction.Removed)
       {
         //  Show a message on a new thread.
         Task.Factory.StartNew(() =>
@@ -323,10 +323,10 @@ namespace Zalvarex.ControlCenter.Client
           //  If the user is still logged in and no module has been activated yet..
           if (MainService.Instance.IsLoggedIn && _activeModule == null)
           {
-            Logger.Instance.Information(Priority.Normal, "No startup module loaded -> starting System & Application Dashboard module by default...");
+            Logger.Instance.Information(Priority.Medium, "No startup module loaded -> starting System & Application Dashboard module by default...");
             // This runs through ExecuteCommand, so the license and privilege checks still apply.
             // If they fail, _activeModule stays null and the next line would dereference null.
-            ExecuteCommand(new ShellCommand(ShellCommandID.ActivateModule, new ActivateModuleCommandParameter(ModuleID.ControlCenter, null)));
+            ExecuteCommand(new ShellCommand(ShellCommandID.ActivateModule, new ActivateModuleCommandParameter(ModuleID.Dashboard, null)));
             ModuleID moduleId;
             // The module option is used only when its value parses as a ModuleID name or number.
             // Int32.Parse then requires it to be numeric, so a name that parses as a ModuleID
@@ -371,7 +371,7 @@ namespace Zalvarex.ControlCenter.Client
     private void MainService_SessionClosed(object sender, SessionClosedEventArgs e)
     {
       //  Log login information.
-      Logger.Instance.Information(Priority.Normal, String.Format("Session closed: {0}", e.SessionId));
+      Logger.Instance.Information(Priority.Medium, String.Format("Session closed: {0}", e.SessionId));
 
       //  Disable the grid.
       _mainGrid.IsEnabled = false;
@@ -394,7 +394,7 @@ namespace Zalvarex.ControlCenter.Client
     private void MainService_SessionCreated(object sender, SessionCreatedEventArgs e)
     {
       //  Log login information.
-      Logger.Instance.Information(Priority.Normal, String.Format("Session created: {0}", e.SessionId));
+      Logger.Instance.Information(Priority.Medium, String.Format("Session created: {0}", e.SessionId));
 
       //  Check if the server version is supported..
       if (MainService.Instance.ServerVersion < MIN_SERVER_VERSION)
@@ -439,7 +439,7 @@ namespace Zalvarex.ControlCenter.Client
     private void MainService_LoginFailed(object sender, LoginFailedEventArgs e)
     {
       //  Log login information.
-      Logger.Instance.Warning(Priority.Normal, String.Format("Login failed with error: {0}", e.Message));
+      Logger.Instance.Warning(Priority.Medium, String.Format("Login failed with error: {0}", e.Message));
     }
 
     /// <summary>
@@ -450,7 +450,7 @@ namespace Zalvarex.ControlCenter.Client
     private void MainService_Reconnect(object sender, EventArgs e)
     {
       // Reconnecting reuses the normal login dialog and the normal session events.
-      Logger.Instance.Information(Priority.Normal, "Reconnection to the ControlCenter Server required.");
+      Logger.Instance.Information(Priority.Medium, "Reconnection to the ControlCenter Server required.");
 
       // ShowLoginDialog does nothing while the user is still logged in or while a login dialog is
       // already open.
@@ -465,10 +465,10 @@ namespace Zalvarex.ControlCenter.Client
     private void MainService_ServerMessage(object sender, ServerMessageEventArgs e)
     {
       //  Log login information.
-      Logger.Instance.Information(Priority.Normal, String.Format("Server Message: {0}", e.Message));
+      Logger.Instance.Information(Priority.Medium, String.Format("Server Message: {0}", e.Message));
 
       //  Check for modal message.
-      if (e.MessageType == Model.MainServiceReference.MessageType.Modal)
+      if (e.MessageType == Model.MainServiceReference.MessageType.ADMIN_MESSAGE)
       {
         //  Show a message..
         MessageBox.Show(
@@ -478,7 +478,7 @@ namespace Zalvarex.ControlCenter.Client
           MessageBoxImage.Information,
           MessageBoxResult.OK);
       }
-      else if (e.MessageType == Model.MainServiceReference.MessageType.Error)
+      else if (e.MessageType == Model.MainServiceReference.MessageType.SERVER_SHUTDOWN)
       {
         //  Show a message..
         MessageBox.Show(
@@ -558,24 +558,24 @@ namespace Zalvarex.ControlCenter.Client
     public void ExecuteCommand(ShellCommand command)
     {
       // The parameter must not be null, because CommandID is read before any checks.
-      Logger.Instance.Information(Priority.Normal, String.Format("Execute command: {0}", command.CommandID.ToString()));
+      Logger.Instance.Information(Priority.Medium, String.Format("Execute command: {0}", command.CommandID.ToString()));
 
       //  Process inner command
       switch (command.CommandID)
       {
-        case ShellCommandID.SetServer:
+        case ShellCommandID.Server:
           //  Get the parameter..
           String serverName = command.Parameter as String;
           // The server is only checked for null here. Empty or blank names are rejected earlier,
           // in ExecuteStartupCommands.
           if (serverName == null)
           {
-            Logger.Instance.Warning(Priority.Normal, String.Format("Can't execute command {0}, server parameter is missing.", command.CommandID.ToString()));
+            Logger.Instance.Warning(Priority.Medium, String.Format("Can't execute command {0}, server parameter is missing.", command.CommandID.ToString()));
             return;
           }
 
           //  Log...
-          Logger.Instance.Information(Priority.Normal, String.Format("ControlCenter Server: {0}", serverName));
+          Logger.Instance.Information(Priority.Medium, String.Format("ControlCenter Server: {0}", serverName));
 
           //  Set the name of the server.
           MainService.Instance.EndpointAddress = serverName;
@@ -583,7 +583,7 @@ namespace Zalvarex.ControlCenter.Client
 
         case ShellCommandID.Login:
           //  Log...
-          Logger.Instance.Information(Priority.Normal, String.Format("Log in to the server..."));
+          Logger.Instance.Information(Priority.Medium, String.Format("Log in to the server..."));
 
           //  Try to login..
           Login(command.Parameter as LoginCommandParameter);
@@ -595,12 +595,12 @@ namespace Zalvarex.ControlCenter.Client
           ActivateModuleCommandParameter activateParameter = command.Parameter as ActivateModuleCommandParameter;
           if (activateParameter == null)
           {
-            Logger.Instance.Warning(Priority.Normal, String.Format("Can't execute command {0}, module parameter is missing.", command.CommandID.ToString()));
+            Logger.Instance.Warning(Priority.Medium, String.Format("Can't execute command {0}, module parameter is missing.", command.CommandID.ToString()));
             return;
           }
 
           //  Log...
-          Logger.Instance.Information(Priority.Normal, String.Format("Activating module {0}...", activateParameter.Module.ToString()));
+          Logger.Instance.Information(Priority.Medium, String.Format("Activating module {0}...", activateParameter.Module.ToString()));
 
           //  Get the view model.
           IModule module = ComponentManager.Instance.GetModule(activateParameter.Module);
@@ -611,7 +611,7 @@ namespace Zalvarex.ControlCenter.Client
           //  Check if the license is available but only if the module needs a license..
           if (!UserManager.Instance.HasLicense(module.License))
           {
-            Logger.Instance.Warning(Priority.Normal, String.Format(
+            Logger.Instance.Warning(Priority.Medium, String.Format(
               "Can't activate module {0}, the current user does not have the license {1}.",
               activateParameter.Module.ToString(),
               module.License.ToString()));
@@ -630,7 +630,7 @@ namespace Zalvarex.ControlCenter.Client
           //  Check if the version of the license is compatible with the client..
           if (!UserManager.Instance.CheckLicenseVersion(module.License, clientVersion))
           {
-            Logger.Instance.Warning(Priority.Normal, String.Format(
+            Logger.Instance.Warning(Priority.Medium, String.Format(
               "Can't activate module {0}, the version of the license {1} differs from the client version {2}.{3}.",
               activateParameter.Module.ToString(),
               module.License.ToString(),
@@ -651,7 +651,7 @@ namespace Zalvarex.ControlCenter.Client
           //  Check if the privilege is available..
           if (!UserManager.Instance.HasPrivilege(module.Privilege))
           {
-            Logger.Instance.Warning(Priority.Normal, String.Format(
+            Logger.Instance.Warning(Priority.Medium, String.Format(
               "Can't activate module {0}, the current user does not have the privilege {1}.",
               activateParameter.Module.ToString(),
               module.Privilege.ToString()));
@@ -850,7 +850,7 @@ namespace Zalvarex.ControlCenter.Client
       }
 
       //  Log...
-      Logger.Instance.Information(Priority.Normal, String.Format("Property view registered: {0}", tilte));
+      Logger.Instance.Information(Priority.Medium, String.Format("Property view registered: {0}", tilte));
     }
 
     #endregion RegisterPropertyView()
@@ -877,7 +877,7 @@ namespace Zalvarex.ControlCenter.Client
           _propertyViews.Remove(view);
 
           //  Log...
-          Logger.Instance.Information(Priority.Normal, String.Format("Property view unregistered: {0}", view.Title));
+          Logger.Instance.Information(Priority.Medium, String.Format("Property view unregistered: {0}", view.Title));
 
           //  Release the property view..
           view.Destroy();
@@ -906,7 +906,7 @@ namespace Zalvarex.ControlCenter.Client
     /// <param name="e">Event-Arguments</param>
     private void ApplicationExit_Executed(object sender, ExecutedRoutedEventArgs e)
     {
-      Logger.Instance.Information(Priority.Normal, "Application exit requested by user.");
+      Logger.Instance.Information(Priority.Medium, "Application exit requested by user.");
 
       //  We need to check whether the application was activated as xbap..
       if (BrowserInteropHelper.IsBrowserHosted)
@@ -956,7 +956,7 @@ namespace Zalvarex.ControlCenter.Client
     /// <param name="e">Event-Arguments</param>
     private void ApplicationOptions_Executed(object sender, ExecutedRoutedEventArgs e)
     {
-      Logger.Instance.Information(Priority.Normal, "Application options requested by user.");
+      Logger.Instance.Information(Priority.Medium, "Application options requested by user.");
 
       MessageBox.Show(
         Properties.Resources.MsgFeatureNotImplemented,
@@ -1004,11 +1004,11 @@ namespace Zalvarex.ControlCenter.Client
       ShowNavigationBar = ShowNavigationBar ? false : true;
       if (ShowNavigationBar)
       {
-        Logger.Instance.Information(Priority.Normal, "The navigation bar was shown by the user.");
+        Logger.Instance.Information(Priority.Medium, "The navigation bar was shown by the user.");
       }
       else
       {
-        Logger.Instance.Information(Priority.Normal, "The navigation bar was hidden by the user.");
+        Logger.Instance.Information(Priority.Medium, "The navigation bar was hidden by the user.");
       }
     }
 
@@ -1046,11 +1046,11 @@ namespace Zalvarex.ControlCenter.Client
       ShowProperties = ShowProperties ? false : true;
       if (ShowProperties)
       {
-        Logger.Instance.Information(Priority.Normal, "The properties were shown by the user.");
+        Logger.Instance.Information(Priority.Medium, "The properties were shown by the user.");
       }
       else
       {
-        Logger.Instance.Information(Priority.Normal, "The properties were hidden by the user.");
+        Logger.Instance.Information(Priority.Medium, "The properties were hidden by the user.");
       }
     }
 
@@ -1067,7 +1067,7 @@ namespace Zalvarex.ControlCenter.Client
     /// <param name="e">Event-Arguments</param>
     private void ShowInfo_Executed(object sender, ExecutedRoutedEventArgs e)
     {
-      Logger.Instance.Information(Priority.Normal, "The info dialog was opened by the user.");
+      Logger.Instance.Information(Priority.Medium, "The info dialog was opened by the user.");
 
       //  Create the dialog.
       AboutBox dialog = new AboutBox(this);
@@ -1089,7 +1089,7 @@ namespace Zalvarex.ControlCenter.Client
     /// <param name="e">Event-Arguments</param>
     private void ShowHelp_Executed(object sender, ExecutedRoutedEventArgs e)
     {
-      Logger.Instance.Information(Priority.Normal, "The help window was opened by the user.");
+      Logger.Instance.Information(Priority.Medium, "The help window was opened by the user.");
 
       //  Toggle the help window.
       HelpManager.Instance.ShowHelp();
@@ -1120,7 +1120,7 @@ namespace Zalvarex.ControlCenter.Client
         return;
 
       //  Log login information.
-      Logger.Instance.Information(Priority.Normal, "Logout requested by user.");
+      Logger.Instance.Information(Priority.Medium, "Logout requested by user.");
 
       //  Logout...
       MainService.Instance.Close(false);
@@ -1142,7 +1142,7 @@ namespace Zalvarex.ControlCenter.Client
     private void Login_Executed(object sender, ExecutedRoutedEventArgs e)
     {
       //  Log login information.
-      Logger.Instance.Information(Priority.Normal, "Login requested by user.");
+      Logger.Instance.Information(Priority.Medium, "Login requested by user.");
 
       //  Show the login dialog.
       ShowLoginDialog();
@@ -1153,7 +1153,7 @@ namespace Zalvarex.ControlCenter.Client
     /// <param name="e">Event-Arguments</param>
     private void SaveServerLogfile_Executed(object sender, ExecutedRoutedEventArgs e)
     {
-      Logger.Instance.Information(Priority.Normal, "SaveServerLogfile requested by user.");
+      Logger.Instance.Information(Priority.Medium, "SaveServerLogfile requested by user.");
       try
       {
         //  Change mouse cursor
@@ -1242,7 +1242,7 @@ namespace Zalvarex.ControlCenter.Client
     /// <param name="e">Event-Arguments</param>
     private void SaveClientLogfile_Executed(object sender, ExecutedRoutedEventArgs e)
     {
-      Logger.Instance.Information(Priority.Normal, "SaveClientLogfile requested by user.");
+      Logger.Instance.Information(Priority.Medium, "SaveClientLogfile requested by user.");
 
       //  Create the dialog...
       FolderBrowserDialogEx fileSaveDlg = new FolderBrowserDialogEx();
@@ -1474,7 +1474,7 @@ namespace Zalvarex.ControlCenter.Client
     /// <param name="e">The <see cref="System.Windows.RoutedEventArgs"/> instance containing the event data.</param>
     private void ShellView_Loaded(object sender, RoutedEventArgs e)
     {
-      Logger.Instance.Information(Priority.Normal, "ShellView loaded.");
+      Logger.Instance.Information(Priority.Medium, "ShellView loaded.");
 
       //  This is the main page..
       NavigationService.RemoveBackEntry();
@@ -1516,7 +1516,7 @@ namespace Zalvarex.ControlCenter.Client
     /// </returns>
     private bool Startup()
     {
-      Logger.Instance.Information(Priority.Normal, "Startup module...");
+      Logger.Instance.Information(Priority.Medium, "Startup module...");
 
       //  Holds the list of command line options.
       NameValueCollection commands = null;
@@ -1527,13 +1527,13 @@ namespace Zalvarex.ControlCenter.Client
       //  Check the browser type..
       if (BrowserInteropHelper.IsBrowserHosted)
       {
-        Logger.Instance.Information(Priority.Normal, "Application Type: XBAP");
+        Logger.Instance.Information(Priority.Medium, "Application Type: XBAP");
 
         try
         {
           //  Get the query string options the application was started with..
           Uri uri = BrowserInteropHelper.Source;
-          Logger.Instance.Information(Priority.Normal, "Activation Uri: " + MaskPassword(Convert.ToString(uri)));
+          Logger.Instance.Information(Priority.Medium, "Activation Uri: " + MaskPassword(Convert.ToString(uri)));
 
           // Only the query part of the activation URI supplies the options. Its keys must match
           // the ShellCommandID names exactly, and its values arrive already URL-decoded.
@@ -1549,8 +1549,8 @@ namespace Zalvarex.ControlCenter.Client
       }
       else
       {
-        Logger.Instance.Information(Priority.Normal, "Application Type: Windows Application");
-        Logger.Instance.Information(Priority.Normal, String.Format("Command line: {0}", MaskPassword(Environment.CommandLine)));
+        Logger.Instance.Information(Priority.Medium, "Application Type: Windows Application");
+        Logger.Instance.Information(Priority.Medium, String.Format("Command line: {0}", MaskPassword(Environment.CommandLine)));
 
         //  Get the arguments of the application..
         String[] commandLine = Environment.GetCommandLineArgs();
@@ -1585,7 +1585,7 @@ namespace Zalvarex.ControlCenter.Client
           //  Check options for illegal characters..
           if (!key.StartsWith("/"))
           {
-            Logger.Instance.Warning(Priority.Normal, string.Format("Command line parameter {0} invalid.", key));
+            Logger.Instance.Warning(Priority.Medium, string.Format("Command line parameter {0} invalid.", key));
             continue;
           }
 
@@ -1609,19 +1609,19 @@ namespace Zalvarex.ControlCenter.Client
 
           switch (command)
           {
-            case ShellCommandID.SetServer:
-              Logger.Instance.Information(Priority.Normal, string.Format(
+            case ShellCommandID.Server:
+              Logger.Instance.Information(Priority.Medium, string.Format(
                 "Command line parameter: {0} = {1}",
-                  ShellCommandID.SetServer.ToString(),
+                  ShellCommandID.Server.ToString(),
                   value));
 
-              // A repeated /SetServer or /Login adds a second value under the same key. The
+              // A repeated /Server or /Login adds a second value under the same key. The
               // NameValueCollection indexer then returns both values joined by a comma.
-              commands.Add(ShellCommandID.SetServer.ToString(), value);
+              commands.Add(ShellCommandID.Server.ToString(), value);
               break;
 
             case ShellCommandID.Login:
-              Logger.Instance.Information(Priority.Normal, string.Format(
+              Logger.Instance.Information(Priority.Medium, string.Format(
                 "Command line parameter: {0}",
                   ShellCommandID.Login.ToString()));
 
@@ -1629,7 +1629,7 @@ namespace Zalvarex.ControlCenter.Client
               break;
 
             case ShellCommandID.ActivateModule:
-              Logger.Instance.Information(Priority.Normal, string.Format(
+              Logger.Instance.Information(Priority.Medium, string.Format(
                 "Command line parameter: {0} = {1}",
                 ShellCommandID.ActivateModule.ToString(),
                 value));
@@ -1658,12 +1658,12 @@ namespace Zalvarex.ControlCenter.Client
       //  Get all commands..
       for (int i = 0; i < commands.AllKeys.Length; i++)
       {
-        // The loop stops at the first SetServer key it removes, so the index only shifts after the
+        // The loop stops at the first Server key it removes, so the index only shifts after the
         // loop has already ended.
         String key = commands.AllKeys[i];
 
-        //  Check for the SetServer command..
-        if (key == ShellCommandID.SetServer.ToString())
+        //  Check for the Server command..
+        if (key == ShellCommandID.Server.ToString())
         {
           //  Get the parameter..
           String strServerName = commands[key];
@@ -1699,9 +1699,9 @@ namespace Zalvarex.ControlCenter.Client
           isServerCommand = true;
 
           //  Execute the command..
-          ExecuteCommand(new ShellCommand(ShellCommandID.SetServer, strServerName));
+          ExecuteCommand(new ShellCommand(ShellCommandID.Server, strServerName));
 
-          // Only the first SetServer entry is used. Stopping here also avoids iterating further
+          // Only the first Server entry is used. Stopping here also avoids iterating further
           // after Remove has shifted the keys.
           break;
         }
@@ -1712,7 +1712,7 @@ namespace Zalvarex.ControlCenter.Client
       {
         Logger.Instance.Error(string.Format(
           "Server name has not been passed to the application. Application is shutting down...",
-            ShellCommandID.SetServer.ToString()));
+            ShellCommandID.Server.ToString()));
 
         //  Show a message..
         MessageBox.Show(
@@ -1752,7 +1752,7 @@ namespace Zalvarex.ControlCenter.Client
         // command then holds its default value, so the warning names that value and not the key.
         if (!Enum.TryParse(key, out command))
         {
-          Logger.Instance.Warning(Priority.Normal, string.Format(
+          Logger.Instance.Warning(Priority.Medium, string.Format(
             "Command {0} is not supported.",
               command.ToString()));
           continue;
@@ -1795,7 +1795,7 @@ namespace Zalvarex.ControlCenter.Client
                     break;
 
                   default:
-                    Logger.Instance.Warning(Priority.Normal, string.Format(
+                    Logger.Instance.Warning(Priority.Medium, string.Format(
                       "Can't execute command {0}, parameter {1} not supported.",
                         command.ToString(),
                         delimiter[0]));
@@ -1828,7 +1828,7 @@ namespace Zalvarex.ControlCenter.Client
             //  Check the module parameter..
             if (value == null)
             {
-              Logger.Instance.Warning(Priority.Normal, string.Format(
+              Logger.Instance.Warning(Priority.Medium, string.Format(
                 "Can't execute command {0}, module parameter missing.",
                   command.ToString()));
             }
@@ -1846,7 +1846,7 @@ namespace Zalvarex.ControlCenter.Client
               }
               else
               {
-                Logger.Instance.Warning(Priority.Normal, string.Format(
+                Logger.Instance.Warning(Priority.Medium, string.Format(
                   "Can't execute command {0}, module {1} is not supported.",
                     command.ToString(),
                     value));

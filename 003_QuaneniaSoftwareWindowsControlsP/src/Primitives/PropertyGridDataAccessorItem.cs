@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Data;
 using System.Windows.Media;
 
 namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
@@ -65,6 +66,9 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 			else if (newHeader is ICategoryEditorDataAccessor) type = DataAccessorType.CategoryEditor;
 			else if (newHeader is IPropertyDataAccessor) type = DataAccessorType.Property;
 			this.SetValue(DataAccessorTypePropertyKey, type);
+			// A declared item shows or hides its row.
+			if (newHeader is PropertyGridItem) this.SetBinding(VisibilityProperty, new Binding("Visibility") { Source = newHeader });
+			else BindingOperations.ClearBinding(this, VisibilityProperty);
 			this.UpdateChildren();
 		}
 

@@ -14,8 +14,6 @@ using Zalvarex.ControlCenter.Services.Logger;
 using System.Windows.Threading;
 using System.Windows.Interop;
 using System.Windows.Media.Effects;
-using Zalvarex.ControlCenter.Services.Devices;
-using Zalvarex.ControlCenter.Services.Support;
 using System.Collections.Generic;
 using System.ComponentModel;
 using Zalvarex.ControlCenter.Client.Components.IF;
@@ -97,7 +95,7 @@ namespace Zalvarex.ControlCenter.Client.NavigationBar
                 this.MinWidth = content.MinWidth;
 
             _navigationBar.Items.Add(NP);
-            Logger.Instance.Information(Priority.NORMAL, string.Format("Navigation-Pane added: {0}", NP.Title));
+            Logger.Instance.Information(Priority.Medium, string.Format("Navigation-Pane added: {0}", NP.Title));
         }
 
         /// <summary>
@@ -120,7 +118,7 @@ namespace Zalvarex.ControlCenter.Client.NavigationBar
                     // left, SelectedIndex is left alone.
                     if (_navigationBar.Items.Count > 0)
                         _navigationBar.SelectedIndex = 0;
-                    Logger.Instance.Information(Priority.NORMAL, string.Format("Navigation-Pane removed: {0}", navigationPane.Title));
+                    Logger.Instance.Information(Priority.Medium, string.Format("Navigation-Pane removed: {0}", navigationPane.Title));
                     break;
                 }
             }
@@ -163,7 +161,7 @@ namespace Zalvarex.ControlCenter.Client.NavigationBar
 
                 // Logs only when construction succeeded; failures go to the exception log below
                 // and are then rethrown.
-                Logger.Instance.Information(Priority.NORMAL, "NavigationBar created.");
+                Logger.Instance.Information(Priority.Medium, "NavigationBar created.");
             }
             catch (Exception ex)
             {

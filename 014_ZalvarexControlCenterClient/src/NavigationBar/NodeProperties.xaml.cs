@@ -2,9 +2,6 @@ using System.ComponentModel.Composition;
 using System.Windows.Controls;
 using Zalvarex.ControlCenter.Client.IF;
 using Zalvarex.ControlCenter.Client.Model;
-using Zalvarex.ControlCenter.Services.Support;
-using Zalvarex.ControlCenter.Services.Devices;
-using Zalvarex.ControlCenter.Client.Services;
 using System.ComponentModel;
 
 namespace Zalvarex.ControlCenter.Client.NavigationBar

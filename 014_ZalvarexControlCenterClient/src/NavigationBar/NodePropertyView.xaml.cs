@@ -12,6 +12,7 @@ using QuaneniaSoftware.Windows.Controls.PropertyGrid;
 using QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives;
 using Zalvarex.ControlCenter.Client.Model;
 using Zalvarex.ControlCenter.Client.Utility;
+using Severity = Zalvarex.ControlCenter.Client.Utility.Severity;
 using Zalvarex.ControlCenter.Services.Logger;
 using System.Collections.Generic;
 
@@ -150,7 +151,7 @@ namespace Zalvarex.ControlCenter.Client.NavigationBar
         {
             if (e.Problem.IsWarning)
             {
-                Logger.Instance.Warning(Priority.Undefined, e.Problem.Message);
+                Logger.Instance.Warning(Priority.Low, e.Problem.Message);
             }
             else
             {
@@ -393,12 +394,12 @@ namespace Zalvarex.ControlCenter.Client.NavigationBar
                                                      // defined by the query service. The comment beside
                                                      // each projection gives the Values index where that
                                                      // attribute appears.
-                                                     Method = Model.ObjectQueryServiceReference.CFMethod.AddClass,
+                                                     Method = Model.ObjectQueryServiceReference.CFMethod.Predicate,
                                                      Params = new List<object> { 1536 }
                                                  },
                                              new Model.ObjectQueryServiceReference.CFStmt
                                                  {
-                                                     Method = Model.ObjectQueryServiceReference.CFMethod.AddFilter,
+                                                     Method = Model.ObjectQueryServiceReference.CFMethod.Predicate_eq,
                                                      Params = new List<object> { nodeid }
                                                  }
                                          };
@@ -407,7 +408,7 @@ namespace Zalvarex.ControlCenter.Client.NavigationBar
                 {
                     new Model.ObjectQueryServiceReference.GFStmt
                                                              {
-                                                                 Method = Model.ObjectQueryServiceReference.GFMethod.AddProjection,
+                                                                 Method = Model.ObjectQueryServiceReference.GFMethod.Props,
                                                                  Params = new List<object>
                                                                               {
                                                                                 1,                  //0    poll definition id
@@ -426,7 +427,7 @@ namespace Zalvarex.ControlCenter.Client.NavigationBar
                                                              },
                     new Model.ObjectQueryServiceReference.GFStmt
                                                              {
-                                                                 Method = Model.ObjectQueryServiceReference.GFMethod.AddSortOrder,
+                                                                 Method = Model.ObjectQueryServiceReference.GFMethod.AddToSortlist,
                                                                  Params = new List<object> { 1330, 1 }
                                                              }
                 };
@@ -450,12 +451,12 @@ namespace Zalvarex.ControlCenter.Client.NavigationBar
                                          {
                                              new Model.ObjectQueryServiceReference.CFStmt
                                                  {
-                                                     Method = Model.ObjectQueryServiceReference.CFMethod.AddClass,
+                                                     Method = Model.ObjectQueryServiceReference.CFMethod.Predicate,
                                                      Params = new List<object> { 1 }
                                                  },
                                              new Model.ObjectQueryServiceReference.CFStmt
                                                  {
-                                                     Method = Model.ObjectQueryServiceReference.CFMethod.AddFilter,
+                                                     Method = Model.ObjectQueryServiceReference.CFMethod.Predicate_eq,
                                                      Params = new List<object> { nodeid }
                                                  }
                                          };
@@ -464,7 +465,7 @@ namespace Zalvarex.ControlCenter.Client.NavigationBar
                 {
                     new Model.ObjectQueryServiceReference.GFStmt
                                                              {
-                                                                 Method = Model.ObjectQueryServiceReference.GFMethod.AddProjection,
+                                                                 Method = Model.ObjectQueryServiceReference.GFMethod.Props,
                                                                  Params = new List<object>
                                                                               {
                                                                                   16,     //name  //0
@@ -479,7 +480,7 @@ namespace Zalvarex.ControlCenter.Client.NavigationBar
                                                              },
                     new Model.ObjectQueryServiceReference.GFStmt
                                                              {
-                                                                 Method = Model.ObjectQueryServiceReference.GFMethod.AddSortOrder,
+                                                                 Method = Model.ObjectQueryServiceReference.GFMethod.AddToSortlist,
                                                                  Params = new List<object> { 1, 1 }
                                                              }
                 };

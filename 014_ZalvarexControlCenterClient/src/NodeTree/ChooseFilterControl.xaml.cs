@@ -107,13 +107,13 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
                 {
                     new CFStmt()
                     {
-                        Method = CFMethod.ADD_CLASS,
+                        Method = CFMethod.Predicate,
                         Params = new List<object>(){1589}
                     },
 
                     new CFStmt()
                     {
-                        Method = CFMethod.SET_GROUP_TAG,
+                        Method = CFMethod.Predicate_eq,
                         Params = new List<object>() { 0 }
                     }
                 };
@@ -125,13 +125,13 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
                 {
                     new GFStmt()
                     {
-                        Method = GFMethod.ADD_ATT,
+                        Method = GFMethod.Props,
                         Params = new List<object>(){16, 1589, 1538}
                     },
 
                     new GFStmt()
                     {
-                        Method = GFMethod.ADD_PSEU_ATT,
+                        Method = GFMethod.AddToSortlist,
                         Params = new List<object>(){16, 1}
                     }
                 };
@@ -419,13 +419,13 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
                     // Each entry spawns its own query, so the number of subscriptions grows with
                     // the number of groups in the hierarchy. The recursion stops only when a query
                     // returns no entries.
-                    Method = CFMethod.ADD_CLASS,
+                    Method = CFMethod.Predicate,
                     Params = new List<object>(){1589}
                 },
 
                 new CFStmt()
                 {
-                    Method = CFMethod.SET_GROUP_TAG,
+                    Method = CFMethod.Predicate_eq,
                     Params = new List<object>() { filterProp.Id }
                 }
             };
@@ -434,13 +434,13 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
             {
                 new GFStmt()
                 {
-                    Method = GFMethod.ADD_ATT,
+                    Method = GFMethod.Props,
                     Params = new List<object>(){16, 1589, 1538}
                 },
 
                 new GFStmt()
                 {
-                    Method = GFMethod.ADD_PSEU_ATT,
+                    Method = GFMethod.AddToSortlist,
                     Params = new List<object>(){16, 1}
                 },
             };

@@ -11,12 +11,11 @@ using System.Collections.Specialized;
 using QuaneniaSoftware.Windows.Media;
 using Zalvarex.ControlCenter.Client.Model;
 using Zalvarex.ControlCenter.Client.Model.ObjectQueryServiceReference;
-using Zalvarex.ControlCenter.Client.Model.CurrentConfig.Modeling;
 using Zalvarex.ControlCenter.SharedData.Main;
 using Zalvarex.ControlCenter.Client.Utility;
 using Zalvarex.ControlCenter.Services.Logger;
 using System.Resources;
-using Zalvarex.ControlCenter.Client.Utility.Severity;
+using static Zalvarex.ControlCenter.Client.Utility.Severity;
 
 namespace Zalvarex.ControlCenter.Client.NodeTree
 {
@@ -133,20 +132,20 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
 			// statements with the parent's Id in place of 0.
 			List<CFStmt> CF_Filter = new List<CFStmt>{
 				new CFStmt{
-					Method = CFMethod.CF_TYPEPROPERTYFILTER, 
+					Method = CFMethod.Predicate, 
 					Params = new List<object>{1589}},
 				new CFStmt{
-					Method = CFMethod.CF_GROUPFILTER,
+					Method = CFMethod.Predicate_eq,
 					Params = new List<object>{0}}
 			};
 
 			List<GFStmt> GF_TYPE = new List<GFStmt>{
 				new GFStmt{
-					Method = GFMethod.G_TYPE,
+					Method = GFMethod.Props,
 					Params = new List<object>{16, 1589, 1538}
 				},
 				new GFStmt{
-					Method = GFMethod.G_FIELD,
+					Method = GFMethod.AddToSortlist,
 					Params = new List<object>{16, 1}
 				}
 			};
@@ -382,20 +381,20 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
 			List<CFStmt> CF_Filter = new List<CFStmt>{
             
 				new CFStmt{
-					Method = CFMethod.CF_TYPEPROPERTYFILTER,
+					Method = CFMethod.Predicate,
 					Params = new List<object>{1589}},
 				new CFStmt{
-					Method = CFMethod.CF_GROUPFILTER,
+					Method = CFMethod.Predicate_eq,
 					Params = new List<object>{filterTreeProp.Id}}
 			};
 
 			List<GFStmt> GF_TYPE = new List<GFStmt>{
 				new GFStmt{
-					Method = GFMethod.G_TYPE,
+					Method = GFMethod.Props,
 					Params = new List<object>{16, 1589, 1538}
 				},
 				new GFStmt{
-					Method = GFMethod.G_FIELD,
+					Method = GFMethod.AddToSortlist,
 					Params = new List<object>{16, 1}
 				}
 			};

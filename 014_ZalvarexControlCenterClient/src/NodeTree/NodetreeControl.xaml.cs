@@ -19,14 +19,13 @@ using QuaneniaSoftware.Windows.Controls.Gauge;
 using Zalvarex.ControlCenter.Client.IF;
 using Zalvarex.ControlCenter.Client.Model;
 using Zalvarex.ControlCenter.Client.Model.ObjectQueryServiceReference;
-using Zalvarex.ControlCenter.Client.Model.SharedBufferServiceReference;
 
 using Zalvarex.ControlCenter.Client.Utility;
+using Severity = Zalvarex.ControlCenter.Client.Utility.Severity;
 
 using Zalvarex.ControlCenter.Services.Logger;
 
 using Zalvarex.ControlCenter.SharedData.Main;
-using Zalvarex.ControlCenter.SharedData.Utility;
 
 using Microsoft.Win32;
 
@@ -161,13 +160,13 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
 
 			List<CFStmt> conditionFormula = new List<CFStmt>
 			{
-				new CFStmt { Method = CFMethod.Lit, Params = new List<object> { 1589 } },
-				new CFStmt { Method = CFMethod.Ref, Params = new List<object> { 0 } }
+				new CFStmt { Method = CFMethod.Predicate, Params = new List<object> { 1589 } },
+				new CFStmt { Method = CFMethod.Predicate_eq, Params = new List<object> { 0 } }
 			};
 			List<GFStmt> graphFormula = new List<GFStmt>
 			{
-				new GFStmt { Method = GFMethod.Ref, Params = new List<object> { 16, 1589, 1538 } },
-				new GFStmt { Method = GFMethod.Sort, Params = new List<object> { 16, 1 } }
+				new GFStmt { Method = GFMethod.Props, Params = new List<object> { 16, 1589, 1538 } },
+				new GFStmt { Method = GFMethod.AddToSortlist, Params = new List<object> { 16, 1 } }
 			};
 
 			_mainQuery.Subscribe("SharedBufferServerGroupTree", graphFormula, conditionFormula);
@@ -223,7 +222,7 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
     private void mainQuery_ProblemOccured(object sender, ObjectQueryProblemEventArgs e)
     {
 			if (e.Problem.IsWarning)
-				Logger.Instance.Warning(Priority.Normal, e.Problem.Message);
+				Logger.Instance.Warning(Priority.Medium, e.Problem.Message);
 			else
 				Logger.Instance.Error(e.Problem.Message);
     }
@@ -298,7 +297,7 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
     private void groupQuery_ProblemOccured(object sender, ObjectQueryProblemEventArgs e)
     {
 			if (e.Problem.IsWarning)
-				Logger.Instance.Warning(Priority.Normal, e.Problem.Message);
+				Logger.Instance.Warning(Priority.Medium, e.Problem.Message);
 			else
 				Logger.Instance.Error(e.Problem.Message);
     }
@@ -442,7 +441,7 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
     private void nodeQuery_ProblemOccured(object sender, ObjectQueryProblemEventArgs e)
     {
 			if (e.Problem.IsWarning)
-				Logger.Instance.Warning(Priority.Normal, e.Problem.Message);
+				Logger.Instance.Warning(Priority.Medium, e.Problem.Message);
 			else
 				Logger.Instance.Error(e.Problem.Message);
     }
@@ -460,7 +459,7 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
         switch (e.Action)
         {
           case NotifyCollectionChangedAction.Reset:
-              Logger.Instance.Information(Priority.Normal, "Reset");
+              Logger.Instance.Information(Priority.Medium, "Reset");
               if (query.IsSubscribed)
               {
                 if (item == null) return;
@@ -491,7 +490,7 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
                     TreeViewItem newItem = new TreeViewItem();
                     newItem.Header = obj.Values[0];
 
-                    Logger.Instance.Information(Priority.Normal, String.Format("Add({0}) Current-Count: {1}", obj.Id.ToString(), item.Items.Count.ToString()));
+                    Logger.Instance.Information(Priority.Medium, String.Format("Add({0}) Current-Count: {1}", obj.Id.ToString(), item.Items.Count.ToString()));
 
                     NodeItemProperty newNodeIP = new NodeItemProperty(obj.Id
                                                                      , (string) obj.Values[0]
@@ -534,7 +533,7 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
                   TreeViewItem newItemNode = new TreeViewItem();
                   newItemNode.Header = newTreeItem.Values[0];
 
-                  Logger.Instance.Information(Priority.Normal, String.Format("Add({0}) Current-Count: {1}", newTreeItem.Id.ToString(), item.Items.Count.ToString()));
+                  Logger.Instance.Information(Priority.Medium, String.Format("Add({0}) Current-Count: {1}", newTreeItem.Id.ToString(), item.Items.Count.ToString()));
 
                   NodeItemProperty newNodeIPNode = new NodeItemProperty(newTreeItem.Id
                                                                        , (string) newTreeItem.Values[0]
@@ -572,7 +571,7 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
               }
             break;
           case NotifyCollectionChangedAction.Move:
-            Logger.Instance.Information(Priority.Normal, String.Format("Move({0}, {1}) Current-Count: {2}", e.OldStartingIndex.ToString(), e.NewStartingIndex.ToString(), item.Items.Count.ToString()));
+            Logger.Instance.Information(Priority.Medium, String.Format("Move({0}, {1}) Current-Count: {2}", e.OldStartingIndex.ToString(), e.NewStartingIndex.ToString(), item.Items.Count.ToString()));
             // The item is unselected and then taken out and put back in at the new index. An index
             // at or past the end after removal appends instead.
             TreeViewItem movingItem = (item.Items[e.OldStartingIndex] as TreeViewItem);
@@ -588,7 +587,7 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
             DTObject replaceItem = replaceItems[0] as DTObject;
             int index = replaceItem.Index;
 
-            Logger.Instance.Information(Priority.Normal, String.Format("Replace({0}) Current-Count: {1}", index.ToString(), item.Items.Count.ToString()));
+            Logger.Instance.Information(Priority.Medium, String.Format("Replace({0}) Current-Count: {1}", index.ToString(), item.Items.Count.ToString()));
 
             TreeViewItem replaceItemTreeViewItem = (item.Items[index] as TreeViewItem);
 
@@ -633,7 +632,7 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
               {
                 IList oldItems = e.OldItems;
                 DTObject oldTreeItem = oldItems[0] as DTObject;
-                Logger.Instance.Information(Priority.Normal, String.Format("Remove({0}) Current-Count: {1}", oldTreeItem.Index.ToString(), item.Items.Count.ToString()));
+                Logger.Instance.Information(Priority.Medium, String.Format("Remove({0}) Current-Count: {1}", oldTreeItem.Index.ToString(), item.Items.Count.ToString()));
                 removeItem(_tvNodeTree.Items, oldTreeItem);
               }
             break;
@@ -641,7 +640,7 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
       }
       catch(Exception ex)
       {
-        Logger.Instance.Information(Priority.Normal, String.Format("NotifyCollectionChangedEventArgs: {0}", e.ToString()));
+        Logger.Instance.Information(Priority.Medium, String.Format("NotifyCollectionChangedEventArgs: {0}", e.ToString()));
         Logger.Instance.Exception(ex);
       }
     }
@@ -702,13 +701,13 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
 					// group's subgroups.
 					List<CFStmt> conditionFormula = new List<CFStmt>
 					{
-						new CFStmt { Method = CFMethod.Lit, Params = new List<object> { 1589 } },
-						new CFStmt { Method = CFMethod.Ref, Params = new List<object> { objID } }
+						new CFStmt { Method = CFMethod.Predicate, Params = new List<object> { 1589 } },
+						new CFStmt { Method = CFMethod.Predicate_eq, Params = new List<object> { objID } }
 					};
 					List<GFStmt> graphFormula = new List<GFStmt>
 					{
-						new GFStmt { Method = GFMethod.Ref, Params = new List<object> { 16, 1589, 1538 } },
-						new GFStmt { Method = GFMethod.Sort, Params = new List<object> { 16, 1 } }
+						new GFStmt { Method = GFMethod.Props, Params = new List<object> { 16, 1589, 1538 } },
+						new GFStmt { Method = GFMethod.AddToSortlist, Params = new List<object> { 16, 1 } }
 					};
 
 					gQuery.Subscribe("SharedBufferServerGroupTree", graphFormula, conditionFormula);
@@ -743,13 +742,13 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
 					// nodeQuery_CollectionChanged reads (title, class, class text, icon, status).
 					List<CFStmt> conditionFormula = new List<CFStmt>
 					{
-						new CFStmt { Method = CFMethod.Lit, Params = new List<object> { 36910 } },
-						new CFStmt { Method = CFMethod.Chld, Params = new List<object> { objID } }
+						new CFStmt { Method = CFMethod.Predicate, Params = new List<object> { 36910 } },
+						new CFStmt { Method = CFMethod.Predicate_eq, Params = new List<object> { objID } }
 					};
 					List<GFStmt> graphFormula = new List<GFStmt>
 					{
-						new GFStmt { Method = GFMethod.Ref, Params = new List<object> { 1330, 1537, 36869, 36870, 1541 } },
-						new GFStmt { Method = GFMethod.Sort, Params = new List<object> { 1330, 1 } }
+						new GFStmt { Method = GFMethod.Props, Params = new List<object> { 1330, 1537, 36869, 36870, 1541 } },
+						new GFStmt { Method = GFMethod.AddToSortlist, Params = new List<object> { 1330, 1 } }
 					};
 
 					nQuery.Subscribe("SharedBufferServerNode", graphFormula, conditionFormula);
@@ -1477,7 +1476,7 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
 				// node 42 gives "/m 5034 /i 42".
 				process.StartInfo.Arguments = String.Format("/m {0} /i {1}", ((int)parameter).ToString(), nodeId.ToString());
 
-				Logger.Instance.Information(Priority.Normal, String.Format("Starting {0} {1} ...", process.StartInfo.FileName, process.StartInfo.Arguments));
+				Logger.Instance.Information(Priority.Medium, String.Format("Starting {0} {1} ...", process.StartInfo.FileName, process.StartInfo.Arguments));
 				process.Start();
 			}
 			catch (Exception e)

@@ -69,7 +69,7 @@ namespace Zalvarex.ControlCenter.Client.Utility
             }
 
             //Logging the shutdown
-            Services.Logger.Logger.Instance.Information(Priority.None, "The application has been shut down due to an unhandled exception!"); 
+            Services.Logger.Logger.Instance.Information(Priority.Low, "The application has been shut down due to an unhandled exception!"); 
             //Showing the error dialog
             MessageBox.Show(errormessage, Resources.UnhandledExceptionTitle, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);
 
@@ -113,7 +113,7 @@ namespace Zalvarex.ControlCenter.Client.Utility
             }
 
             //Logging the shutdown
-            Services.Logger.Logger.Instance.Information(Priority.None, "The application has been shut down due to an unhandled UI exception!"); 
+            Services.Logger.Logger.Instance.Information(Priority.Low, "The application has been shut down due to an unhandled UI exception!"); 
 
             //Showing the error dialog
             MessageBox.Show(errormessage, Resources.UnhandledExceptionTitle, MessageBoxButton.OK, MessageBoxImage.Hand, MessageBoxResult.OK);

@@ -87,7 +87,7 @@ namespace Zalvarex.ControlCenter.Client.Dialogs.Login
         // event handlers
         void MainService_SessionCreated(object sender, SessionCreatedEventArgs e)
         {
-            Logger.Instance.Information(Priority.None, string.Format("Session created: {0}", e.SessionId));
+            Logger.Instance.Information(Priority.Low, string.Format("Session created: {0}", e.SessionId));
             CloseDialog(true);          
         }
 
@@ -95,7 +95,7 @@ namespace Zalvarex.ControlCenter.Client.Dialogs.Login
         void MainService_LoginFailed(object sender, LoginFailedEventArgs e)
         {
                
-            Logger.Instance.Warning(Priority.None, string.Format("Login failed with error: {0}", e.Message));            
+            Logger.Instance.Warning(Priority.Low, string.Format("Login failed with error: {0}", e.Message));            
             
             // These handlers touch UI elements directly, so the service must raise its events on
             // the UI thread, even though Login runs on a worker task.
