@@ -905,7 +905,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget
 
 			Grid.SetRow(_label, orientation == LabelOrientation.Top ? 0 : orientation == LabelOrientation.Bottom ? 2 : 1);
 			Grid.SetColumn(_label, orientation == LabelOrientation.Left ? 0 : orientation == LabelOrientation.Right ? 2 : 1);
-			_label.Visibility = orientation == LabelOrientation.None ? Visibility.Collapsed : Visibility.Visible;
+			LabelVisibility = orientation == LabelOrientation.None ? Visibility.Collapsed : Visibility.Visible;
 		}
 
 		private static void OnLabelLayoutChanged(DependencyObject d, DependencyPropertyChangedEventArgs e)

@@ -201,11 +201,6 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget
 			foreach (IElement element in elements)
 			{
 				CounterKey counterKey = ((PollDefinitionElementInfo)element.ElementInfo).CounterKey;
-				element.RequestParams = new StatisticalValuesRequestParams(_requestGuid, timeZoneInfo, timerange)
-				{
-					ObjectIdentifier = counterKey,
-					FullResults = fullResults
-				};
 				_pendingResults[element] = new StatisticalValuesDataResult(grouped, fullResults, InteractionMode, timeZoneInfo);
 				counterKeys.Add(counterKey);
 			}

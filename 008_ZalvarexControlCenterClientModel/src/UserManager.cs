@@ -19,7 +19,7 @@ namespace Zalvarex.ControlCenter.Client.Model
     /// </summary>
     public enum Privileges : int
     {
-        /// <summary>No privilege needed.</summary>
+        /// <summary>No privilege (the default of a module contract).</summary>
         None = 0,
         /// <summary>Also meant by AllowReadSystemDashboardModule and DashboardLoadSave.</summary>
         SMC_DASHBOARD_VIEW = 217,
@@ -34,7 +34,7 @@ namespace Zalvarex.ControlCenter.Client.Model
     /// </summary>
     public enum Licenses : int
     {
-        /// <summary>No license needed.</summary>
+        /// <summary>No license (the default of a module contract).</summary>
         None = 0,
         /// <summary>The basic ControlCenter license (also meant by Vienna | RalnoTo | Basic).</summary>
         SMC_DASHBOARD = -20,

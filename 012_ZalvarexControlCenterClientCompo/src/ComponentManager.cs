@@ -99,7 +99,7 @@ namespace Zalvarex.ControlCenter.Client.Components
 
             //Add all Component Types
             _componentCatalog.TryAdd(typeof(IComponentFactory<IWidgetConfiguration>), ComponentType.DataWidget.ToString());
-            // The enum name is used as the file group name, so Dashboard, Memo and Space must
+            // The enum name is used as the file group name, so DataWidget, Memo and Space must
             // match the group names in the deployment manifest.
             _componentCatalog.TryAdd(typeof(IComponentFactory<IMemo>), ComponentType.Memo.ToString());
             _componentCatalog.TryAdd(typeof(IComponentFactory<ISpace>), ComponentType.Space.ToString());

@@ -133,10 +133,7 @@ namespace ChartFX.WPF
             };
             SeriesPoint hit = FindPoint(plotPosition);
             if (hit != null)
-            {
                 result.Series = hit.Series;
-                result.Point = hit.Point;
-            }
             return result;
         }
 

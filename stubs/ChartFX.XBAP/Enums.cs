@@ -19,18 +19,15 @@ namespace ChartFX.WPF
     [Flags]
     public enum AxisStyles
     {
-        None = 0,
         Outline = 1,
         Ticks = 2,
         Labels = 4,
-        Area = 8,
-        Grid = 16
+        Area = 8
     }
 
     [Flags]
     public enum ZoomStyle
     {
-        None = 0,
         CurveFitting = 1,
         Smart = 2
     }
@@ -38,7 +35,6 @@ namespace ChartFX.WPF
     [Flags]
     public enum ZoomMode
     {
-        None = 0,
         Box = 1,
         XAxis = 2,
         YAxis = 4
@@ -46,7 +42,6 @@ namespace ChartFX.WPF
 
     public enum ZoomViewStyle
     {
-        None,
         Animation
     }
 }

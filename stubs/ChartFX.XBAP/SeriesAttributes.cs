@@ -152,8 +152,6 @@ namespace ChartFX.WPF
         public bool IsInsidePlotArea { get; internal set; }
 
         public SeriesAttributes Series { get; internal set; }
-
-        public int Point { get; internal set; }
     }
 
     public class HighlightingEventArgs : EventArgs

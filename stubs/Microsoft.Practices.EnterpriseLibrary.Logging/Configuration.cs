@@ -1,19 +1,12 @@
-// Stand-in for Enterprise Library Common's configuration sources: sections come from the application's config file.
-using System.Configuration;
-
+// Stand-in for Enterprise Library Common's configuration sources: the application's config file as the source a Tracer is given.
 namespace Microsoft.Practices.EnterpriseLibrary.Common.Configuration
 {
 	public interface IConfigurationSource
 	{
-		ConfigurationSection GetSection( string sectionName );
 	}
 
 	public class SystemConfigurationSource : IConfigurationSource
 	{
-		public ConfigurationSection GetSection( string sectionName )
-		{
-			return ConfigurationManager.GetSection( sectionName ) as ConfigurationSection;
-		}
 	}
 }
 

@@ -10,12 +10,10 @@ namespace Microsoft.Practices.EnterpriseLibrary.Logging.Filters
 	{
 		public PriorityFilter( string name, int minimumPriority, int maximumPriority )
 		{
-			Name = name;
 			MinimumPriority = minimumPriority;
 			MaximumPriority = maximumPriority;
 		}
 
-		public string Name { get; private set; }
 		public int MinimumPriority { get; private set; }
 		public int MaximumPriority { get; private set; }
 

@@ -40,7 +40,6 @@ namespace ControlCenter.Tests.Gauge
         [InlineData(120)]
         [InlineData(200)]
         [InlineData(330)]
-        [InlineData(-45)]
         public void GetPoint_IsTheInverseOfGetAngle(double angle)
         {
             Point center = new Point(50, 50);

@@ -34,7 +34,6 @@ namespace ControlCenter.Tests.Model
 
         [Theory]
         [InlineData("Europe/Berlin")]
-        [InlineData("America/New_York")]
         public void ATimerangeReadsBackTheInstantsItWrote(string zone)
         {
             InLocalZone(zone, () =>

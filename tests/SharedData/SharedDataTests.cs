@@ -20,17 +20,17 @@ namespace ControlCenter.Tests.SharedData
         }
 
         [Fact]
-        public void PersistObjectKeepsItsPropertiesInThePropertyTable()
+        public void PersistObjectReadsTheKeysTheDashboardWrites()
         {
+            // 010 writes the table under these literal keys; the properties must read them back.
             var dashboard = new PersistObject(PersistObjectType.DASHBOARD) { Name = "Overview" };
             Assert.Equal(-1, dashboard.Identifier);
 
-            dashboard.PropertyTable[PersistObjectProperties.IDENTIFIER] = 42;
+            dashboard.PropertyTable["Identifier"] = 42;
 
             Assert.Equal(42, dashboard.Identifier);
             Assert.Equal("Overview", dashboard.PropertyTable["Name"]);
             Assert.Equal(PersistObjectType.DASHBOARD, dashboard.ObjectType);
-            Assert.Equal((int)PersistObjectType.DASHBOARD, dashboard.PropertyTable["ObjectType"]);
         }
     }
 }

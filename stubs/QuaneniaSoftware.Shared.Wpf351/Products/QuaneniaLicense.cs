@@ -1,5 +1,4 @@
 // Stand-in for the control suite's licensing: the licence object; the stand-in only ever issues evaluation licences, which are not valid.
-using System;
 using System.ComponentModel;
 
 namespace QuaneniaSoftware.Products {
@@ -9,18 +8,13 @@ namespace QuaneniaSoftware.Products {
 	/// </summary>
 	public class QuaneniaLicense : License {
 		private readonly AssemblyInfo assemblyInfo;
-		private readonly Type licensedType;
 
-		internal QuaneniaLicense(AssemblyInfo assemblyInfo, Type licensedType) {
+		internal QuaneniaLicense(AssemblyInfo assemblyInfo) {
 			this.assemblyInfo = assemblyInfo;
-			this.licensedType = licensedType;
 		}
 
 		/// <summary>Gets the product information the licence was issued for.</summary>
 		public AssemblyInfo AssemblyInfo { get { return this.assemblyInfo; } }
-
-		/// <summary>Gets the type the licence was issued for.</summary>
-		public Type LicensedType { get { return this.licensedType; } }
 
 		/// <summary>Gets whether this is an evaluation licence (always, in the stand-in).</summary>
 		public bool IsEvaluation { get { return true; } }

@@ -29,7 +29,7 @@ namespace QuaneniaSoftware.Products {
 	/// </summary>
 	public class WpfStudioLicenseProvider<TAssemblyInfo> : QuaneniaLicenseProvider where TAssemblyInfo : AssemblyInfo {
 		public override License GetLicense(LicenseContext context, Type type, object instance, bool allowExceptions) {
-			return new QuaneniaLicense(GetAssemblyInfo(), type);
+			return new QuaneniaLicense(GetAssemblyInfo());
 		}
 
 		private static AssemblyInfo GetAssemblyInfo() {

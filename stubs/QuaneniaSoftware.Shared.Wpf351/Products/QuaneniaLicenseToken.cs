@@ -6,15 +6,10 @@ using System.Windows;
 namespace QuaneniaSoftware.Products {
 	/// <summary>Holds the licence a control obtained; derived tokens validate themselves in their constructor.</summary>
 	public abstract class QuaneniaLicenseToken : IDisposable {
-		private readonly object owner;
 		private QuaneniaLicense license;
 
 		protected QuaneniaLicenseToken(object owner) {
-			this.owner = owner;
 		}
-
-		/// <summary>Gets the object that holds the token.</summary>
-		public object Owner { get { return this.owner; } }
 
 		/// <summary>Gets or sets (derived tokens) the licence granted.</summary>
 		public QuaneniaLicense License {

@@ -34,11 +34,6 @@ namespace QuaneniaSoftware.Windows.Themes {
 			Apply(dictionary);
 		}
 
-		/// <summary>Gets the dictionaries registered so far.</summary>
-		public static IList<ThemedResourceDictionary> RegisteredDictionaries {
-			get { return registered.AsReadOnly(); }
-		}
-
 		/// <summary>Returns whether two theme names mean the same theme ("Office2007Black" = "Office2007.Black" = "Office2007_Black").</summary>
 		public static bool AreSameTheme(string theme1, string theme2) {
 			if (theme1 == null || theme2 == null)

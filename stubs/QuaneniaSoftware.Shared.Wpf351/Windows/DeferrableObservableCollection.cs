@@ -28,8 +28,6 @@ namespace QuaneniaSoftware.Windows {
 			}
 		}
 
-		public bool IsUpdating { get { return this.updateCount > 0; } }
-
 		public T[] ToArray() {
 			T[] items = new T[this.Count];
 			this.CopyTo(items, 0);

@@ -25,15 +25,11 @@ namespace QuaneniaSoftware.Windows {
 
 	/// <summary>Routed event data for a changed <see cref="bool"/> property.</summary>
 	public class BooleanPropertyChangedRoutedEventArgs : PropertyChangedRoutedEventArgs<bool> {
-		public BooleanPropertyChangedRoutedEventArgs(bool oldValue, bool newValue) : base(oldValue, newValue) {}
-
 		public BooleanPropertyChangedRoutedEventArgs(RoutedEvent routedEvent, bool oldValue, bool newValue) : base(routedEvent, oldValue, newValue) {}
 	}
 
 	/// <summary>Routed event data for a changed <see cref="IEnumerable"/> property.</summary>
 	public class IEnumerablePropertyChangedRoutedEventArgs : PropertyChangedRoutedEventArgs<IEnumerable> {
-		public IEnumerablePropertyChangedRoutedEventArgs(IEnumerable oldValue, IEnumerable newValue) : base(oldValue, newValue) {}
-
 		public IEnumerablePropertyChangedRoutedEventArgs(RoutedEvent routedEvent, IEnumerable oldValue, IEnumerable newValue) : base(routedEvent, oldValue, newValue) {}
 	}
 }

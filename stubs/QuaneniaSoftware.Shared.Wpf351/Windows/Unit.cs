@@ -62,10 +62,6 @@ namespace QuaneniaSoftware.Windows {
 
 		public override int GetHashCode() { return this.value.GetHashCode() ^ (int)this.unitType; }
 
-		public static bool operator ==(Unit left, Unit right) { return left.Equals(right); }
-
-		public static bool operator !=(Unit left, Unit right) { return !left.Equals(right); }
-
 		public override string ToString() {
 			return this.value.ToString(CultureInfo.InvariantCulture) + (this.unitType == UnitType.Percentage ? "%" : string.Empty);
 		}

@@ -20,8 +20,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
         public TextLabelBox(AnalyseMode analyseMode, WidgetManager widgetManager)
             : base(analyseMode, widgetManager, AnalyseControlType.TextLabelBox)
         {
-            // Unlike LineChart, no help id is set here, and its XAML declares no content of its
-            // own.
+            // Unlike LineChart, no help id is set here.
             InitializeComponent();
         }
     }
