@@ -13,10 +13,9 @@ namespace Microsoft.Practices.EnterpriseLibrary.Common.Configuration
 namespace Microsoft.Practices.EnterpriseLibrary.Logging.Configuration
 {
 	/// <summary>
-	/// Name of the logging settings section in a configuration source (016 imports this namespace only).
+	/// The logging settings of a configuration source (016 imports this namespace only).
 	/// </summary>
 	internal static class LoggingSettings
 	{
-		public const string SectionName = "loggingConfiguration";
 	}
 }

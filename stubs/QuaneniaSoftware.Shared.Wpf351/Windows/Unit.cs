@@ -1,6 +1,5 @@
 // Stand-in for the control suite's shared base: a length in pixels or in percent of a base length.
 using System;
-using System.ComponentModel;
 using System.Globalization;
 
 namespace QuaneniaSoftware.Windows {
@@ -11,7 +10,6 @@ namespace QuaneniaSoftware.Windows {
 	}
 
 	/// <summary>A length that is either absolute (pixels) or relative (percent of a base length).</summary>
-	[TypeConverter(typeof(UnitConverter))]
 	public struct Unit : IEquatable<Unit> {
 		private readonly double value;
 		private readonly UnitType unitType;
@@ -44,18 +42,6 @@ namespace QuaneniaSoftware.Windows {
 			return !double.IsNaN(v) && !double.IsInfinity(v) && v >= 0;
 		}
 
-		/// <summary>Parses "12", "12px" or "12%".</summary>
-		public static Unit Parse(string text, IFormatProvider provider) {
-			if (text == null)
-				throw new ArgumentNullException("text");
-			string s = text.Trim();
-			if (s.EndsWith("%", StringComparison.Ordinal))
-				return Percentage(double.Parse(s.Substring(0, s.Length - 1), NumberStyles.Float, provider));
-			if (s.EndsWith("px", StringComparison.OrdinalIgnoreCase))
-				s = s.Substring(0, s.Length - 2);
-			return Pixel(double.Parse(s, NumberStyles.Float, provider));
-		}
-
 		public bool Equals(Unit other) { return this.unitType == other.unitType && this.value.Equals(other.value); }
 
 		public override bool Equals(object obj) { return obj is Unit && this.Equals((Unit)obj); }
@@ -64,27 +50,6 @@ namespace QuaneniaSoftware.Windows {
 
 		public override string ToString() {
 			return this.value.ToString(CultureInfo.InvariantCulture) + (this.unitType == UnitType.Percentage ? "%" : string.Empty);
-		}
-	}
-
-	/// <summary>Converts strings and numbers to <see cref="Unit"/> (XAML attribute values).</summary>
-	public class UnitConverter : TypeConverter {
-		public override bool CanConvertFrom(ITypeDescriptorContext context, Type sourceType) {
-			return sourceType == typeof(string) || sourceType == typeof(double) || base.CanConvertFrom(context, sourceType);
-		}
-
-		public override object ConvertFrom(ITypeDescriptorContext context, CultureInfo culture, object value) {
-			if (value is string)
-				return Unit.Parse((string)value, CultureInfo.InvariantCulture);
-			if (value is double)
-				return Unit.Pixel((double)value);
-			return base.ConvertFrom(context, culture, value);
-		}
-
-		public override object ConvertTo(ITypeDescriptorContext context, CultureInfo culture, object value, Type destinationType) {
-			if (destinationType == typeof(string) && value is Unit)
-				return value.ToString();
-			return base.ConvertTo(context, culture, value, destinationType);
 		}
 	}
 }
