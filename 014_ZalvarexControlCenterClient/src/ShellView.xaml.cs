@@ -710,6 +710,7 @@ namespace Zalvarex.ControlCenter.Client
       {
         //  Set dependency property...
         SetValue(ShowNavigationBarProperty, value);
+        _navigationBar.Visibility = value ? Visibility.Visible : Visibility.Collapsed;
 
         //  Check new value..
         if (value == false)
