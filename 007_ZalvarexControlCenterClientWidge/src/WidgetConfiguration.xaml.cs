@@ -298,17 +298,18 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget
 		#region ITimerange, ITimeslider, IViewMode Members
 
 		/// <summary>
-		/// Held with the client's current time zone when the range brings none, since the zoom
-		/// converts the range's times through it.
+		/// Held as the widget's own copy, so that every assignment, also of a range changed in place,
+		/// asks for the values of that range; with the client's current time zone when the range
+		/// brings none, since the zoom converts the range's times through it.
 		/// </summary>
 		public Timerange Timerange
 		{
 			get { return (Timerange)GetValue(TimerangeProperty); }
 			set
 			{
-				if (value != null && value.TimeZone == null)
+				if (value != null)
 				{
-					value = new Timerange { StartTime = value.StartTime, EndTime = value.EndTime, TimeZone = CurrentTimezone.Instance.TimeZoneInfo };
+					value = new Timerange { StartTime = value.StartTime, EndTime = value.EndTime, TimeZone = value.TimeZone ?? CurrentTimezone.Instance.TimeZoneInfo };
 				}
 				SetValue(TimerangeProperty, value);
 			}

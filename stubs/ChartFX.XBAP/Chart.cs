@@ -294,6 +294,13 @@ namespace ChartFX.WPF
                     Children.Add(child);
         }
 
+        /// <summary>Unbounded, as in a Viewbox, the plot takes a plain default size.</summary>
+        protected override Size MeasureOverride(Size constraint)
+        {
+            base.MeasureOverride(constraint);
+            return new Size(double.IsInfinity(constraint.Width) ? 160 : 0, double.IsInfinity(constraint.Height) ? 120 : 0);
+        }
+
         protected override Size ArrangeOverride(Size arrangeSize)
         {
             foreach (UIElement child in Children)

@@ -5,6 +5,7 @@ using System.Collections.ObjectModel;
 using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
+using System.Windows.Media;
 
 namespace QuaneniaSoftware.Windows.Controls.Docking
 {
@@ -17,6 +18,12 @@ namespace QuaneniaSoftware.Windows.Controls.Docking
             "WindowDeactivated", RoutingStrategy.Bubble, typeof(EventHandler<DockingWindowEventArgs>), typeof(DockSite));
 
         private Workspace _workspace;
+
+        static DockSite()
+        {
+            // The dock site paints a solid background, so its empty area is hit-testable.
+            BackgroundProperty.OverrideMetadata(typeof(DockSite), new FrameworkPropertyMetadata(Brushes.White));
+        }
 
         public DockSite()
         {

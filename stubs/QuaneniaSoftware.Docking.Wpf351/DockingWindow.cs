@@ -15,6 +15,12 @@ namespace QuaneniaSoftware.Windows.Controls.Docking
         public static readonly DependencyProperty ImageSourceProperty = DependencyProperty.Register(
             "ImageSource", typeof(ImageSource), typeof(DockingWindow), new FrameworkPropertyMetadata(null));
 
+        /// <summary>The look of a window that a container's template presents itself: its content alone.</summary>
+        private static readonly ControlTemplate PresentedTemplate = CreatePresentedTemplate();
+
+        private DragEventHandler _dragOver;
+        private DragEventHandler _drop;
+
         protected DockingWindow(DockSite dockSite)
         {
             DockSite = dockSite;
@@ -30,6 +36,23 @@ namespace QuaneniaSoftware.Windows.Controls.Docking
         }
 
         public DockSite DockSite { get; private set; }
+
+        /// <summary>
+        /// Raised when a drag moves over the window's content. Its container shows the content beside the
+        /// window's tab, not inside it, so the content hands its drag events to the window.
+        /// </summary>
+        public new event DragEventHandler DragOver
+        {
+            add { _dragOver += value; }
+            remove { _dragOver -= value; }
+        }
+
+        /// <summary>Raised when something is dropped on the window's content.</summary>
+        public new event DragEventHandler Drop
+        {
+            add { _drop += value; }
+            remove { _drop -= value; }
+        }
 
         public Guid UniqueId { get; private set; }
 
@@ -107,6 +130,52 @@ namespace QuaneniaSoftware.Windows.Controls.Docking
             Close();
             DockSite.Remove(this);
             DockSite = null;
+        }
+
+        protected override void OnContentChanged(object oldContent, object newContent)
+        {
+            base.OnContentChanged(oldContent, newContent);
+            var oldElement = oldContent as UIElement;
+            if (oldElement != null)
+            {
+                oldElement.RemoveHandler(DragDrop.DragOverEvent, new DragEventHandler(OnContentDragOver));
+                oldElement.RemoveHandler(DragDrop.DropEvent, new DragEventHandler(OnContentDrop));
+            }
+            var newElement = newContent as UIElement;
+            if (newElement != null)
+            {
+                newElement.AddHandler(DragDrop.DragOverEvent, new DragEventHandler(OnContentDragOver));
+                newElement.AddHandler(DragDrop.DropEvent, new DragEventHandler(OnContentDrop));
+            }
+        }
+
+        private void OnContentDragOver(object sender, DragEventArgs e)
+        {
+            if (_dragOver != null)
+                _dragOver(this, e);
+        }
+
+        private void OnContentDrop(object sender, DragEventArgs e)
+        {
+            if (_drop != null)
+                _drop(this, e);
+        }
+
+        private static ControlTemplate CreatePresentedTemplate()
+        {
+            var content = new FrameworkElementFactory(typeof(ContentPresenter));
+            content.SetValue(ContentPresenter.ContentProperty, new TemplateBindingExtension(ContentProperty));
+            return new ControlTemplate(typeof(DockingWindow)) { VisualTree = content };
+        }
+
+        /// <summary>A window that a container's template presents, instead of its tab, shows its content.</summary>
+        protected override void OnVisualParentChanged(DependencyObject oldParent)
+        {
+            base.OnVisualParentChanged(oldParent);
+            if (VisualParent is ContentPresenter)
+                Template = PresentedTemplate;
+            else
+                ClearValue(TemplateProperty);
         }
     }
 }

@@ -5,7 +5,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Toolbar
   public partial class GroupPanelItem : UserControl
   {
     /// <summary>
-    /// Empty marker control; the toolbar's group panel handler recognises it by type inside a
+    /// Marker control, a labelled tile; the toolbar's group panel handler recognises it by type inside a
     /// ToolbarItem's Viewbox.
     /// </summary>
     public GroupPanelItem()

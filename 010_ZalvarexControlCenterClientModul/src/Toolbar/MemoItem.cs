@@ -5,7 +5,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Toolbar
   public partial class MemoItem : UserControl
   {
     /// <summary>
-    /// Empty marker control; the memo handler checks for this type before starting a drag of
+    /// Marker control, a labelled tile; the memo handler checks for this type before starting a drag of
     /// ComponentType.Memo.
     /// </summary>
     public MemoItem()

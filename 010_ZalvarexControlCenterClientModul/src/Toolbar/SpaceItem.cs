@@ -5,7 +5,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Toolbar
   public partial class SpaceItem : UserControl
   {
     /// <summary>
-    /// Empty marker control; the spacer handler checks for this type before starting a drag of
+    /// Marker control, a labelled tile; the spacer handler checks for this type before starting a drag of
     /// ComponentType.Space.
     /// </summary>
     public SpaceItem()
