@@ -135,30 +135,26 @@ namespace QuaneniaSoftware.Windows.Controls.Docking
         protected override void OnContentChanged(object oldContent, object newContent)
         {
             base.OnContentChanged(oldContent, newContent);
+            var handler = new DragEventHandler(OnContentDragEvent);
             var oldElement = oldContent as UIElement;
             if (oldElement != null)
             {
-                oldElement.RemoveHandler(DragDrop.DragOverEvent, new DragEventHandler(OnContentDragOver));
-                oldElement.RemoveHandler(DragDrop.DropEvent, new DragEventHandler(OnContentDrop));
+                oldElement.RemoveHandler(DragDrop.DragOverEvent, handler);
+                oldElement.RemoveHandler(DragDrop.DropEvent, handler);
             }
             var newElement = newContent as UIElement;
             if (newElement != null)
             {
-                newElement.AddHandler(DragDrop.DragOverEvent, new DragEventHandler(OnContentDragOver));
-                newElement.AddHandler(DragDrop.DropEvent, new DragEventHandler(OnContentDrop));
+                newElement.AddHandler(DragDrop.DragOverEvent, handler);
+                newElement.AddHandler(DragDrop.DropEvent, handler);
             }
         }
 
-        private void OnContentDragOver(object sender, DragEventArgs e)
+        private void OnContentDragEvent(object sender, DragEventArgs e)
         {
-            if (_dragOver != null)
-                _dragOver(this, e);
-        }
-
-        private void OnContentDrop(object sender, DragEventArgs e)
-        {
-            if (_drop != null)
-                _drop(this, e);
+            DragEventHandler handlers = e.RoutedEvent == DragDrop.DropEvent ? _drop : _dragOver;
+            if (handlers != null)
+                handlers(this, e);
         }
 
         private static ControlTemplate CreatePresentedTemplate()
