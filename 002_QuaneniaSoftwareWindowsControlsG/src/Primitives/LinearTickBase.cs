@@ -150,7 +150,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 					if (isLogarithmic) location = min + Math.Pow(interval, count++);
 					else location += interval;
 				}
-				while (location <= max);
+				while (location <= max || DoubleHelper.AreClose(location, max));
 			}
 			else if (IntervalOrigin.Maximum == origin)
 			{
@@ -173,7 +173,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 					if (isLogarithmic) location = max - Math.Pow(interval, count++);
 					else location -= interval;
 				}
-				while (location >= min);
+				while (location >= min || DoubleHelper.AreClose(location, min));
 			}
 			else if (IntervalOrigin.Zero == origin)
 			{
@@ -198,7 +198,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 						if (isLogarithmic) location = -Math.Pow(interval, count++);
 						else location -= interval;
 					}
-					while (location >= min);
+					while (location >= min || DoubleHelper.AreClose(location, min));
 				}
 
 				// Walk up from zero, which is already handled above
@@ -217,7 +217,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 						if (isLogarithmic) location = Math.Pow(interval, count++);
 						else location += interval;
 					}
-					while (location <= max);
+					while (location <= max || DoubleHelper.AreClose(location, max));
 				}
 			}
 
