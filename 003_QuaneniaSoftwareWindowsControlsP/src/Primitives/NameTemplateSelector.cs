@@ -93,11 +93,11 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 
 			// Register the style collection
 			var element = container as FrameworkElement;
-			// Styles are added to the container's resources on every selection; Add throws if a
-			// key is already present there.
+			// Styles are set in the container's resources on every selection; a key already
+			// present there is replaced.
 			if ((propertyEditor != null) && (propertyEditor.NameStyles != null) && (element != null)) {
 				foreach (var pair in propertyEditor.NameStyles)
-					element.Resources.Add(pair.Key, pair.Style);
+					element.Resources[pair.Key] = pair.Style;
 			}
 
 			return result;

@@ -95,7 +95,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 			if ((valueEditor != null) && (valueEditor.ValueStyles != null) && (frameworkElement != null)) {
 				// Add any value styles as resources
 				foreach (PropertyEditorStyle valueStyle in valueEditor.ValueStyles)
-					frameworkElement.Resources.Add(valueStyle.Key, valueStyle.Style);
+					frameworkElement.Resources[valueStyle.Key] = valueStyle.Style;
 			}
 
 			return valueTemplate;
