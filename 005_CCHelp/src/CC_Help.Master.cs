@@ -79,6 +79,7 @@ namespace CCHelp
             }
             if (!IsInList)
             {
+                NextChapter.ResetChapter();
                 return;
             }
 
@@ -217,7 +218,7 @@ namespace CCHelp
         private void GenerateLink(Chapter Cp)
         {
             String Href = "/";
-            Href = Href + sVirtualRelPath + "/";
+            Href = Href + (sVirtualRelPath.Length > 0 ? sVirtualRelPath + "/" : "");
             Href += Cp.sURL;
             Href = Href + "_" + sLang;
             Href = Href + ".aspx?lang=" + HttpUtility.UrlEncode(sLang);
@@ -265,9 +266,9 @@ namespace CCHelp
             {
                 sStructureXML = Value;
             }
-            String Line = "/" + sVirtualRelPath + "/";
-            Line += FILE;
-            Line = Line + "_" + LANG;
+            String Line = "/" + (sVirtualRelPath.Length > 0 ? sVirtualRelPath + "/" : "");
+            Line += Uri.EscapeDataString(FILE);
+            Line = Line + "_" + Uri.EscapeDataString(LANG);
             Line = Line + ".aspx?lang=" + HttpUtility.UrlEncode(LANG);
             Line = Line + "&fs=" + HttpUtility.UrlEncode(FS);
             Line = Line + "&af=" + HttpUtility.UrlEncode(FILE);
