@@ -243,9 +243,15 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
 			}
 			// Ticks follow the maximum, e.g. 200 gives major 40 and minor 10; Maximum is published
 			// last, after both intervals.
-			MajorInterval = System.Math.Round(_maximum/5);
-			MinorInterval = System.Math.Round(MajorInterval/4);
+			MajorInterval = RoundInterval(_maximum/5);
+			MinorInterval = RoundInterval(MajorInterval/4);
 			Maximum = _maximum;
+		}
+
+		private static double RoundInterval(double interval)
+		{
+			double rounded = System.Math.Round(interval);
+			return rounded > 0 ? rounded : interval;
 		}
 
 		protected void ResetGaugeProperties()
