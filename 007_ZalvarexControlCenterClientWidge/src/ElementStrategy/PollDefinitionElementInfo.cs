@@ -666,6 +666,13 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy
 
          List<GFStmt> infoGetFilters = QueryHelper.BuildGetFilter( _paramsGetFilterInfoQuery );
 
+         if (_elementInfoQuery != null)
+         {
+            _elementInfoQuery.ProblemOccured -= OnElementInfoQueryProblemOccurred;
+            _elementInfoQuery.CollectionChanged -= OnElementInfoQueryCollectionChanged;
+            _elementInfoQuery.Destroy();
+         }
+
          _elementInfoQuery = new ObjectQuery( _dispatcherObject );
          // Handlers are attached before Subscribe, so they are in place for any notification the
          // subscription raises.
