@@ -466,9 +466,8 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.PropertyGrid
                 // parts each follow the current culture.
                 _dataWidgetProps.StartTime = startTime.ToShortDateString() + " - " + startTime.ToShortTimeString();
                 _dataWidgetProps.EndTime = endTime.ToShortDateString() + " - " + endTime.ToShortTimeString();
-                // The zone label comes from the time range itself, not from the zone used for the
-                // conversion above.
-                _dataWidgetProps.TimeZone = timeRange.TimeZone.DisplayName;
+                // The zone label is the same zone used for the conversion above.
+                _dataWidgetProps.TimeZone = CurrentTimezone.Instance.TimeZoneInfo.DisplayName;
             }
         }
 
