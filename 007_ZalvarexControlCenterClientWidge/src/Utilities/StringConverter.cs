@@ -31,8 +31,11 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.Utilities {
 
 		public object[] ConvertBack(object value, System.Type[] targetTypes, object parameter, System.Globalization.CultureInfo culture) {
 			string strRetValue = (string)value;
-			// Splitting the leading space yields an empty first element, so the result has one
-			// more item than the joined values.
+			// The joined text starts with a space, so that leading space is dropped before
+			// splitting to keep one item per joined value.
+			if (strRetValue.Length > 0 && strRetValue[0] == ' ') {
+				strRetValue = strRetValue.Substring(1);
+			}
 			string[] strValues = strRetValue.Split(' ');
 			return strValues;
 		}
