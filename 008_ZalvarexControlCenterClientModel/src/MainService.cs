@@ -72,7 +72,7 @@ namespace Zalvarex.ControlCenter.Client.Model
             private set
             {
                 // Only the write is locked. The log line and notifications run outside the lock
-                // unless the caller already holds _sync, as Login does.
+                // unless the caller already holds _sync, as the Client setter does.
                 lock (_sync) { _sessionId = value; }
                 Logger.Instance.Information(Priority.Medium, string.Format("Session ID changed: {0}", _sessionId));
                 NotifyPropertyChanged("SessionId");
@@ -180,6 +180,11 @@ namespace Zalvarex.ControlCenter.Client.Model
         private static object _sync = new object();
         private static MainServiceCallback _callback = null;
 
+        private static T RunLocked<T>(Func<T> action)
+        {
+            lock (_sync) { return action(); }
+        }
+
         /// <summary>
         /// Login to the server using the SSO
         /// </summary>
@@ -188,28 +193,28 @@ namespace Zalvarex.ControlCenter.Client.Model
             Logger.Instance.Information(Priority.Medium, "Login using Single Sign-On.");
             try
             {
-                // _sync is taken again inside Client and the SessionId setter on this thread.
-                // Monitor locks are reentrant, so this does not block.
-                lock (_sync)
+                // _sync is held only while the proxy is prepared and the login call runs. It is
+                // taken again inside Client on this thread; Monitor locks are reentrant, so this
+                // does not block.
+                var sessionInfo = RunLocked(() =>
                 {
                     _networkCredential = null;
                     // Overwrites any credential left on the proxy by an earlier explicit login.
                     // _networkCredential is set to null so the NetworkCredential property reports
                     // that no explicit credential is in use.
                     Client.ClientCredentials.Windows.ClientCredential = new NetworkCredential();
-                    var sessionInfo = Client.Login(CultureInfo.CurrentUICulture.Name);
-                    // SessionId is set first, so IsLoggedIn becomes true and its PropertyChanged
-                    // fires while ServerVersion and LoggedInUser still hold their old values.
-                    // Listeners must not read those two on that notification.
-                    SessionId = sessionInfo.SessionId;
-                    ServerVersion = sessionInfo.ServerVersion;
-                    LoggedInUser = sessionInfo.CurrentUser;
-                    // SessionCreated handlers run while _sync is held, and those on a dispatcher
-                    // run through a blocking Invoke. Login returns only after every handler has
-                    // finished.
-                    NotifySessionCreated(SessionId, LoggedInUser);
-                    Logger.Instance.Information(Priority.Medium, string.Format("Session created: {0}", SessionId));
-                }
+                    return Client.Login(CultureInfo.CurrentUICulture.Name);
+                });
+                // SessionId is set first, so IsLoggedIn becomes true and its PropertyChanged
+                // fires while ServerVersion and LoggedInUser still hold their old values.
+                // Listeners must not read those two on that notification.
+                SessionId = sessionInfo.SessionId;
+                ServerVersion = sessionInfo.ServerVersion;
+                LoggedInUser = sessionInfo.CurrentUser;
+                // SessionCreated handlers on a dispatcher run through a blocking Invoke. Login
+                // returns only after every handler has finished.
+                NotifySessionCreated(SessionId, LoggedInUser);
+                Logger.Instance.Information(Priority.Medium, string.Format("Session created: {0}", SessionId));
             }
             catch (FaultException<Problem> fe)
             {
@@ -254,20 +259,20 @@ namespace Zalvarex.ControlCenter.Client.Model
             Logger.Instance.Information(Priority.Medium, string.Format("Login user: {0}/{1}", domain, user));
             try
             {
-                lock (_sync)
+                var sessionInfo = RunLocked(() =>
                 {
                     // Two separate NetworkCredential instances are built from the same values: one
                     // is kept for the NetworkCredential property, the other is handed to the
                     // proxy.
                     _networkCredential = new NetworkCredential(user, password, domain);
                     Client.ClientCredentials.Windows.ClientCredential = new NetworkCredential(user, password, domain);
-                    var sessionInfo = Client.Login(CultureInfo.CurrentUICulture.Name);
-                    SessionId = sessionInfo.SessionId;
-                    ServerVersion = sessionInfo.ServerVersion;
-                    LoggedInUser = sessionInfo.CurrentUser;
-                    NotifySessionCreated(SessionId, LoggedInUser);
-                    Logger.Instance.Information(Priority.Medium, string.Format("Session created: {0}", SessionId));
-                }
+                    return Client.Login(CultureInfo.CurrentUICulture.Name);
+                });
+                SessionId = sessionInfo.SessionId;
+                ServerVersion = sessionInfo.ServerVersion;
+                LoggedInUser = sessionInfo.CurrentUser;
+                NotifySessionCreated(SessionId, LoggedInUser);
+                Logger.Instance.Information(Priority.Medium, string.Format("Session created: {0}", SessionId));
             }
             catch (FaultException<Problem> fe)
             {
