@@ -188,6 +188,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.Memo
             {
                 if (restoreOldSettings)
                 {
+                    _previewStream.Position = 0;
                     _memo.Selection.Load(_previewStream, DataFormats.Xaml);
                 }
                 _previewStream.Dispose();
@@ -264,11 +265,17 @@ namespace Zalvarex.ControlCenter.Client.Widgets.Memo
                 switch (valueParameter.Action)
                 {
                     case ValueCommandParameterAction.Executed:
+                        DeactivatePreviewMode(false);
                         SelectionFontSize = valueParameter.Value;
                         break;
 
                     case ValueCommandParameterAction.Previewed:
+                        ActivatePreviewMode();
                         SelectionFontSize = valueParameter.PreviewValue;
+                        break;
+
+                    case ValueCommandParameterAction.PreviewCanceled:
+                        DeactivatePreviewMode(true);
                         break;
                 }
                 
