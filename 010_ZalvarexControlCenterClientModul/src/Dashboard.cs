@@ -333,7 +333,14 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             Mouse.OverrideCursor = Cursors.Wait;
 
             // export to XML file
-            GetXmlData().OwnerDocument.Save(defaultFilename);
+            try
+            {
+                GetXmlData().OwnerDocument.Save(defaultFilename);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Properties.Resources.TitleExportDashboard, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK);
+            }
 
             Mouse.OverrideCursor = null;
         }
@@ -398,7 +405,14 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                 }
             }
 
-            LoadFromXml(xml);
+            try
+            {
+                LoadFromXml(xml);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, Properties.Resources.TitleImportDashboard, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK);
+            }
 
             Mouse.OverrideCursor = null;
         }
@@ -567,8 +581,8 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             doc.XmlResolver = null;
             doc.LoadXml(xml);
 
-            // A document without a Dashboard element or Version attribute throws here. Load shows
-            // such errors through its catch.
+            // A document without a Dashboard element or Version attribute throws here. Load and
+            // Import show such errors through their catch.
             XmlNode dashboardNode = doc.SelectSingleNode(String.Format("//{0}", "Dashboard"));
             string version = dashboardNode.Attributes["Version"].Value;
             // Only the exact string "1.0" is accepted, so "1.00" is rejected. The check runs
