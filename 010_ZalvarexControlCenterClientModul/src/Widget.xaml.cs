@@ -146,7 +146,8 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
         {
             get
             {
-                return _control as Timerange;
+                ITimerange timerange = _control as ITimerange;
+                return timerange != null ? timerange.Timerange : null;
             }
             set
             {
@@ -168,7 +169,8 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
         {
             get
             {
-                return _control as Timeslider;
+                ITimeslider timeslider = _control as ITimeslider;
+                return timeslider != null ? timeslider.Timeslider : null;
             }
             set
             {
@@ -302,6 +304,8 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
             {
                 _modifyable.ResetModified();
             }
+
+            IsModified = false;
         }
 
         #endregion
