@@ -16,7 +16,7 @@ namespace Zalvarex.ControlCenter.Client.Dialogs.About {
 
         // PropertyNames
         private const string propertyNameTitle = "Title";
-        private const string propertyNameDescription = "ComponentDescription";
+        private const string propertyNameDescription = "Description";
         private const string propertyNameProduct = "Product";
         private const string propertyNameCopyright = "Copyright";
         private const string propertyNameCompany = "Company";
