@@ -78,9 +78,14 @@ namespace Zalvarex.ControlCenter.Client.Dialogs.Login
 
             // Event handlers
             MainService.Instance.SessionCreated += this.MainService_SessionCreated;
-            // Both handlers are removed in CloseDialog; closing the window another way leaves them
-            // attached to the service.
+            // Both handlers are removed in CloseDialog and again when the window closes by any
+            // other way.
             MainService.Instance.LoginFailed += MainService_LoginFailed;
+            this.Closed += (s, args) =>
+            {
+                MainService.Instance.SessionCreated -= this.MainService_SessionCreated;
+                MainService.Instance.LoginFailed -= this.MainService_LoginFailed;
+            };
         }
 
         /// ######################################################################
