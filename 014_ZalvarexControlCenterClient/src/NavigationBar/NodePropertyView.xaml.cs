@@ -255,10 +255,10 @@ namespace Zalvarex.ControlCenter.Client.NavigationBar
                         var pollDefinitionId = (int)(item.Values[0]);
                         var pollDefinitionName = (string)(item.Values[1]);
 
-                        // Single throws when no entry or more than one entry matches. Because one
-                        // definition can produce several entries with the same id and name,
-                        // removing a definition that has more than one sensor throws here.
-                        _polldefinitions.Remove(_polldefinitions.Single(o => (o.Id == pollDefinitionId) && (o.Name == pollDefinitionName)));
+                        // One definition can produce several entries with the same id and name,
+                        // so every matching entry is removed.
+                        foreach (var match in _polldefinitions.Where(o => (o.Id == pollDefinitionId) && (o.Name == pollDefinitionName)).ToList())
+                            _polldefinitions.Remove(match);
 
                     }
                     break;
@@ -268,6 +268,11 @@ namespace Zalvarex.ControlCenter.Client.NavigationBar
                 case NotifyCollectionChangedAction.Reset:
                     //Tabelle bzw. Datengrid wurde komplett neu erzeugt und daher gelöscht
                     _polldefinitions.Clear();
+                    break;
+
+                case NotifyCollectionChangedAction.Replace:
+                    pollDefinitionsByNodeQuery_CollectionChanged(sender, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Remove, e.OldItems));
+                    pollDefinitionsByNodeQuery_CollectionChanged(sender, new NotifyCollectionChangedEventArgs(NotifyCollectionChangedAction.Add, e.NewItems));
                     break;
 
                 default:
