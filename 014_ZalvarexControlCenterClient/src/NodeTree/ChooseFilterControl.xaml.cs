@@ -607,6 +607,15 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
                 }
 
                 showUnSelectedTreeNodes(child.Items);
+
+                if (child.Visibility == Visibility.Collapsed) {
+                    foreach (TreeViewItem grandChild in child.Items) {
+                        if (grandChild.Visibility == Visibility.Visible) {
+                            child.Visibility = Visibility.Visible;
+                            break;
+                        }
+                    }
+                }
             }
         }
 
