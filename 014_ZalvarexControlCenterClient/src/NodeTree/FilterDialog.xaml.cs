@@ -257,6 +257,9 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
 
 					foreach (DTObject dataObject in _filterRootQuery)
 					{
+						if (containsItem(_tvFilterObjects.Items, dataObject))
+							continue;
+
 						TreeViewItem ti = new TreeViewItem();
 						ti.Header = dataObject.Values[0];
 
@@ -324,6 +327,9 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
 
 					foreach (DTObject dataObject in query)
 					{
+						if (containsItem(tviTempItem.Items, dataObject))
+							continue;
+
 						TreeViewItem ti = new TreeViewItem();
 						ti.Header = dataObject.Values[0];
 
@@ -779,6 +785,17 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
 			}
 
 
+		}
+
+		private bool containsItem(ItemCollection items, DTObject obj)
+		{
+			foreach (TreeViewItem tvi in items)
+			{
+				FilterTreeItemProperty prop = tvi.Tag as FilterTreeItemProperty;
+				if (prop != null && prop.Id == obj.Id)
+					return true;
+			}
+			return false;
 		}
 
 		/// <summary>
