@@ -46,27 +46,43 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
         public event ChooseFilterEventHandler Chosen;
         protected virtual void OnChoose(ChooseFilterEventArgs e)
         {
-            // Raising with no subscriber throws NullReferenceException, since the event is invoked
-            // without a null check; the same holds for the other three raisers.
-            this.Chosen(this, e);
+            // Raising with no subscriber does nothing, since the event is checked for null first;
+            // the same holds for the other three raisers.
+            ChooseFilterEventHandler handler = this.Chosen;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
         }
 
         public event ChangeSeverityEventHandler Changing;
         protected virtual void OnChanging(SeverityFilterChangeEventArgs e)
         {
-            this.Changing(this, e);
+            ChangeSeverityEventHandler handler = this.Changing;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
         }
 
         public event FilterOnEventHandler FilterOn;
         protected virtual void OnFilterOn(EventArgs e)
         {
-            this.FilterOn(this, e);
+            FilterOnEventHandler handler = this.FilterOn;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
         }
 
         public event FilterOffEventHandler FilterOff;
         protected virtual void OnFilterOff(EventArgs e)
         {
-            this.FilterOff(this, e);
+            FilterOffEventHandler handler = this.FilterOff;
+            if (handler != null)
+            {
+                handler(this, e);
+            }
         }
 
         /// <summary>
