@@ -45,6 +45,7 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
     private Dictionary<Guid, TreeViewItem> _queryDictionary = new Dictionary<Guid, TreeViewItem>();
     private ObjectQuery _mainQuery = null;
     private Collection<Guid> _queriesInProgress = new Collection<Guid>();
+    private HashSet<Guid> _resetQueries = new HashSet<Guid>();
     /// <summary>
     /// Placeholder child given to every group item so that HasItems is true and the expander arrow
     /// shows before anything is loaded. It is null, which is why the tree walks below check each
@@ -240,11 +241,12 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
           break;
         case NotifyCollectionChangedAction.Add:
           // Only acts once the main query reports full progress. It then inserts every object of
-          // the query at its Index position; partial Adds are not shown.
+          // the query not yet in the tree at its Index position; partial Adds are not shown.
           if (_mainQuery.Progress >= 100)
           {
 						foreach (DTObject obj in _mainQuery)
             {
+              if (_tvNodeTree.Items.OfType<TreeViewItem>().Any(t => t.Tag is GroupItemProperty && ((GroupItemProperty) t.Tag).Id == obj.Id)) continue;
               TreeViewItem item = new TreeViewItem();
               // Values hold title (string), class (int) and icon name (string) in that order.
               // These casts fail if the query's field order changes.
@@ -331,9 +333,9 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
             foreach (TreeViewItem removeItem in removeIems)
               item.Items.Remove(removeItem);
 
-            // Marks the group so that the next complete Add rebuilds every subgroup from the
+            // Marks the query so that the next complete Add rebuilds every subgroup from the
             // query's full contents rather than inserting only e.NewItems[0].
-            groupIP.LastUpdateReset = true;
+            _resetQueries.Add(query.QueryId);
             item.Tag = groupIP;
           }
           break;
@@ -343,7 +345,7 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
             // After a Reset the whole query result is re-added in one pass and the flag is
             // cleared. Otherwise only the first entry of e.NewItems is inserted. Adds arriving
             // while Progress is below 100 are not shown.
-            if (groupIP.LastUpdateReset)
+            if (_resetQueries.Contains(query.QueryId))
             {
 							foreach (DTObject obj in query)
               {
@@ -381,7 +383,7 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
                 else
                   newItem.Visibility = Visibility.Visible;
               }
-              groupIP.LastUpdateReset = false;
+              _resetQueries.Remove(query.QueryId);
               item.Tag = groupIP;
               break;
             }
@@ -476,14 +478,14 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
                 foreach (TreeViewItem removeItem in removeItems)
                   item.Items.Remove(removeItem);
 
-                groupIP.LastUpdateReset = true;
+                _resetQueries.Add(query.QueryId);
                 item.Tag = groupIP;
               }
             break;
           case NotifyCollectionChangedAction.Add:
               if (query.Progress >= 100)
               {
-                if (groupIP.LastUpdateReset)
+                if (_resetQueries.Contains(query.QueryId))
                 {
 									foreach (DTObject obj in query)
                   {
@@ -523,7 +525,7 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
 										if (IsNetworkManager64Installed)
 											newItem.ContextMenu = this.FindResource("NodesContextMenuKey") as ContextMenu;
                   }
-                  groupIP.LastUpdateReset = false;
+                  _resetQueries.Remove(query.QueryId);
                   item.Tag = groupIP;
                 }
                 else
@@ -574,18 +576,20 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
             Logger.Instance.Information(Priority.Medium, String.Format("Move({0}, {1}) Current-Count: {2}", e.OldStartingIndex.ToString(), e.NewStartingIndex.ToString(), item.Items.Count.ToString()));
             // The item is unselected and then taken out and put back in at the new index. An index
             // at or past the end after removal appends instead.
-            TreeViewItem movingItem = (item.Items[e.OldStartingIndex] as TreeViewItem);
+            int oldPosition = nodeChildPosition(item.Items, e.OldStartingIndex);
+            TreeViewItem movingItem = (item.Items[oldPosition] as TreeViewItem);
             movingItem.IsSelected = false; // we have to unselect moving item
-            item.Items.RemoveAt(e.OldStartingIndex);
-            if (e.NewStartingIndex >= item.Items.Count)
+            item.Items.RemoveAt(oldPosition);
+            int newPosition = nodeChildPosition(item.Items, e.NewStartingIndex);
+            if (newPosition >= item.Items.Count)
               item.Items.Add(movingItem);
             else
-              item.Items.Insert(e.NewStartingIndex, movingItem);
+              item.Items.Insert(newPosition, movingItem);
             break;
           case NotifyCollectionChangedAction.Replace:
             IList replaceItems = e.NewItems;
             DTObject replaceItem = replaceItems[0] as DTObject;
-            int index = replaceItem.Index;
+            int index = nodeChildPosition(item.Items, replaceItem.Index);
 
             Logger.Instance.Information(Priority.Medium, String.Format("Replace({0}) Current-Count: {1}", index.ToString(), item.Items.Count.ToString()));
 
@@ -885,6 +889,12 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
 				// and it offers only Copy, carrying the node's DTObject keyed by its type.
 				DragDrop.DoDragDrop(item, dragData, DragDropEffects.Copy);
 
+      }
+      else if (e.RightButton == MouseButtonState.Pressed)
+      {
+        // A right press selects the node, so the context menu commands act on it.
+        TreeViewItem item = sender as TreeViewItem;
+        if (item != null) item.IsSelected = true;
       }
     }
 
@@ -1232,6 +1242,25 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
         }
       }
       return null;
+    }
+
+    /// <summary>
+    /// Returns the position in items of the node child with the given node query index, or
+    /// items.Count if there is none.
+    /// </summary>
+    private int nodeChildPosition(ItemCollection items, int nodeIndex)
+    {
+      int count = 0;
+      for (int i = 0; i < items.Count; i++)
+      {
+        TreeViewItem child = items[i] as TreeViewItem;
+        if (child != null && child.Tag is NodeItemProperty)
+        {
+          if (count == nodeIndex) return i;
+          count++;
+        }
+      }
+      return items.Count;
     }
 
     /// <summary>
