@@ -147,16 +147,20 @@ namespace Zalvarex.ControlCenter.Services.Logger
 
 			foreach ( string file in files )
 			{
-				// Strips the directory, the base name and one path separator, leaving the number.
+				// Strips the directory and the base name, leaving the number.
 				// Example: with directory "logs" and base "App", "logs\App003.log" becomes
 				// "003.log" and then "003".
-				num = file.Remove( 0, configuration.LogDirectory.Length + Base.Length + 1 );
+				num = Path.GetFileName( file ).Remove( 0, Base.Length );
 				num = num.Replace( ext, "" );
 				if ( num != "" )
 				{
-					// Int32.Parse throws on a non-numeric remainder, and a repeated number throws
-					// on Add. Either one aborts the rotation.
-					sorted.Add( Int32.Parse( num ), file );
+					// A non-numeric remainder is skipped, and a repeated number throws on Add,
+					// which aborts the rotation.
+					int parsed;
+					if ( Int32.TryParse( num, out parsed ) )
+					{
+						sorted.Add( parsed, file );
+					}
 				}
 				else
 				{
@@ -386,9 +390,10 @@ namespace Zalvarex.ControlCenter.Services.Logger
 
 			this.Namespace = methodBase.DeclaringType.Namespace;
 			this.Class = methodBase.DeclaringType.Name;
-			// Keeps the text after the last backslash, which turns "File.cs:line 42" into
-			// "File.cs@42", and then appends the method name.
-			this.Source = ex.StackTrace.Remove( 0, ex.StackTrace.LastIndexOf( "\\" ) + 1 ).Replace( ":line ", "@" ) + "|" + methodBase.Name;
+			// Uses the frame where the exception was thrown, giving "File.cs@42", and then
+			// appends the method name.
+			StackFrame originFrame = new StackTrace( ex, true ).GetFrame( 0 );
+			this.Source = System.IO.Path.GetFileName( originFrame.GetFileName() ) + "@" + originFrame.GetFileLineNumber() + "|" + methodBase.Name;
 			Severity = severity;
 			Categories.Add( "*" );
 			Categories.Add( namesp );

@@ -24,13 +24,13 @@ namespace ControlCenter.Tests.Logger
             Directory.Delete(dir, true);
         }
 
-        private string WriteConfig(string options)
+        private string WriteConfig(string options, string logDirectory = null)
         {
             string config = Path.Combine(dir, "app.config");
             string section = options == null ? "" :
                 "<configSections><sectionGroup name=\"Logger\"><section name=\"LogFileOptions\" " +
                 "type=\"Zalvarex.ControlCenter.Services.Logger.LoggerConfigurationHandler, Zalvarex.ControlCenter.Services.Logger\"/>" +
-                "</sectionGroup></configSections><Logger><LogFileOptions LogDirectory=\"" + dir + "\" LogfileName=\"cc.log\" " + options + "/></Logger>";
+                "</sectionGroup></configSections><Logger><LogFileOptions LogDirectory=\"" + (logDirectory ?? dir) + "\" LogfileName=\"cc.log\" " + options + "/></Logger>";
             File.WriteAllText(config, "<?xml version=\"1.0\" encoding=\"utf-8\"?><configuration>" + section + "</configuration>");
             return config;
         }
@@ -104,11 +104,13 @@ namespace ControlCenter.Tests.Logger
                 Zalvarex.ControlCenter.Services.Logger.Logger.Instance.Error("entry " + i);
         }
 
-        [Fact]
-        public void RotatesIntoHistoryFilesPastMaxFileSize()
+        [Theory]
+        [InlineData("")]
+        [InlineData("/")]
+        public void RotatesIntoHistoryFilesPastMaxFileSize(string closingSeparator)
         {
             // The header alone passes the 1 KiB minimum, so every entry starts a new file.
-            RunInFreshProcessDomain(WriteConfig("MaxFileSize=\"1024\" MaxHistoryFiles=\"2\""), LogFiveErrors);
+            RunInFreshProcessDomain(WriteConfig("MaxFileSize=\"1024\" MaxHistoryFiles=\"2\"", dir + closingSeparator), LogFiveErrors);
 
             Assert.Equal(new[] { "cc.log", "cc001.log", "cc002.log" },
                 Directory.GetFiles(dir, "cc*.log").Select(Path.GetFileName).OrderBy(n => n).ToArray());
