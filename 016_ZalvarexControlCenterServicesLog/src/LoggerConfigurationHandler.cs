@@ -50,6 +50,7 @@ namespace Zalvarex.ControlCenter.Services.Logger
       /// is written.
       /// </summary>
       public LoggerConfigurationHandler( string logfileName, string logDirectory, Severity severityLevel, Priority priorityLevel, long maxFileSize, int maxHistoryFiles )
+         : this()
       {
          LogfileName = logfileName;
          LogDirectory = logDirectory;
