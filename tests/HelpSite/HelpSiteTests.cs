@@ -29,7 +29,7 @@ namespace ControlCenter.Tests.HelpSite
 
             process = Process.Start(new ProcessStartInfo("mono",
                 "\"" + Path.Combine(root, "stubs", "xsp4", "bin", "xsp4.exe") + "\" --address 127.0.0.1 --port " + port +
-                " --root \"" + Path.Combine(root, "005_CCHelp", "src") + "\" --applications /CCHelp:.")
+                " --root \"" + Path.Combine(root, "CCHelp", "src") + "\" --applications /CCHelp:.")
             { UseShellExecute = false });
             BaseUrl = "http://127.0.0.1:" + port + "/CCHelp/";
 
