@@ -606,8 +606,8 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                 Background = new BrushConverter().ConvertFromString(dashboardNode.Attributes["Background"].Value) as Brush;
             }
 
-            XmlNodeList widgetNoteList = doc.SelectNodes(String.Format("//{0}/{1}/{2}", "Dashboard", "Widgets", "Widget"));
-            foreach (XmlNode widgetNode in widgetNoteList)
+            XmlNodeList widgetNodeList = doc.SelectNodes(String.Format("//{0}/{1}/{2}", "Dashboard", "Widgets", "Widget"));
+            foreach (XmlNode widgetNode in widgetNodeList)
             {
                 ComponentType widgetType;
                 // A Type that does not parse as ComponentType skips that widget entirely.
@@ -672,9 +672,9 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
 
             XmlNode dashboardNode = doc.CreateElement("Dashboard");
 
-            XmlAttribute pathAttr = doc.CreateAttribute("Name");
-            pathAttr.Value = DashboardName;
-            dashboardNode.Attributes.Append(pathAttr);
+            XmlAttribute dashboardNameAttr = doc.CreateAttribute("Name");
+            dashboardNameAttr.Value = DashboardName;
+            dashboardNode.Attributes.Append(dashboardNameAttr);
 
             XmlAttribute versionAttr = doc.CreateAttribute("Version");
             versionAttr.Value = "1.0";
@@ -1201,8 +1201,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
                     break;
                 case System.Collections.Specialized.NotifyCollectionChangedAction.Replace:
                     {
-                        var newi = e.NewItems;
-                        DTObject dt = newi[0] as DTObject;
+                        DTObject dt = e.NewItems[0] as DTObject;
                         string stw_node_name = dt.Values[0] as string;
 
                         DashboardName = stw_node_name;

@@ -37,11 +37,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
         private static RibbonCommand timerangeRefresh;
         private static RibbonCommand timerangeZoomIn;
         private static RibbonCommand timerangeZoomOut;
-        /// <summary>
-        /// The field name is spelled this way on purpose of nothing shown here; it is referenced by
-        /// TimeRangeZoomNone, so renaming it means changing that getter too.
-        /// </summary>
-        private static RibbonCommand timreangeZoomNone;
+        private static RibbonCommand timerangeZoomNone;
 
         /// <summary>
         /// Left empty; it is public and static, so callers may invoke it during module start-up and
@@ -392,16 +388,16 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard
         {
             get
             {
-                if (timreangeZoomNone == null)
+                if (timerangeZoomNone == null)
                 {
                     // The command name is spelled correctly even though the backing field is not,
                     // so code matching by name sees "TimeRangeZoomNone".
-                    timreangeZoomNone = new RibbonCommand("TimeRangeZoomNone", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelTimeRangeZoomNone,
+                    timerangeZoomNone = new RibbonCommand("TimeRangeZoomNone", typeof(QuaneniaSoftware.Windows.Controls.Ribbon.Ribbon), Properties.Resources.CommandLabelTimeRangeZoomNone,
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/view_1_1.png",
                                            "/Zalvarex.ControlCenter.Client.Modules.Dashboard;Component/Images/view_1_1.png",
                                            Properties.Resources.CommandToolTipTimeRangeZoomNone);
                 }
-                return timreangeZoomNone;
+                return timerangeZoomNone;
             }
         }
 

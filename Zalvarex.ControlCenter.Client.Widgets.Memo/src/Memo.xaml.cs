@@ -16,7 +16,6 @@ using Zalvarex.ControlCenter.Client.Widgets.Memo;
 using Zalvarex.ControlCenter.Client.Widgets.Memo.IF;
 using Zalvarex.ControlCenter.Client.Components.IF;
 using Zalvarex.ControlCenter.Client.Utility;
-using Val = Zalvarex.ControlCenter.Client.Widgets.Memo.MemoCommands;
 using Zalvarex.ControlCenter.Client.Widgets.Memo.Properties; 
 
 namespace Zalvarex.ControlCenter.Client.Widgets.Memo
@@ -50,10 +49,10 @@ namespace Zalvarex.ControlCenter.Client.Widgets.Memo
 
             InitializeComponent();
 
-            CommandBindings.Add(new CommandBinding(Val.FontFamily, OnFontFamilyExecute, OnFontFamilyCanExecute));
-            CommandBindings.Add(new CommandBinding(Val.FontSize, OnFontSizeExecute, OnFontSizeCanExecute));	
-            CommandBindings.Add(new CommandBinding(Val.ApplyDefaultForeground, OnApplyDefaultForegroundExecute));	
-            CommandBindings.Add(new CommandBinding(Val.ApplyForeground, OnApplyForegroundExecute, OnApplyForegroundCanExecute));
+            CommandBindings.Add(new CommandBinding(MemoCommands.FontFamily, OnFontFamilyExecute, OnFontFamilyCanExecute));
+            CommandBindings.Add(new CommandBinding(MemoCommands.FontSize, OnFontSizeExecute, OnFontSizeCanExecute));	
+            CommandBindings.Add(new CommandBinding(MemoCommands.ApplyDefaultForeground, OnApplyDefaultForegroundExecute));	
+            CommandBindings.Add(new CommandBinding(MemoCommands.ApplyForeground, OnApplyForegroundExecute, OnApplyForegroundCanExecute));
             
             _ribbonGroups.Add(_memoGroup);
             _memoPropGrid = new MemoPropertyGrid(this);
@@ -355,9 +354,9 @@ namespace Zalvarex.ControlCenter.Client.Widgets.Memo
         private void UpdateApplyDefaultForegroundSmallImageSource(Brush brush)
         {
             // Bail if we already have the current color applied
-            if (Val.ApplyDefaultForeground.Tag == brush)
+            if (MemoCommands.ApplyDefaultForeground.Tag == brush)
                 return;
-            Val.ApplyDefaultForeground.Tag = brush;
+            MemoCommands.ApplyDefaultForeground.Tag = brush;
 
             // We do not want a monochromatic icon (i.e. ColorCommandParameterPortion.Foreground)
             // because it would show up solid rather than gradient, so dynamically create
@@ -382,7 +381,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.Memo
             geometryDrawing.Geometry = rectangleGeometry;
 
             // Update the image
-            Val.ApplyDefaultForeground.ImageSourceSmall = drawingImage;
+            MemoCommands.ApplyDefaultForeground.ImageSourceSmall = drawingImage;
         }
 
         /// <summary>
@@ -390,7 +389,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.Memo
         /// </summary>
         private void OnApplyDefaultForegroundExecute(object sender, ExecutedRoutedEventArgs e)
         {
-            SelectionForeground = Val.ApplyDefaultForeground.Tag as Brush;
+            SelectionForeground = MemoCommands.ApplyDefaultForeground.Tag as Brush;
             e.Handled = true;
         }
 

@@ -18,12 +18,12 @@ namespace Zalvarex.ControlCenter.Client.Widgets.Memo {
     }
 
     public IMemo Load(XmlNode xmlNode) {
-      var memo1 = new Memo();
+      var memo = new Memo();
       // A null node gives an empty memo instead of an error.
       if (xmlNode != null) {
-        memo1.Load(xmlNode, false);
+        memo.Load(xmlNode, false);
       }
-      return memo1;
+      return memo;
     }
   }
 }

@@ -10,9 +10,9 @@ namespace Zalvarex.ControlCenter.Client.Widgets.Memo {
         private Memo            _memo;
         private MemoProperties  _memoProps;
 
-        public MemoPropertyGrid(Memo space) {
+        public MemoPropertyGrid(Memo memo) {
             InitializeComponent();
-            _memo = space;
+            _memo = memo;
             
             // These are the memo's sizes at construction time. They are zero if the memo has not
             // been laid out yet.

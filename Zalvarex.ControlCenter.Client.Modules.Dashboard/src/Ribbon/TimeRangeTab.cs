@@ -423,10 +423,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
     {
         public override void NavigateToday()
         {
-            int today = DateTime.Today.Month;
+            int month = DateTime.Today.Month;
             // Rounds the month down to the first month of its quarter, e.g. month 8 gives 8 - (7 %
             // 3) = 7.
-            int start = today - ((today - 1) % 3);
+            int start = month - ((month - 1) % 3);
             this.StartTime = new DateTime(System.DateTime.Today.Year, start, 1, 0, 0, 0);
             this.EndTime = this.StartTime.AddMonths(3);
         }
@@ -465,10 +465,10 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
             trt.Items.Insert(1, trt.FixTimeRange);
             trt.Items.Insert(2, trt.Slider);
             trt.Items.Insert(3, trt.Refresh);
-            int today = this.StartTime.Month;
+            int month = this.StartTime.Month;
             // Rounds the month down to the first month of its quarter, e.g. month 5 gives 5 - (4 %
             // 3) = 4.
-            int start = today - ((today - 1) % 3);
+            int start = month - ((month - 1) % 3);
             this.StartTime = new DateTime(this.StartTime.Year, start, 1, 0, 0, 0);
             this.EndTime = this.StartTime.AddMonths(3);
         }

@@ -151,8 +151,6 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 
         /// <summary>
         /// Slider positions run from 0 to SLIDERLENGTH over the whole StartTime–EndTime span.
-        /// UpdateSliderControl and RecalcRange use the same 100000000 literal, and it must match
-        /// this value.
         /// </summary>
         const long  SLIDERLENGTH    = 100000000L;
         const double TIMERDURATION  = 2000; // 2 sec
@@ -621,8 +619,7 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
             // touched on the dispatcher thread, and Invoke blocks until that is done.
             this.Dispatcher.Invoke(System.Windows.Threading.DispatcherPriority.Normal, new Action(() => 
             {
-                TimeZoneInfo tinfo = CurrentTimezone.Instance.TimeZoneInfo;
-                UpdateView(tinfo);
+                UpdateView(CurrentTimezone.Instance.TimeZoneInfo);
                 IsModified = false;
             }));
         }
@@ -799,8 +796,8 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 
                 // Example: a one-day range is 864,000,000,000 ticks. A zoom starting 6 hours in
                 // gives 216,000,000,000 × 100000000 / 864,000,000,000 = 25,000,000.
-                _rangeSlider.RangeStartSelected = (long)(((zr.ZoomStart - StartTime).Ticks * 100000000.0) / ts.Ticks);
-                _rangeSlider.RangeStopSelected = (long)(((zr.ZoomEnd - StartTime).Ticks * 100000000.0) / ts.Ticks);
+                _rangeSlider.RangeStartSelected = (long)(((zr.ZoomStart - StartTime).Ticks * (double)SLIDERLENGTH) / ts.Ticks);
+                _rangeSlider.RangeStopSelected = (long)(((zr.ZoomEnd - StartTime).Ticks * (double)SLIDERLENGTH) / ts.Ticks);
             }
         }
 
@@ -845,8 +842,8 @@ namespace Zalvarex.ControlCenter.Client.Modules.Dashboard.Ribbon
 
             // This is the inverse of UpdateSliderControl: position 25,000,000 on a one-day range
             // gives StartTime plus 6 hours. The result has DateTimeKind.Unspecified.
-            newStart = new DateTime(StartTime.Ticks + (long)((double)ts.Ticks * _rangeSlider.RangeStartSelected / 100000000.0));
-            newEnd = new DateTime(StartTime.Ticks + (long)((double)ts.Ticks * _rangeSlider.RangeStopSelected / 100000000.0));
+            newStart = new DateTime(StartTime.Ticks + (long)((double)ts.Ticks * _rangeSlider.RangeStartSelected / SLIDERLENGTH));
+            newEnd = new DateTime(StartTime.Ticks + (long)((double)ts.Ticks * _rangeSlider.RangeStopSelected / SLIDERLENGTH));
 
             ZoomRange zr = GetCurrentRange();
             // Only a top entry that has not been applied yet is rewritten. An applied entry stays

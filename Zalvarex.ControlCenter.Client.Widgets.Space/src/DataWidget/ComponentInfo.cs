@@ -24,8 +24,8 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget
                 object[] attr = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyTitleAttribute), false);
                 if (attr.Length > 0)
                 {
-                    AssemblyTitleAttribute aa = (AssemblyTitleAttribute)attr[0];
-                    return aa.Title;
+                    AssemblyTitleAttribute titleAttribute = (AssemblyTitleAttribute)attr[0];
+                    return titleAttribute.Title;
                 }
                 return "";
             }
@@ -39,8 +39,8 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget
                 object[] attr = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof(AssemblyDescriptionAttribute), false);
                 if (attr.Length > 0)
                 {
-                    AssemblyDescriptionAttribute aa = (AssemblyDescriptionAttribute)attr[0];
-                    return aa.Description;
+                    AssemblyDescriptionAttribute descriptionAttribute = (AssemblyDescriptionAttribute)attr[0];
+                    return descriptionAttribute.Description;
                 }
                 return "";
             }

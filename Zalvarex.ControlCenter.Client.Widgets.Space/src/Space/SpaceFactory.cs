@@ -29,8 +29,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.Space
         /// </summary>
         public ISpace Load(XmlNode xmlNode)
         {
-            Space s = new Space();
-            return s;
+            return new Space();
         }
         #endregion
 

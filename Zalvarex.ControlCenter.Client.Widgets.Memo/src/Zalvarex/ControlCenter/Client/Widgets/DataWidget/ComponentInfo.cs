@@ -34,8 +34,8 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget
                 object[] attributes = Assembly.GetExecutingAssembly().GetCustomAttributes(typeof (AssemblyDescriptionAttribute), false);
                 if (attributes.Length > 0)
                 {
-                    AssemblyDescriptionAttribute titleAttribute = (AssemblyDescriptionAttribute) attributes[0];
-                    return titleAttribute.Description;
+                    AssemblyDescriptionAttribute descriptionAttribute = (AssemblyDescriptionAttribute) attributes[0];
+                    return descriptionAttribute.Description;
                 }
                 return "";
             }
