@@ -333,7 +333,7 @@ namespace Zalvarex.ControlCenter.Client
             // would throw here.
             if ((_strModuleParameter != null) && (Enum.TryParse(_strModuleParameter, out moduleId)))
             {
-              _activeModule.ExecuteCommand(new ModuleCommand(1, Int32.Parse(_strModuleParameter)));
+              _activeModule.ExecuteCommand(new ModuleCommand((int)Modules.Dashboard.DashboardCommand.ViewDashboard, Int32.Parse(_strModuleParameter)));
             }
           }
         }));

@@ -94,32 +94,32 @@ namespace Zalvarex.ControlCenter.Client.NavigationBar
             // Each Severity resource receives the same number that getSeverityNameFromID maps to
             // its name, running from 6 for normal down to 1 for fatal. FindResource throws if a
             // key is missing, and the casts give null if the resource holds another type.
-            normalSev.CurrentSeverity = 6;
+            normalSev.CurrentSeverity = Severity.NORMAL;
             
             var harmlessObj = FindResource("HarmlessColors");
             System.Windows.Data.ObjectDataProvider harmlessSevObj = harmlessObj as System.Windows.Data.ObjectDataProvider;
             Severity harmlessSev = harmlessSevObj.ObjectInstance as Severity;
-            harmlessSev.CurrentSeverity = 5;
+            harmlessSev.CurrentSeverity = Severity.HARMLESS;
 
             var warningObj = FindResource("WarningColors");
             System.Windows.Data.ObjectDataProvider warningSevObj = warningObj as System.Windows.Data.ObjectDataProvider;
             Severity warningSev = warningSevObj.ObjectInstance as Severity;
-            warningSev.CurrentSeverity = 4;
+            warningSev.CurrentSeverity = Severity.WARNING;
 
             var minorObj = FindResource("MinorColors");
             System.Windows.Data.ObjectDataProvider minorSevObj = minorObj as System.Windows.Data.ObjectDataProvider;
             Severity minorSev = minorSevObj.ObjectInstance as Severity;
-            minorSev.CurrentSeverity = 3;
+            minorSev.CurrentSeverity = Severity.MINOR;
 
             var criticalObj = FindResource("CriticalColors");
             System.Windows.Data.ObjectDataProvider criticalSevObj = criticalObj as System.Windows.Data.ObjectDataProvider;
             Severity criticalSev = criticalSevObj.ObjectInstance as Severity;
-            criticalSev.CurrentSeverity = 2;
+            criticalSev.CurrentSeverity = Severity.CRITICAL;
 
             var fatalObj = FindResource("FatalColors");
             System.Windows.Data.ObjectDataProvider fatalSevObj = fatalObj as System.Windows.Data.ObjectDataProvider;
             Severity fatalSev = fatalSevObj.ObjectInstance as Severity;
-            fatalSev.CurrentSeverity = 1;
+            fatalSev.CurrentSeverity = Severity.FATAL;
         }
 
 
@@ -332,8 +332,7 @@ namespace Zalvarex.ControlCenter.Client.NavigationBar
 
                 case NotifyCollectionChangedAction.Replace:
                     // A replace carries the updated row in NewItems; only its first entry is used.
-                    IList item1 = e.NewItems;
-                    var itemContentList1 = item1[0] as Model.ObjectQueryServiceReference.DTObject;
+                    var itemContentList1 = e.NewItems[0] as Model.ObjectQueryServiceReference.DTObject;
                     _nodeProperties.Name = itemContentList1.Values[0] as string;
                     _nodeProperties.Alias = itemContentList1.Values[1] as string;
                     _nodeProperties.Description = itemContentList1.Values[2] as string;
@@ -544,19 +543,19 @@ namespace Zalvarex.ControlCenter.Client.NavigationBar
         {
             switch (sevID)
             {
-                case 6:
+                case Severity.NORMAL:
                     return "normal";
-                case 5:
+                case Severity.HARMLESS:
                     return "harmless";
-                case 4:
+                case Severity.WARNING:
                     return "warning";
-                case 3:
+                case Severity.MINOR:
                     return "minor";
-                case 2:
+                case Severity.CRITICAL:
                     return "critical";
-                case 1:
+                case Severity.FATAL:
                     return "fatal";
-                case 0:
+                case Severity.NONE:
                     return "none";
                 default:
                     return "";
@@ -608,10 +607,10 @@ namespace Zalvarex.ControlCenter.Client.NavigationBar
                 if (item == null)
                     return;
 
-                var doubleclickOnpolldef = item.Content as PollDefinition;
+                var draggedPollDefinition = item.Content as PollDefinition;
                 // The data is keyed by the PollDefinition type, so drop targets must ask for that
                 // same type to read it.
-                var data = new DataObject(typeof(PollDefinition), doubleclickOnpolldef);
+                var data = new DataObject(typeof(PollDefinition), draggedPollDefinition);
                 DragDrop.DoDragDrop(item, data, DragDropEffects.Copy);
 
                 e.Handled = true;

@@ -624,13 +624,13 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
         /// unchecked, the result is [B's Id]. When everything is checked, the list is empty.
         /// </summary>
         public ArrayList GetFilterIDs() {
-            ArrayList filterCheckedIDs = new ArrayList();
-            getIDs(_tvFilterObjects.Items, filterCheckedIDs);
+            ArrayList uncheckedIDs = new ArrayList();
+            getIDs(_tvFilterObjects.Items, uncheckedIDs);
 
-            return filterCheckedIDs;
+            return uncheckedIDs;
         }
 
-        private void getIDs(ItemCollection items, ArrayList filterCheckedIDs) {
+        private void getIDs(ItemCollection items, ArrayList uncheckedIDs) {
             foreach(TreeViewItem child in items) {
                 ControlTemplate template = child.Template;
                 object content = template.FindName("Check", child);
@@ -638,10 +638,10 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
 
                 if (check.IsChecked != null && !(bool)check.IsChecked) {
                     FilterTreeItemProperty filter = child.Tag as FilterTreeItemProperty;
-                    filterCheckedIDs.Add(filter.Id);
+                    uncheckedIDs.Add(filter.Id);
                 }
 
-                getIDs(child.Items, filterCheckedIDs); 
+                getIDs(child.Items, uncheckedIDs); 
             }
         }
 

@@ -569,38 +569,31 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
 
 			if (_cbNormal.IsChecked == false)
 			{
-				int sev = (int)Severities.Normal;
-				al.Add(sev);
+				al.Add((int)Severities.Normal);
 			}
 			if (_cbHarmless.IsChecked == false)
 			{
-				int sev = (int)Severities.Harmless;
-				al.Add(sev);
+				al.Add((int)Severities.Harmless);
 			}
 			if (_cbWarning.IsChecked == false)
 			{
-				int sev = (int)Severities.Warning;
-				al.Add(sev);
+				al.Add((int)Severities.Warning);
 			}
 			if (_cbMinor.IsChecked == false)
 			{
-				int sev = (int)Severities.Minor;
-				al.Add(sev);
+				al.Add((int)Severities.Minor);
 			}
 			if (_cbCritical.IsChecked == false)
 			{
-				int sev = (int)Severities.Critical;
-				al.Add(sev);
+				al.Add((int)Severities.Critical);
 			}
 			if (_cbFatal.IsChecked == false)
 			{
-				int sev = (int)Severities.Fatal;
-				al.Add(sev);
+				al.Add((int)Severities.Fatal);
 			}
 			if (_cbNone.IsChecked == false)
 			{
-				int sev = (int)Severities.None;
-				al.Add(sev);
+				al.Add((int)Severities.None);
 			}
 
 		}

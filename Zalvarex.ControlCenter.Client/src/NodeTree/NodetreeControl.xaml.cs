@@ -1220,7 +1220,6 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
 
       foreach (TreeViewItem item in items)
       {
-        TreeViewItem itemR;
         if (item != null && item.Tag != null)
         {
           GroupItemProperty iPG = item.Tag as GroupItemProperty;
@@ -1228,13 +1227,11 @@ namespace Zalvarex.ControlCenter.Client.NodeTree
           {
             if (iPG.GroupQuery != null && iPG.GroupQuery.QueryId == query.QueryId)
             {
-              itemR = item;
-              return itemR;
+              return item;
             }
             if (iPG.NodeQuery != null && iPG.NodeQuery.QueryId == query.QueryId)
             {
-              itemR = item;
-              return itemR;
+              return item;
             }
             // Recurses into child items when this level has no match.
             getItem(item.Items, query);

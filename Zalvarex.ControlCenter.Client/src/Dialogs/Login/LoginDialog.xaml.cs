@@ -70,7 +70,7 @@ namespace Zalvarex.ControlCenter.Client.Dialogs.Login
             this.UseSingleSignOn = true;
             // The current Windows name is split on the backslash to fill domain and user; a name
             // without a backslash leaves one part and index 1 throws.
-            string[] identityParts = WindowsIdentity.GetCurrent().Name.ToString().Split('\\');
+            string[] identityParts = WindowsIdentity.GetCurrent().Name.Split('\\');
             this.userName.Text = identityParts[1];
             this.userPassword.Password = "";
             this.userDomain.Text =  identityParts[0];
