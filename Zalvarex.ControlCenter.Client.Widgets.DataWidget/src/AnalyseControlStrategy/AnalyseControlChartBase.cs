@@ -438,12 +438,11 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
 		private void _baseChart_Highlighting(object sender, HighlightingEventArgs args)
 		{
 			bool isHighlighting = args.Highlighting;
-			bool isTested = !isHighlighting;
 
 			SeriesPoint sp = args.Object as SeriesPoint;
 			if (sp == null
 				|| sp.Series == null
-				|| isTested)
+				|| !isHighlighting)
 			{
 				if (_elementDict.Count != 1)
 				{

@@ -339,22 +339,22 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.PropertyGrid
             // a key is renamed in the XAML, the cast yields null and this code throws.
             var dp = FindResource("NormalColors") as System.Windows.Data.ObjectDataProvider;
             var s = dp.ObjectInstance as Severity;
-            s.CurrentSeverity = 6;
+            s.CurrentSeverity = Severity.NORMAL;
             dp = FindResource("HarmlessColors") as System.Windows.Data.ObjectDataProvider;
             s = dp.ObjectInstance as Severity;
-            s.CurrentSeverity = 5;
+            s.CurrentSeverity = Severity.HARMLESS;
             dp = FindResource("WarningColors") as System.Windows.Data.ObjectDataProvider;
             s = dp.ObjectInstance as Severity;
-            s.CurrentSeverity = 4;
+            s.CurrentSeverity = Severity.WARNING;
             dp = FindResource("MinorColors") as System.Windows.Data.ObjectDataProvider;
             s = dp.ObjectInstance as Severity;
-            s.CurrentSeverity = 3;
+            s.CurrentSeverity = Severity.MINOR;
             dp = FindResource("CriticalColors") as System.Windows.Data.ObjectDataProvider;
             s = dp.ObjectInstance as Severity;
-            s.CurrentSeverity = 2;
+            s.CurrentSeverity = Severity.CRITICAL;
             dp = FindResource("FatalColors") as System.Windows.Data.ObjectDataProvider;
             s = dp.ObjectInstance as Severity;
-            s.CurrentSeverity = 1;
+            s.CurrentSeverity = Severity.FATAL;
         }
 
         #endregion
@@ -598,7 +598,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.PropertyGrid
                     if (elBasics == null) continue;
                     // The placeholders are filled in by BuildElementName for each element, so each
                     // row reads like "node - element - property".
-                    var title = "$NodeTitle$ - " + "$ElementName$".ToString() + " - $Property$";
+                    var title = "$NodeTitle$ - $ElementName$ - $Property$";
                     var newElementProp = new ElementProperties(elBasics.BuildElementName(title));
                     switch (elBasics.ElementType)
                     {

@@ -44,9 +44,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.Utilities {
 			DateTime dtAbsolute = TimeZoneInfo.ConvertTimeFromUtc(dtUtc, CurrentTimezone.Instance.TimeZoneInfo);
 
 			// Convert from CurrentTimeZone time to machine time.
-			DateTime dteTime = TimeZoneInfo.ConvertTime(dtAbsolute, CurrentTimezone.Instance.TimeZoneInfo, TimeZoneInfo.Local);
-
-			return dteTime;
+			return TimeZoneInfo.ConvertTime(dtAbsolute, CurrentTimezone.Instance.TimeZoneInfo, TimeZoneInfo.Local);
 		}
 	}
 }

@@ -36,8 +36,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.Utilities {
 			if (strRetValue.Length > 0 && strRetValue[0] == ' ') {
 				strRetValue = strRetValue.Substring(1);
 			}
-			string[] strValues = strRetValue.Split(' ');
-			return strValues;
+			return strRetValue.Split(' ');
 		}
 	}
 }

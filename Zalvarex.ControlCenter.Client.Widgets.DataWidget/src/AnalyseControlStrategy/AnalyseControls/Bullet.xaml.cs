@@ -1,5 +1,6 @@
 using System.Windows;
 
+using Zalvarex.ControlCenter.Client.Utility;
 using Zalvarex.ControlCenter.Client.Widgets.DataWidget.Types;
 
 namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrategy.AnalyseControls
@@ -31,7 +32,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
 		    Unit = "ms";
 		    // This changes the existing Severity object, so the ElementSeverity notification is
 		    // not raised.
-		    ElementSeverity.CurrentSeverity = 6;
+		    ElementSeverity.CurrentSeverity = Severity.NORMAL;
 		}
 	}
 }

@@ -156,7 +156,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
             DisplayValue = 42.17;
             Unit = "%";
             // Preview severity is set directly and is not calculated from the value.
-            ElementSeverity.CurrentSeverity = 6;
+            ElementSeverity.CurrentSeverity = Severity.NORMAL;
 
             // The defaults are appended without clearing first, so each call adds the same six
             // band objects to the tick set again.

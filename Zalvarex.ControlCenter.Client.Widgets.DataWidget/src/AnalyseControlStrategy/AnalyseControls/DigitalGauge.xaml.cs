@@ -53,7 +53,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
             DisplayValue = 23.47;
             Unit = "GB";
             // Preview severity is set directly and is not derived from the sample value.
-            ElementSeverity.CurrentSeverity = 6;
+            ElementSeverity.CurrentSeverity = Severity.NORMAL;
         }
     }
 }

@@ -122,7 +122,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
                 return false;
             foreach (Range range in element.ElementInfo.ScaledRanges)
             {
-                var ranges = new LinearRange();
+                var linearRange = new LinearRange();
 
                 // A band whose End is open (double.MaxValue) or past Maximum is cut at Maximum,
                 // and the method returns true at once, so any ranges after it in ScaledRanges are
@@ -130,43 +130,43 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
                 if (range.End == double.MaxValue
                     || range.End > Maximum)
                 {
-                    ranges.StartValue = range.Start;
-                    ranges.EndValue = Maximum;
-                    ranges.ScalePlacement = ScalePlacement.After;
-                    ranges.Background = range.ColorBrush;
-                    ranges.StartAscent = QuaneniaSoftware.Windows.Unit.Percentage(3);
-                    ranges.EndAscent = QuaneniaSoftware.Windows.Unit.Percentage(3);
+                    linearRange.StartValue = range.Start;
+                    linearRange.EndValue = Maximum;
+                    linearRange.ScalePlacement = ScalePlacement.After;
+                    linearRange.Background = range.ColorBrush;
+                    linearRange.StartAscent = QuaneniaSoftware.Windows.Unit.Percentage(3);
+                    linearRange.EndAscent = QuaneniaSoftware.Windows.Unit.Percentage(3);
                     // The ascent, placement and -35 bottom margin match the default bands, so
                     // configured and preview bands look alike. Change all three branches and the
                     // defaults together.
-                    ranges.Margin = new System.Windows.Thickness(0d, 0d, 0d, -35d);
-                    _linearGaugeTickSet.Ranges.Add(ranges);
+                    linearRange.Margin = new System.Windows.Thickness(0d, 0d, 0d, -35d);
+                    _linearGaugeTickSet.Ranges.Add(linearRange);
                     return true;
                 }
                 // A band with an open lower end (double.MinValue) starts at Minimum instead. Only
                 // the start is clamped here; an End below Minimum is passed through unchanged.
                 if (range.Start == double.MinValue)
                 {
-                    ranges.StartValue = Minimum;
-                    ranges.EndValue = range.End;
-                    ranges.ScalePlacement = ScalePlacement.After;
-                    ranges.Background = range.ColorBrush;
-                    ranges.StartAscent = QuaneniaSoftware.Windows.Unit.Percentage(3);
-                    ranges.EndAscent = QuaneniaSoftware.Windows.Unit.Percentage(3);
-                    ranges.Margin = new System.Windows.Thickness(0d, 0d, 0d, -35d);
-                    _linearGaugeTickSet.Ranges.Add(ranges);
+                    linearRange.StartValue = Minimum;
+                    linearRange.EndValue = range.End;
+                    linearRange.ScalePlacement = ScalePlacement.After;
+                    linearRange.Background = range.ColorBrush;
+                    linearRange.StartAscent = QuaneniaSoftware.Windows.Unit.Percentage(3);
+                    linearRange.EndAscent = QuaneniaSoftware.Windows.Unit.Percentage(3);
+                    linearRange.Margin = new System.Windows.Thickness(0d, 0d, 0d, -35d);
+                    _linearGaugeTickSet.Ranges.Add(linearRange);
                     continue;
                 }
                 // Bounded bands are added exactly as scaled, with no clamping to Minimum or
                 // Maximum on either side.
-                ranges.StartValue = range.Start;
-                ranges.EndValue = range.End;
-                ranges.ScalePlacement = ScalePlacement.After;
-                ranges.Background = range.ColorBrush;
-                ranges.StartAscent = QuaneniaSoftware.Windows.Unit.Percentage(3);
-                ranges.EndAscent = QuaneniaSoftware.Windows.Unit.Percentage(3);
-                ranges.Margin = new System.Windows.Thickness(0d, 0d, 0d, -35d);
-                _linearGaugeTickSet.Ranges.Add(ranges);
+                linearRange.StartValue = range.Start;
+                linearRange.EndValue = range.End;
+                linearRange.ScalePlacement = ScalePlacement.After;
+                linearRange.Background = range.ColorBrush;
+                linearRange.StartAscent = QuaneniaSoftware.Windows.Unit.Percentage(3);
+                linearRange.EndAscent = QuaneniaSoftware.Windows.Unit.Percentage(3);
+                linearRange.Margin = new System.Windows.Thickness(0d, 0d, 0d, -35d);
+                _linearGaugeTickSet.Ranges.Add(linearRange);
             }
             return true;
         }
@@ -179,12 +179,12 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
             // needle sits inside a coloured range.
             DisplayValue = 57.12d;
             Unit = "%";
-            ElementSeverity.CurrentSeverity = 6;
+            ElementSeverity.CurrentSeverity = Severity.NORMAL;
             // Preview adds the shared default band objects to whatever bands are already present.
             // They are not cleared first, and the same instances are reused on every call.
-            foreach (LinearRange ranges in _defaultRanges)
+            foreach (LinearRange defaultRange in _defaultRanges)
             {
-                _linearGaugeTickSet.Ranges.Add(ranges);
+                _linearGaugeTickSet.Ranges.Add(defaultRange);
             }
         }
 

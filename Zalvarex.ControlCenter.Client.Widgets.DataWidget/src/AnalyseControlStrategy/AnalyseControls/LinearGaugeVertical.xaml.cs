@@ -163,7 +163,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.AnalyseControlStrateg
 
             DisplayValue = 9.12;
             Unit = "%";
-            ElementSeverity.CurrentSeverity = 6;
+            ElementSeverity.CurrentSeverity = Severity.NORMAL;
             foreach (var defaultRange in _defaultRanges)
             {
                 _linearGaugeTickSet.Ranges.Add(defaultRange);

@@ -117,11 +117,11 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy.Eleme
                 }
                 else
                 {
-                    _severity.CurrentSeverity = 0;
+                    _severity.CurrentSeverity = Severity.NONE;
                 }
 
 
-                string counterType = ((PollDefinitionElementBasics)(_elementInfo.Basics)).CounterType;
+                string counterType = _elementInfo.Basics.CounterType;
 
                 // UnitType must be assigned before UpdateUnitDependentProperties so the divisor is
                 // computed for this counter type.
@@ -225,7 +225,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy.Eleme
             }
             else
             {
-                _severity.CurrentSeverity = 0;
+                _severity.CurrentSeverity = Severity.NONE;
             }
 
             if (this.ElementInfoChanged != null)
@@ -319,7 +319,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy.Eleme
 
             if (elementInfo == null)
             {
-                return 0;
+                return Severity.NONE;
             }
 
             foreach (ThresholdSetItem item in elementInfo.ThresholdSet.Items)
@@ -330,7 +330,7 @@ namespace Zalvarex.ControlCenter.Client.Widgets.DataWidget.ElementStrategy.Eleme
                 }
             }
 
-            return 0;
+            return Severity.NONE;
         }
 
 
