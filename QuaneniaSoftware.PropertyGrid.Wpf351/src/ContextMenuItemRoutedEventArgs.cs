@@ -1,4 +1,4 @@
-// Own type of the property grid that the first commit lacks: the data of the ItemContextMenuOpening event.
+// Own type of the property grid: the data of the ItemContextMenuOpening event.
 using System.Windows;
 using System.Windows.Controls;
 

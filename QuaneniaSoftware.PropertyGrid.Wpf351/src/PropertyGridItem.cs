@@ -1,4 +1,4 @@
-// Own type of the property grid that the first commit lacks: the base of the items declared in PropertyGrid.Properties.
+// Own type of the property grid: the base of the items declared in PropertyGrid.Properties.
 using System.ComponentModel;
 using System.Windows;
 using QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives;

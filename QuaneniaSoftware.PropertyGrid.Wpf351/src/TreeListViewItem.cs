@@ -1,4 +1,4 @@
-// Own type of the tree list view that the first commit lacks: the row container TreeListView creates.
+// Own type of the tree list view: the row container TreeListView creates.
 using System.Windows;
 using System.Windows.Controls;
 

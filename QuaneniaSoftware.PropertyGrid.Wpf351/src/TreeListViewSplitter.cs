@@ -1,4 +1,4 @@
-// Own type of the tree list view that the first commit lacks: the column splitter the row presenters create.
+// Own type of the tree list view: the column splitter the row presenters create.
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,4 +1,4 @@
-// Own type of the property grid that the first commit lacks: a category editor of PropertyGrid.CategoryEditors.
+// Own type of the property grid: a category editor of PropertyGrid.CategoryEditors.
 using System;
 using System.ComponentModel;
 using System.Windows;

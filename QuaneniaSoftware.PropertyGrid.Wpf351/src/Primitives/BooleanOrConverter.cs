@@ -1,4 +1,4 @@
-// Own type of the tree list view that the first commit lacks: the converter of the header's IsMouseOverSplitter binding.
+// Own type of the tree list view: the converter of the header's IsMouseOverSplitter binding.
 using System;
 using System.Globalization;
 using System.Windows.Data;

@@ -1,4 +1,4 @@
-// Own type of the property grid that the first commit lacks: the converter that shows a collection property as its count and its items as children.
+// Own type of the property grid: the converter that shows a collection property as its count and its items as children.
 using System;
 using System.Collections;
 using System.ComponentModel;

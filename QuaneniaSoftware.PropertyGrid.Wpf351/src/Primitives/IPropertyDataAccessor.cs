@@ -1,4 +1,4 @@
-// Own type of the property grid that the first commit lacks: written from PropertyDataAccessorBase and PropertyGridPropertyItem.
+// Own type of the property grid: the property data accessor that PropertyDataAccessorBase and PropertyGridPropertyItem use.
 using System;
 using System.Collections;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Own type of the property grid that the first commit lacks: the row container of an IDataAccessor in a PropertyGrid.
+// Own type of the property grid: the row container of an IDataAccessor in a PropertyGrid.
 using System;
 using System.Collections;
 using System.Collections.Generic;

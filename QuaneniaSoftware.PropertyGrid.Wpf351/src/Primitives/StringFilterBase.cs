@@ -1,4 +1,4 @@
-// Own type of the property grid that the first commit lacks: the base of PropertyStringFilter, the string form of BooleanFilterBase.
+// Own type of the property grid: the base of PropertyStringFilter, the string form of BooleanFilterBase.
 using System;
 using System.Text.RegularExpressions;
 using System.Windows;

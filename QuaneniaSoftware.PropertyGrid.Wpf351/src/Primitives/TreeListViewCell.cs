@@ -1,4 +1,4 @@
-// Own type of the tree list view that the first commit lacks: the cell the row presenter creates for each column.
+// Own type of the tree list view: the cell the row presenter creates for each column.
 using System.Windows;
 using System.Windows.Controls;
 

@@ -1,4 +1,4 @@
-// Assembly attributes that the first commit lacks: the XAML schema of the property grid and the location of its theme dictionaries.
+// Assembly attributes: the XAML schema of the property grid and the location of its theme dictionaries.
 using System.Windows;
 using System.Windows.Markup;
 

@@ -1,4 +1,4 @@
-// Own type of the property grid that the first commit lacks: the base of the property grid theme dictionaries.
+// Own type of the property grid: the base of the property grid theme dictionaries.
 using QuaneniaSoftware.Windows.Themes;
 
 namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Themes {

@@ -1,4 +1,4 @@
-// The part of the generated MainService reference that the first commit lacked: client and data contracts.
+// The client and data contracts of the generated MainService reference.
 namespace Zalvarex.ControlCenter.Client.Model.MainServiceReference {
     using System.Runtime.Serialization;
     using System.ServiceModel;

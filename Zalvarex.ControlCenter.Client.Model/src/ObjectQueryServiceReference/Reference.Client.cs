@@ -1,4 +1,4 @@
-// The part of the generated ObjectQueryService reference that the first commit lacked: client and data contracts.
+// The client and data contracts of the generated ObjectQueryService reference.
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;

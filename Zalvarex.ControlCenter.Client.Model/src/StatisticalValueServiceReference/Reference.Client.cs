@@ -1,4 +1,4 @@
-// The part of the generated StatisticalValueService reference that the first commit lacked: client and data contracts.
+// The client and data contracts of the generated StatisticalValueService reference.
 using System;
 using System.CodeDom.Compiler;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Own type of the tree list view that the first commit lacks: its UI Automation peer.
+// Own type of the tree list view: its UI Automation peer.
 using System.Windows.Automation.Peers;
 
 namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Automation.Peers {

@@ -1,4 +1,4 @@
-// Own type of the property grid that the first commit lacks: registers the assembly's theme dictionaries with the ThemeManager.
+// Own type of the property grid: registers the assembly's theme dictionaries with the ThemeManager.
 using QuaneniaSoftware.Windows.Controls.PropertyGrid.Themes;
 using QuaneniaSoftware.Windows.Controls.TreeListView.Themes;
 using QuaneniaSoftware.Windows.Themes;

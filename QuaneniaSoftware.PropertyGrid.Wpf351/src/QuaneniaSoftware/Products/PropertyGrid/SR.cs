@@ -1,4 +1,4 @@
-// Own type of the property grid that the first commit lacks: reads the texts that SRName names from SR.resx.
+// Own type of the property grid: reads the texts that SRName names from SR.resx.
 using System.Globalization;
 using System.Resources;
 
