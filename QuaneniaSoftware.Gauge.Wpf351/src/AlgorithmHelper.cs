@@ -11,38 +11,38 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 		/// measured with Y growing downward as in WPF, so (0,0)-&gt;(0,5) gives 90.
 		/// </summary>
 		public static Double GetAngle(Point firstPoint, Point secondPoint) {
-			Double d = secondPoint.X - firstPoint.X;
-			Double d2 = secondPoint.Y - firstPoint.Y;
+			Double dx = secondPoint.X - firstPoint.X;
+			Double dy = secondPoint.Y - firstPoint.Y;
 			
 			// Coincident points have no direction and report 0.
-			if ((d == 0)
-				&& (d2 == 0))
+			if ((dx == 0)
+				&& (dy == 0))
 				return 0.0;
 			
-			if (d == 0.0) {
-				if (d2 > 0)
+			if (dx == 0.0) {
+				if (dy > 0)
 					return 90.0;
 				
 				return 270.0;
 			}
 			
-			if (d < 0) {
-				if (d2 == 0.0)
+			if (dx < 0) {
+				if (dy == 0.0)
 					return 180.0;
 				
-				if (d2 > 0)
-					return 180.0 - Math.Atan(Math.Abs(d2 / d)) * RAD_TO_DEG;
+				if (dy > 0)
+					return 180.0 - Math.Atan(Math.Abs(dy / dx)) * RAD_TO_DEG;
 				
-				return 180.0 + Math.Atan(Math.Abs(d2 / d)) * RAD_TO_DEG;
+				return 180.0 + Math.Atan(Math.Abs(dy / dx)) * RAD_TO_DEG;
 			}
 			
-			if (d2 == 0.0)
+			if (dy == 0.0)
 				return 0.0;
 			
-			if (d2 < 0)
-				return 360.0 - Math.Atan(Math.Abs(d2 / d)) * RAD_TO_DEG;
+			if (dy < 0)
+				return 360.0 - Math.Atan(Math.Abs(dy / dx)) * RAD_TO_DEG;
 			
-			return Math.Atan(Math.Abs(d2 / d)) * RAD_TO_DEG;
+			return Math.Atan(Math.Abs(dy / dx)) * RAD_TO_DEG;
 		}
 		
 		/// <summary>

@@ -150,8 +150,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 				
 				Unit capExtent = this.PointerExtent;
 				double diameter = capExtent.GetPixels(this.Radius);
-				double size = (double)diameter / 2;
-				Rect rectangle = new Rect(new Point((double)center.X - size, (double)center.Y - size), new Size(diameter, diameter));
+				double size = diameter / 2;
+				Rect rectangle = new Rect(new Point(center.X - size, center.Y - size), new Size(diameter, diameter));
 				Geometry geometry;
 				Brush brush;
 				RadialGradientBrush radialBrush;

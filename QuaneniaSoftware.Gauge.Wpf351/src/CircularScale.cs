@@ -25,7 +25,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
         protected override System.Windows.Size ArrangeOverride (System.Windows.Size finalSize)
         {
             System.Windows.Rect finalRect = new System.Windows.Rect(new System.Windows.Point(0.0, 0.0), finalSize);
-            foreach (QuaneniaSoftware.Windows.Controls.Gauge.CircularTickSet set in (System.Collections.ObjectModel.Collection<QuaneniaSoftware.Windows.Controls.Gauge.CircularTickSet>) this.TickSets) {
+            foreach (QuaneniaSoftware.Windows.Controls.Gauge.CircularTickSet set in this.TickSets) {
                 set.Arrange(finalRect);
             }
             return base.ArrangeOverride(finalSize);
@@ -64,7 +64,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
         protected override System.Windows.Size MeasureOverride (System.Windows.Size availableSize)
         {
             System.Windows.Size infiniteSize = new System.Windows.Size(double.PositiveInfinity, double.PositiveInfinity);
-            foreach (QuaneniaSoftware.Windows.Controls.Gauge.CircularTickSet set in (System.Collections.ObjectModel.Collection<QuaneniaSoftware.Windows.Controls.Gauge.CircularTickSet>) this.TickSets)
+            foreach (QuaneniaSoftware.Windows.Controls.Gauge.CircularTickSet set in this.TickSets)
             {
                 set.Measure(infiniteSize);
             }
@@ -79,7 +79,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
             }
             if (this.IsBarVisible && (this.SweepAngle != 0.0))
             {
-                double pixels = this.Radius.GetPixels(System.Math.Min((double) (this.ActualWidth / 2.0), (double) (this.ActualHeight / 2.0)));
+                double pixels = this.Radius.GetPixels(System.Math.Min(this.ActualWidth / 2.0, this.ActualHeight / 2.0));
                 System.Windows.Point center = new System.Windows.Point(this.ActualWidth / 2.0, this.ActualHeight / 2.0);
                 double barExtent = this.BarExtent.GetPixels(pixels);
                 System.Windows.Media.Geometry geometry = AlgorithmHelper.GetArcPathGeometry(new AlgorithmHelper.ArcPathGeometryParameters(center, pixels, barExtent, this.StartAngle, this.SweepAngle));

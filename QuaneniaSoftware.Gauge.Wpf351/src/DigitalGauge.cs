@@ -270,7 +270,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 		/// <include file='Gauge.doc.xml' path='//DependencyProperty[@name="Value"]/*' />
 		[System.Diagnostics.CodeAnalysis.SuppressMessage("Microsoft.Naming", "CA1721:PropertyNamesShouldNotMatchGetMethods")]
 		public object Value {
-			get { return (object) GetValue(ValueProperty); }
+			get { return GetValue(ValueProperty); }
 			set { SetValue(ValueProperty, value); }
 		}
 	}

@@ -65,8 +65,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 				}
 				else {
 					double returnValue = double.MinValue;
-					foreach (object enumeratorValue in queuedValues) {
-						double doubleValue = (double) enumeratorValue;
+					foreach (double doubleValue in queuedValues) {
 						returnValue = Math.Max(doubleValue, returnValue);
 					}
 					return returnValue;

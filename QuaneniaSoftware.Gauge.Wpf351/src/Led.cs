@@ -274,11 +274,11 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 			var LedRadius = radius * LedRadiusRatio;
 
 			// Initialize the foreground effect
-			var isIsLedEffectEnabled = false;
+			var isForegroundEffectEnabled = false;
 			var effectColor = Colors.Transparent;
 			var brush = LedForeground as SolidColorBrush;
 			if (brush != null) {
-				isIsLedEffectEnabled = IsLedEffectEnabled;
+				isForegroundEffectEnabled = IsLedEffectEnabled;
 				effectColor = brush.Color;
 			}
 
@@ -465,7 +465,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 			drawingContext.DrawGeometry(ledBrush, brushPen, geometry);
 
 			// Render LED foreground
-			if (isIsLedEffectEnabled) {
+			if (isForegroundEffectEnabled) {
 				// Provide a default shine gradient
 				var gradient = new RadialGradientBrush();
 				gradient.GradientOrigin = gradient.Center = new Point(0.5, 0.5);

@@ -23,8 +23,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge
 			if (transform != null)
 				dc.PushTransform(transform);
 			try {
-				Brush bGradientBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.ModColor(Colors.Black, 2.0f, 150), ColorHelper.ModColor(Colors.Black, 3f, 150), LinearGradientType.Vertical);
-				dc.DrawGeometry(bGradientBrush, null, geo);
+				Brush shadowBrush = LinearGradientBrushExtension.CreateBrush(ColorHelper.ModColor(Colors.Black, 2.0f, 150), ColorHelper.ModColor(Colors.Black, 3f, 150), LinearGradientType.Vertical);
+				dc.DrawGeometry(shadowBrush, null, geo);
 			} finally {
 				// Pops must match the pushes above, in reverse order, even if drawing throws.
 				if (transform != null)

@@ -358,26 +358,26 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 				double radiusX = r / 2;
 				double radiusY = 0;
 				Rect ballRect = new Rect(center.X - (r / 2), center.Y + top - (r / 2), r, r);
-				Rect ballGlorifiedRect = new Rect(center.X - (radiusX / 2), center.Y - (radiusY / 2), radiusX, radiusY);
-				PathFigure padlockFigure = null;
+				Rect shaftBaseRect = new Rect(center.X - (radiusX / 2), center.Y - (radiusY / 2), radiusX, radiusY);
+				PathFigure shaftFigure = null;
 				if (top > 0) {
-					padlockFigure = new PathFigure() {
-						StartPoint = new Point(ballGlorifiedRect.Right, center.Y + top),
+					shaftFigure = new PathFigure() {
+						StartPoint = new Point(shaftBaseRect.Right, center.Y + top),
 					};
-					padlockFigure.Segments.Add(new LineSegment(new Point(ballGlorifiedRect.Left, center.Y + top), true));
-					padlockFigure.Segments.Add(new LineSegment(ballGlorifiedRect.TopLeft, true));
-					padlockFigure.Segments.Add(new ArcSegment(ballGlorifiedRect.TopRight, new Size(r / 3, r / 3), 0, false, SweepDirection.Clockwise, true));
-					padlockFigure.IsClosed = true;
+					shaftFigure.Segments.Add(new LineSegment(new Point(shaftBaseRect.Left, center.Y + top), true));
+					shaftFigure.Segments.Add(new LineSegment(shaftBaseRect.TopLeft, true));
+					shaftFigure.Segments.Add(new ArcSegment(shaftBaseRect.TopRight, new Size(r / 3, r / 3), 0, false, SweepDirection.Clockwise, true));
+					shaftFigure.IsClosed = true;
 				} else if (top < 0) {
-					padlockFigure = new PathFigure() {
-						StartPoint = new Point(ballGlorifiedRect.Left, center.Y + top),
+					shaftFigure = new PathFigure() {
+						StartPoint = new Point(shaftBaseRect.Left, center.Y + top),
 					};
-					padlockFigure.Segments.Add(new LineSegment(new Point(ballGlorifiedRect.Right, center.Y + top), true));
-					padlockFigure.Segments.Add(new LineSegment(ballGlorifiedRect.BottomRight, true));
-					padlockFigure.Segments.Add(new ArcSegment(ballGlorifiedRect.BottomLeft, new Size(r / 3, r / 3), 0, false, SweepDirection.Clockwise, true));
-					padlockFigure.IsClosed = true;
+					shaftFigure.Segments.Add(new LineSegment(new Point(shaftBaseRect.Right, center.Y + top), true));
+					shaftFigure.Segments.Add(new LineSegment(shaftBaseRect.BottomRight, true));
+					shaftFigure.Segments.Add(new ArcSegment(shaftBaseRect.BottomLeft, new Size(r / 3, r / 3), 0, false, SweepDirection.Clockwise, true));
+					shaftFigure.IsClosed = true;
 				}
-				if (padlockFigure != null) {
+				if (shaftFigure != null) {
 					brush = this.ShaftBrush;
 					scb = brush as SolidColorBrush;
 					if (this.IsSwitchEffectEnabled && scb != null) {
@@ -395,7 +395,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 						}
 						brush = lgb;
 					}
-					drawingContext.DrawGeometry(brush, null, new PathGeometry(new PathFigure[] { padlockFigure }));
+					drawingContext.DrawGeometry(brush, null, new PathGeometry(new PathFigure[] { shaftFigure }));
 				}
 				brush = this.TipBrush;
 				scb = brush as SolidColorBrush;
@@ -409,30 +409,30 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 				}
 				drawingContext.DrawGeometry(brush, null, new EllipseGeometry(ballRect));
 			} else if (this.SwitchType == ToggleSwitchType.Flat) {
-				double left = radius * 0.7 * this.SwitchOffset;
+				double top = radius * 0.7 * this.SwitchOffset;
 				double w = radius * 0.7;
 				double h = w * 0.4;
-				Rect ballRect = new Rect(center.X - w / 2, center.Y + left - h / 2, w, h);
-				Rect ballGlorifiedRect = new Rect(center.X - w / 4, center.Y - h / 4, w / 2, h / 2);
-				PathFigure tipFigure = null;
-				if (left < 0) {
-					tipFigure = new PathFigure() {
+				Rect ballRect = new Rect(center.X - w / 2, center.Y + top - h / 2, w, h);
+				Rect shaftBaseRect = new Rect(center.X - w / 4, center.Y - h / 4, w / 2, h / 2);
+				PathFigure shaftFigure = null;
+				if (top < 0) {
+					shaftFigure = new PathFigure() {
 						StartPoint = ballRect.BottomLeft,
 					};
-					tipFigure.Segments.Add(new LineSegment(ballRect.BottomRight, true));
-					tipFigure.Segments.Add(new LineSegment(ballGlorifiedRect.BottomRight, true));
-					tipFigure.Segments.Add(new LineSegment(ballGlorifiedRect.BottomLeft, true));
-					tipFigure.IsClosed = true;
-				} else if (left > 0) {
-					tipFigure = new PathFigure() {
+					shaftFigure.Segments.Add(new LineSegment(ballRect.BottomRight, true));
+					shaftFigure.Segments.Add(new LineSegment(shaftBaseRect.BottomRight, true));
+					shaftFigure.Segments.Add(new LineSegment(shaftBaseRect.BottomLeft, true));
+					shaftFigure.IsClosed = true;
+				} else if (top > 0) {
+					shaftFigure = new PathFigure() {
 						StartPoint = ballRect.TopRight,
 					};
-					tipFigure.Segments.Add(new LineSegment(ballRect.TopLeft, true));
-					tipFigure.Segments.Add(new LineSegment(ballGlorifiedRect.TopLeft, true));
-					tipFigure.Segments.Add(new LineSegment(ballGlorifiedRect.TopRight, true));
-					tipFigure.IsClosed = true;
+					shaftFigure.Segments.Add(new LineSegment(ballRect.TopLeft, true));
+					shaftFigure.Segments.Add(new LineSegment(shaftBaseRect.TopLeft, true));
+					shaftFigure.Segments.Add(new LineSegment(shaftBaseRect.TopRight, true));
+					shaftFigure.IsClosed = true;
 				}
-				if (tipFigure != null) {
+				if (shaftFigure != null) {
 					brush = this.ShaftBrush;
 					scb = brush as SolidColorBrush;
 					if (this.IsSwitchEffectEnabled && scb != null) {
@@ -443,7 +443,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 						lgb.GradientStops.Add(new GradientStop(ColorHelper.Lighten(scb.Color, 2f), 0));
 						brush = lgb;
 					}
-					drawingContext.DrawGeometry(brush, null, new PathGeometry(new PathFigure[] { tipFigure }));
+					drawingContext.DrawGeometry(brush, null, new PathGeometry(new PathFigure[] { shaftFigure }));
 				}
 				brush = this.TipBrush;
 				scb = brush as SolidColorBrush;

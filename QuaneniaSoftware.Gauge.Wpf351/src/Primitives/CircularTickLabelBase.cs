@@ -163,8 +163,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 				if (!string.IsNullOrEmpty(text))
 				{
 					// Determine the formatted text
-					Typeface postTypeface = new Typeface(fontFamily, fontStyle, fontWeight, FontStretches.Normal);
-					FormattedText formattedText = new FormattedText(text, System.Globalization.CultureInfo.CurrentUICulture, this.FlowDirection, postTypeface, fontSize, textBrush);
+					Typeface typeface = new Typeface(fontFamily, fontStyle, fontWeight, FontStretches.Normal);
+					FormattedText formattedText = new FormattedText(text, System.Globalization.CultureInfo.CurrentUICulture, this.FlowDirection, typeface, fontSize, textBrush);
 
 					// Calculate the text bounds
 					Rect rect = Rect.Empty;

@@ -143,7 +143,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 			}
 			Point tickCenter = new Point(rectangle.Left + rectangle.Width / 2, rectangle.Top + rectangle.Height / 2);
 			Geometry geometry = null;
-			ImageSource pointerImage = null;
+			ImageSource imageSource = null;
 			Transform transform = null;
 			TickMarkType tickMarkType = TickMarkType;
 			switch (tickMarkType)
@@ -190,7 +190,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 				}
 				case TickMarkType.CustomImage:
 				{
-					pointerImage = ImageSource;
+					imageSource = ImageSource;
 					break;
 				}
 				case TickMarkType.CustomGeometry:
@@ -238,9 +238,9 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 									}
 									drawingContext.DrawGeometry(Background, pen, geometry);
 								}
-								else if (pointerImage != null)
+								else if (imageSource != null)
 								{
-									ImageDrawing imageDrawing = new ImageDrawing(pointerImage, new Rect(tickCenter.X - pointerImage.Width / 2, tickCenter.Y - pointerImage.Height / 2, pointerImage.Width, pointerImage.Height));
+									ImageDrawing imageDrawing = new ImageDrawing(imageSource, new Rect(tickCenter.X - imageSource.Width / 2, tickCenter.Y - imageSource.Height / 2, imageSource.Width, imageSource.Height));
 									drawingContext.DrawDrawing(imageDrawing);
 								}
 							}

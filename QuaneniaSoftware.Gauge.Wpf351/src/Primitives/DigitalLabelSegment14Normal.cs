@@ -150,10 +150,9 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
         {
             if (symbol == '.')
             {
-                // Despite the name this value is the dot's diameter, used as both width and
-                // height: a cell 10 wide gets a 6 wide dot starting 2 in from the left, which
-                // centres it.
-                double ellipseRadius = rect.Width * 0.6;
+                // The dot's diameter is used as both width and height: a cell 10 wide gets a 6
+                // wide dot starting 2 in from the left, which centres it.
+                double dotDiameter = rect.Width * 0.6;
                 double left = rect.Left + (rect.Width * 0.2);
 
                 // Dots get the same opacity as lit segments but no dimmed background, because a
@@ -162,7 +161,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
                 try
                 {
                     // The dot sits on the cell's bottom edge, in line with the bottom bar.
-                    EllipseGeometry eg = new EllipseGeometry(new Rect(left, rect.Bottom - ellipseRadius, ellipseRadius, ellipseRadius));
+                    EllipseGeometry eg = new EllipseGeometry(new Rect(left, rect.Bottom - dotDiameter, dotDiameter, dotDiameter));
                     drawingContext.DrawGeometry(this.Foreground, null, eg);
                 }
                 finally
@@ -178,7 +177,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 
             if (symbol == ':')
             {
-                double ellipseRadius = rect.Width * 0.6;
+                double dotDiameter = rect.Width * 0.6;
                 double left = rect.Left + (rect.Width * 0.2);
 
                 drawingContext.PushOpacity(LedOpacity);
@@ -186,9 +185,9 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
                 {
                     // The two colon dots are centred at one quarter and three quarters of the cell
                     // height.
-                    EllipseGeometry eg = new EllipseGeometry(new Rect(left, rect.Top + (rect.Height / 4) - (ellipseRadius / 2), ellipseRadius, ellipseRadius));
+                    EllipseGeometry eg = new EllipseGeometry(new Rect(left, rect.Top + (rect.Height / 4) - (dotDiameter / 2), dotDiameter, dotDiameter));
                     drawingContext.DrawGeometry(this.Foreground, null, eg);
-                    eg = new EllipseGeometry(new Rect(left, rect.Top + (rect.Height * 0.75) - (ellipseRadius / 2), ellipseRadius, ellipseRadius));
+                    eg = new EllipseGeometry(new Rect(left, rect.Top + (rect.Height * 0.75) - (dotDiameter / 2), dotDiameter, dotDiameter));
                     drawingContext.DrawGeometry(this.Foreground, null, eg);
                 }
                 finally

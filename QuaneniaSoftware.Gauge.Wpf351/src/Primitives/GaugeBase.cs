@@ -200,12 +200,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 				actualHeight = element.DesiredSize.Height;
 			else
 				actualHeight = size.Height;
-			double offsetX = 0;
-			Unit unitX = GetX(element);
-			offsetX = unitX.GetPixels(UnitBaseX);
-			double offsetY = 0;
-			Unit unitY = GetY(element);
-			offsetY = unitY.GetPixels(UnitBaseY);
+			double offsetX = GetX(element).GetPixels(UnitBaseX);
+			double offsetY = GetY(element).GetPixels(UnitBaseY);
 			switch (horizontalAlignment) {
 				case HorizontalAlignment.Left: {
 					x = x + offsetX;

@@ -42,12 +42,12 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 				return;
 
 			// Try to get the parent GaugeElement
-			FrameworkElement parent = VisualTreeHelper.GetParent(element) as GaugeElement;
+			GaugeElement parent = VisualTreeHelper.GetParent(element) as GaugeElement;
 			if (parent == null)
 				return;
 
 			// Sort the children
-			((GaugeElement)parent).SortVisualChild(element);
+			parent.SortVisualChild(element);
 		}
 
 		/// <summary>

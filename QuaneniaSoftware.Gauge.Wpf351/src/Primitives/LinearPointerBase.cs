@@ -90,26 +90,26 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 				return (this.IsReversed ? this.Maximum : this.Minimum);
 
 			// Calculate the value
-			double extentPerValueUnit;
+			double valuePerExtentUnit;
 			double value;
 
 			bool isLogarithmic = this.IsLogarithmic;
 			double logarithmicBase = this.LogarithmicBase;
 
-			extentPerValueUnit = (maximum - minimum) / barExtent;
+			valuePerExtentUnit = (maximum - minimum) / barExtent;
 			if (isLogarithmic) {
 				if (minimum == 0)
-					extentPerValueUnit = Math.Log(maximum, logarithmicBase) / barExtent;
+					valuePerExtentUnit = Math.Log(maximum, logarithmicBase) / barExtent;
 				else {
-					extentPerValueUnit = (Math.Log(maximum, logarithmicBase) - Math.Log(minimum, logarithmicBase)) / barExtent;
+					valuePerExtentUnit = (Math.Log(maximum, logarithmicBase) - Math.Log(minimum, logarithmicBase)) / barExtent;
 					minimum = Math.Log(minimum, logarithmicBase);
 				}
 			}
 
 			if (this.IsReversed)
-				value = (barExtent - extent) * extentPerValueUnit + minimum;
+				value = (barExtent - extent) * valuePerExtentUnit + minimum;
 			else
-				value = extent * extentPerValueUnit + minimum;
+				value = extent * valuePerExtentUnit + minimum;
 
 			// Check constraints
 			if (value < minimum)
