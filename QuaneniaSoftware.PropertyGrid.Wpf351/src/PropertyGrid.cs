@@ -478,7 +478,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid
                 }
                 else
                 {
-                    this.currentFlags = (PropertyGrid.Flags)(((int)(this.currentFlags)) & (~((int)(flag))));
+                    this.currentFlags &= ~flag;
                 }
             }
         }

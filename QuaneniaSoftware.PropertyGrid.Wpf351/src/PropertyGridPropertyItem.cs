@@ -84,16 +84,16 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 		/// <summary>
 		/// Coerces the value of <see cref="PropertyGridPropertyItem.CanResetProperty"/>.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">The value to coerce.</param>
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="baseValue">The value to coerce.</param>
 		/// <returns>The coerced value.</returns>
-		private static object CoerceCanReset(DependencyObject A_0, object A_1) {
+		private static object CoerceCanReset(DependencyObject d, object baseValue) {
 
 			// Check if we can use the default value
-			if (A_1 == null) {
+			if (baseValue == null) {
 
 				// Try to lookup the default value and see if it is different than the current value
-				PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
+				PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
 				object defaultValue = propertyItem.DefaultValue;
 				object value = propertyItem.Value;
 				if (defaultValue == null) {
@@ -108,33 +108,33 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 			}
 
 			// Return the value
-			return A_1;
+			return baseValue;
 		}
 
 		/// <summary>
 		/// Coerces the value of <see cref="PropertyGridPropertyItem.DisplayNameProperty"/>.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">The value to coerce.</param>
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="baseValue">The value to coerce.</param>
 		/// <returns>The coerced value.</returns>
-		private static object CoerceDisplayName(DependencyObject A_0, object A_1) {
-			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
-			return A_1 ?? propertyItem.ValueName;
+		private static object CoerceDisplayName(DependencyObject d, object baseValue) {
+			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
+			return baseValue ?? propertyItem.ValueName;
 		}
 
 		/// <summary>
 		/// Coerces the value of <see cref="PropertyGridPropertyItem.IsLimitedToStandardValuesProperty"/>.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">The value to coerce.</param>
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="baseValue">The value to coerce.</param>
 		/// <returns>The coerced value.</returns>
-		private static object CoerceIsLimitedToStandardValues(DependencyObject A_0, object A_1) {
+		private static object CoerceIsLimitedToStandardValues(DependencyObject d, object baseValue) {
 
 			// Check if we can use the default value
-			if (A_1 == null) {
+			if (baseValue == null) {
 
 				// Try to lookup the converter and see if standard values are supported by it
-				PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
+				PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
 				if (propertyItem.Value != null) {
 					TypeConverter converter = TypeDescriptor.GetConverter(propertyItem.Value);
 					if ((converter != null) && (converter.GetStandardValuesSupported())) return converter.GetStandardValuesExclusive();
@@ -149,22 +149,22 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 			}
 
 			// Return the value
-			return A_1;
+			return baseValue;
 		}
 
 		/// <summary>
 		/// Coerces the value of <see cref="PropertyGridPropertyItem.IsModifiedProperty"/>.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">The value to coerce.</param>
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="baseValue">The value to coerce.</param>
 		/// <returns>The coerced value.</returns>
-		private static object CoerceIsModified(DependencyObject A_0, object A_1) {
+		private static object CoerceIsModified(DependencyObject d, object baseValue) {
 
 			// Check if we can use the default value
-			if (A_1 == null) {
+			if (baseValue == null) {
 
 				// Try to lookup the default value and see if it is different than the current value
-				PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
+				PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
 				object defaultValue = propertyItem.DefaultValue;
 				object value = propertyItem.Value;
 				if (defaultValue == null) {
@@ -179,22 +179,22 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 			}
 
 			// Return the value
-			return A_1;
+			return baseValue;
 		}
 
 		/// <summary>
 		/// Coerces the value of <see cref="PropertyGridPropertyItem.StandardValuesProperty"/>.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">The value to coerce.</param>
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="baseValue">The value to coerce.</param>
 		/// <returns>The coerced value.</returns>
-		private static object CoerceStandardValues(DependencyObject A_0, object A_1) {
+		private static object CoerceStandardValues(DependencyObject d, object baseValue) {
 
 			// Check if we can use the default value
-			if (A_1 == null) {
+			if (baseValue == null) {
 
 				// Try to lookup the converter and see if standard values are supported by it
-				PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
+				PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
 				if (propertyItem.Value != null) {
 					TypeConverter converter = TypeDescriptor.GetConverter(propertyItem.Value);
 					if ((converter != null) && (converter.GetStandardValuesSupported())) {
@@ -223,22 +223,22 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 			}
 
 			// Return the value
-			return A_1;
+			return baseValue;
 		}
 
 		/// <summary>
 		/// Coerces the value of <see cref="PropertyGridPropertyItem.ValueNameProperty"/>.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">The value to coerce.</param>
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="baseValue">The value to coerce.</param>
 		/// <returns>The coerced name.</returns>
-		private static object CoerceValueName(DependencyObject A_0, object A_1) {
+		private static object CoerceValueName(DependencyObject d, object baseValue) {
 
 			// Check if we can use the automatic value
-			if (A_1 == null) {
+			if (baseValue == null) {
 
 				// Try to lookup the name automatically using binding information
-				PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
+				PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
 				if (propertyItem.Value == null) return null;
 				BindingExpression bindingExpression = propertyItem.GetBindingExpression(PropertyGridPropertyItem.ValueProperty);
 				if (bindingExpression != null)
@@ -246,45 +246,45 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 						if (bindingExpression.ParentBinding.Path != null) return bindingExpression.ParentBinding.Path.Path;
 				return null;
 			}
-			return A_1;
+			return baseValue;
 		}
 
 		/// <summary>
 		/// Coerces the value of <see cref="PropertyGridPropertyItem.ValueTypeProperty"/>.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">The value to coerce.</param>
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="baseValue">The value to coerce.</param>
 		/// <returns>The coerced value.</returns>
-		private static object CoerceValueType(DependencyObject A_0, object A_1) {
+		private static object CoerceValueType(DependencyObject d, object baseValue) {
 
 			// Check if we can use the automatic value
-			if (A_1 == null) {
+			if (baseValue == null) {
 
 				// Try to lookup the value type automatically
-				PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
+				PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
 				if (propertyItem.Value != null) return propertyItem.Value.GetType();
 				return null;
 			}
-			return A_1;
+			return baseValue;
 		}
 
 		/// <summary>
 		/// Called when the <c>CanReset</c> property has changed.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">Information about the event.</param>
-		private static void OnCanResetChanged(DependencyObject A_0, DependencyPropertyChangedEventArgs A_1) {
-			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="e">Information about the event.</param>
+		private static void OnCanResetChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
 			propertyItem.OnPropertyChanged("CanReset");
 		}
 
 		/// <summary>
 		/// Called when the <c>DefaultValue</c> property has changed.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">Information about the event.</param>
-		private static void OnDefaultValueChanged(DependencyObject A_0, DependencyPropertyChangedEventArgs A_1) {
-			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="e">Information about the event.</param>
+		private static void OnDefaultValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
 
 			// Re-evaluate the dependant properties
 			propertyItem.CoerceValue(PropertyGridPropertyItem.CanResetProperty);
@@ -296,60 +296,60 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 		/// <summary>
 		/// Called when the <c>DisplayName</c> property has changed.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">Information about the event.</param>
-		private static void OnDisplayNameChanged(DependencyObject A_0, DependencyPropertyChangedEventArgs A_1) {
-			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="e">Information about the event.</param>
+		private static void OnDisplayNameChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
 			propertyItem.OnPropertyChanged("DisplayName");
 		}
 
 		/// <summary>
 		/// Called when the <c>IsLimitedToStandardValues</c> property has changed.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">Information about the event.</param>
-		private static void OnIsLimitedToStandardValuesChanged(DependencyObject A_0, DependencyPropertyChangedEventArgs A_1) {
-			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="e">Information about the event.</param>
+		private static void OnIsLimitedToStandardValuesChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
 			propertyItem.OnPropertyChanged("IsLimitedToStandardValues");
 		}
 
 		/// <summary>
 		/// Called when the <c>IsModified</c> property has changed.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">Information about the event.</param>
-		private static void OnIsModifiedChanged(DependencyObject A_0, DependencyPropertyChangedEventArgs A_1) {
-			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="e">Information about the event.</param>
+		private static void OnIsModifiedChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
 			propertyItem.OnPropertyChanged("IsModified");
 		}
 
 		/// <summary>
 		/// Called when the <c>IsReadOnly</c> property has changed.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">Information about the event.</param>
-		private static void OnIsReadOnlyChanged(DependencyObject A_0, DependencyPropertyChangedEventArgs A_1) {
-			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="e">Information about the event.</param>
+		private static void OnIsReadOnlyChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
 			propertyItem.OnPropertyChanged("IsReadOnly");
 		}
 
 		/// <summary>
 		/// Called when the <c>StandardValues</c> property has changed.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">Information about the event.</param>
-		private static void OnStandardValuesChanged(DependencyObject A_0, DependencyPropertyChangedEventArgs A_1) {
-			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="e">Information about the event.</param>
+		private static void OnStandardValuesChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
 			propertyItem.OnPropertyChanged("StandardValues");
 		}
 
 		/// <summary>
 		/// Called when the <c>Value</c> property has changed.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">Information about the event.</param>
-		private static void OnValueChanged(DependencyObject A_0, DependencyPropertyChangedEventArgs A_1) {
-			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="e">Information about the event.</param>
+		private static void OnValueChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
 
 			// Re-evaluate the dependant properties
 			propertyItem.CoerceValue(PropertyGridPropertyItem.CanResetProperty);
@@ -366,10 +366,10 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 		/// <summary>
 		/// Called when the <c>ValueName</c> property has changed.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">Information about the event.</param>
-		private static void OnValueNameChanged(DependencyObject A_0, DependencyPropertyChangedEventArgs A_1) {
-			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="e">Information about the event.</param>
+		private static void OnValueNameChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
 
 			// Re-evaluate the dependant properties
 			propertyItem.CoerceValue(PropertyGridPropertyItem.DisplayNameProperty);
@@ -380,10 +380,10 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid {
 		/// <summary>
 		/// Called when the <c>ValueType</c> property has changed.
 		/// </summary>
-		/// <param name="A_0">The <see cref="DependencyObject"/> instance.</param>
-		/// <param name="A_1">Information about the event.</param>
-		private static void OnValueTypeChanged(DependencyObject A_0, DependencyPropertyChangedEventArgs A_1) {
-			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)A_0;
+		/// <param name="d">The <see cref="DependencyObject"/> instance.</param>
+		/// <param name="e">Information about the event.</param>
+		private static void OnValueTypeChanged(DependencyObject d, DependencyPropertyChangedEventArgs e) {
+			PropertyGridPropertyItem propertyItem = (PropertyGridPropertyItem)d;
 
 			// Re-evaluate the dependant properties
 			propertyItem.CoerceValue(PropertyGridPropertyItem.IsLimitedToStandardValuesProperty);

@@ -76,8 +76,8 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid
                 // Update indexes
                 for (int i = index; i < this.Count; i++)
                 {
-                    TreeListViewColumn itemTemp = this[i];
-                    if (itemTemp != null) itemTemp.Index = i;
+                    TreeListViewColumn column = this[i];
+                    if (column != null) column.Index = i;
                 }
 
                 // Update column properties
@@ -140,8 +140,8 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid
             // Update indexes
             for (int i = index; i < this.Count; i++)
             {
-                TreeListViewColumn itemTemp = this[i];
-                if (itemTemp != null) itemTemp.Index = i;
+                TreeListViewColumn column = this[i];
+                if (column != null) column.Index = i;
             }
         }
 

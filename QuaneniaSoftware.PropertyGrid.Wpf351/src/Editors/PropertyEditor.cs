@@ -124,8 +124,8 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Editors {
                 // Loop through all implemented interfaces looking for a matching generic type definition
                 System.Type[] listInterfaces = type.GetInterfaces();
                 for (int index = 0; index < listInterfaces.Length; index++) {
-                    System.Type intType = listInterfaces[index];
-                    if ((intType.IsGenericType) && (intType.GetGenericTypeDefinition() == genericPropertyType))
+                    System.Type interfaceType = listInterfaces[index];
+                    if ((interfaceType.IsGenericType) && (interfaceType.GetGenericTypeDefinition() == genericPropertyType))
                         return 4;
                 }
 
@@ -171,8 +171,8 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Editors {
                 // Loop through all implemented interfaces looking for a matching generic type definition
                 System.Type[] listInterfaces = type.GetInterfaces();
                 for (int index = 0; index < listInterfaces.Length; index++) {
-                    System.Type intType = listInterfaces[index];
-                    if ((intType.IsGenericType) && (intType.GetGenericTypeDefinition() == genericPropertyType))
+                    System.Type interfaceType = listInterfaces[index];
+                    if ((interfaceType.IsGenericType) && (interfaceType.GetGenericTypeDefinition() == genericPropertyType))
                         return 204;
                 }
 

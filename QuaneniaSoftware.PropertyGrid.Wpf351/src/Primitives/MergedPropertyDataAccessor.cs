@@ -36,7 +36,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives
                 }
                 else
                 {
-                    this.flags = (MergedPropertyDataAccessor.Flags)((int)this.flags & ~(int)flag);
+                    this.flags &= ~flag;
                 }
             }
         }

@@ -55,18 +55,18 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 				var valueType = dataAccessor.ValueType;
 
 				// Find the editor types
-				PropertyEditor editorType1 = this.PropertyGrid.PropertyEditors.GetNameEditor(valueName, valueType);
-				PropertyEditor editorType2 = BuiltinEditors.PropertyEditors.GetNameEditor(valueName, valueType);
+				PropertyEditor customEditor = this.PropertyGrid.PropertyEditors.GetNameEditor(valueName, valueType);
+				PropertyEditor builtinEditor = BuiltinEditors.PropertyEditors.GetNameEditor(valueName, valueType);
 
-				if ((editorType1 != null) && (editorType2 != null)) {
-					int editorType1Weight = editorType1.GetMatchOrder(valueName, valueType);
-					int editorType2Weight = editorType2.GetMatchOrder(valueName, valueType);
+				if ((customEditor != null) && (builtinEditor != null)) {
+					int customMatchOrder = customEditor.GetMatchOrder(valueName, valueType);
+					int builtinMatchOrder = builtinEditor.GetMatchOrder(valueName, valueType);
 					// Lower match order wins, so the grid's own editor takes a tie against the
 					// built-in one; with only one found, that one is used.
-					propertyEditor = editorType1Weight <= editorType2Weight ? editorType1 : editorType2;
+					propertyEditor = customMatchOrder <= builtinMatchOrder ? customEditor : builtinEditor;
 				}
 				else
-					propertyEditor = editorType1 ?? editorType2;
+					propertyEditor = customEditor ?? builtinEditor;
 			}
 
 			// Check the data accessor's template, selector and key

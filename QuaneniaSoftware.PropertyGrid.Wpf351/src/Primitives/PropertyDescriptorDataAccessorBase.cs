@@ -171,8 +171,8 @@ public abstract class PropertyDescriptorDataAccessorBase : CachedPropertyDataAcc
 		get {
 
 			// Get the value of the attribute
-			MergablePropertyAttribute mergableReferenceAttribute = this.PropertyDescriptor.Attributes[typeof(MergablePropertyAttribute)] as MergablePropertyAttribute;
-			return mergableReferenceAttribute.IsDefaultAttribute();
+			MergablePropertyAttribute mergablePropertyAttribute = this.PropertyDescriptor.Attributes[typeof(MergablePropertyAttribute)] as MergablePropertyAttribute;
+			return mergablePropertyAttribute.IsDefaultAttribute();
 		}
 	}
 

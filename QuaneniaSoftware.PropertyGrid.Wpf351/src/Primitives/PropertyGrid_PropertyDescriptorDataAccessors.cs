@@ -146,15 +146,15 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 		protected override Object ValueInternal {
 			get { return this.PropertyDescriptor.GetValue(this.Target); }
 			set {
-				object unboxedValue = value;
+				object newValue = value;
 				
-				if (unboxedValue != null) {
+				if (newValue != null) {
 					// Grab the type converter
 					TypeConverter converter = this.Converter;
 
 					// Convert from string, if necessary
-					if ((converter != null) && (converter.CanConvertFrom(this, unboxedValue.GetType())))
-						unboxedValue = converter.ConvertFrom(this, null, unboxedValue);
+					if ((converter != null) && (converter.CanConvertFrom(this, newValue.GetType())))
+						newValue = converter.ConvertFrom(this, null, newValue);
 				}
 
 				// Generate composite value
@@ -167,7 +167,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives {
 				Hashtable hashValues = new Hashtable(properties.Count);
 				for (int i = 0; i < properties.Count; i++) {
 					if ((this.ValueName != null) && (this.ValueName.Equals(properties[i].Name)))
-						hashValues[properties[i].Name] = unboxedValue;
+						hashValues[properties[i].Name] = newValue;
 					else
 						hashValues[properties[i].Name] = properties[i].GetValue(this.Target);
 				}

@@ -136,12 +136,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives
             ReflectionPropertyDescriptor.hasMemberAccessPermission = new bool?(false);
           }
         }
-        bool? flag = ReflectionPropertyDescriptor.hasMemberAccessPermission;
-        if (flag.GetValueOrDefault())
-        {
-          return flag != null;
-        }
-        return false;
+        return ReflectionPropertyDescriptor.hasMemberAccessPermission.GetValueOrDefault();
       }
     }
     private bool IsAmbientValueSet
@@ -408,10 +403,9 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives
           Attribute[] array = ReflectionPropertyDescriptor.GetMemberAttributes(property);
           if (array != null)
           {
-            Attribute[] array2 = array;
-            for (int i = 0; i < array2.Length; i++)
+            for (int i = 0; i < array.Length; i++)
             {
-              Attribute value = array2[i];
+              Attribute value = array[i];
               attributeList.Add(value);
             }
           }
