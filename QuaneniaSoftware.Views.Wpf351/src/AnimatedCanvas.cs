@@ -25,7 +25,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 			typeof(AnimatedCanvas),
 			new FrameworkPropertyMetadata(
 				Double.NaN,
-				BottomPropertyChanged
+				OnPositionPropertyChanged
 			),
 			new ValidateValueCallback(ValidationHelper.ValidateDoubleIsNumberOrNaN)
 		);
@@ -39,7 +39,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 			typeof(AnimatedCanvas),
 			new FrameworkPropertyMetadata(
 				Double.NaN,
-				BottomPropertyChanged
+				OnPositionPropertyChanged
 			),
 			new ValidateValueCallback(ValidationHelper.ValidateDoubleIsNumberOrNaN)
 		);
@@ -53,7 +53,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 			typeof(AnimatedCanvas),
 			new FrameworkPropertyMetadata(
 				Double.NaN,
-				BottomPropertyChanged
+				OnPositionPropertyChanged
 			),
 			new ValidateValueCallback(ValidationHelper.ValidateDoubleIsNumberOrNaN)
 		);
@@ -67,7 +67,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 			typeof(AnimatedCanvas),
 			new FrameworkPropertyMetadata(
 				Double.NaN,
-				BottomPropertyChanged
+				OnPositionPropertyChanged
 			),
 			new ValidateValueCallback(ValidationHelper.ValidateDoubleIsNumberOrNaN)
 		);
@@ -77,7 +77,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		/// </summary>
 		/// <param name="obj">The <see cref="DependencyObject"/> whose property is changed.</param>
 		/// <param name="e">A <see cref="DependencyPropertyChangedEventArgs"/> that contains the event data.</param>
-		private static void BottomPropertyChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e) {
+		private static void OnPositionPropertyChanged(DependencyObject obj, DependencyPropertyChangedEventArgs e) {
 			UIElement element = obj as UIElement;
 			if (element == null)
 				return;
@@ -102,9 +102,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 			bool isLayoutUpdatePending = this.IsLayoutUpdatePending;
 			IsLayoutUpdatePending = false;
 
-			var children = elements;
-
-			foreach (UIElement child in children) {
+			foreach (UIElement child in elements) {
 				if (child != null) {
 					double x = Double.NaN;
 					double y = Double.NaN;
@@ -222,10 +220,8 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		{
 			if (elements == null) throw new ArgumentNullException(nameof(elements));
 
-			IList<UIElement> children = elements;
-
 			// Canvas allows its children to be of any desired size
-			foreach (UIElement child in children)
+			foreach (UIElement child in elements)
 				if (child != null)
 					child.Measure(emptySize);
 			

@@ -90,7 +90,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 			int anElementsCount = elements.Count;
 			int anElementIndexFrom = 0;
 			int anElementIndexTo = -1;
-			double cantFit = 0;
+			double remainingSpace = 0;
 			var scrollData = this.scrollData.Value;
 			var childConstraint = availableSize;
 
@@ -101,7 +101,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 						childConstraint.Height = double.PositiveInfinity;
 					anElementIndexFrom = (int)MathHelper.Range(scrollData.OffsetTarget.X, 0, anElementsCount - 1);
 				}
-				cantFit = availableSize.Width;
+				remainingSpace = availableSize.Width;
 			}
 			else {
 				childConstraint.Height = double.PositiveInfinity;
@@ -110,7 +110,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 						childConstraint.Width = double.PositiveInfinity;
 					anElementIndexFrom = (int)MathHelper.Range(scrollData.OffsetTarget.Y, 0, anElementsCount - 1);
 				}
-				cantFit = availableSize.Height;
+				remainingSpace = availableSize.Height;
 			}
 
 			Size s = new Size();
@@ -136,8 +136,8 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 				}
 
 				if (IsScrolling && (anElementIndexTo == -1) && (i >= anElementIndexFrom)) {
-					cantFit -= childLength;
-					if (DoubleHelper.LessThanOrClose(cantFit, 0))
+					remainingSpace -= childLength;
+					if (DoubleHelper.LessThanOrClose(remainingSpace, 0))
 						anElementIndexTo = i;
 				}
 			}
@@ -148,7 +148,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 
 				// Pull preceding elements into view while they still fit
 				while (anElementIndexFrom > 0) {
-					double remaining = cantFit;
+					double remaining = remainingSpace;
 					if (isHorz)
 						remaining -= elements[anElementIndexFrom - 1].DesiredSize.Width;
 					else
@@ -158,11 +158,11 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 						break;
 
 					anElementIndexFrom--;
-					cantFit = remaining;
+					remainingSpace = remaining;
 				}
 
 				int visibleCount = anElementIndexTo - anElementIndexFrom;
-				if ((visibleCount == 0) || DoubleHelper.GreaterThanOrClose(cantFit, 0))
+				if ((visibleCount == 0) || DoubleHelper.GreaterThanOrClose(remainingSpace, 0))
 					visibleCount++;
 
 				var viewport = availableSize;
@@ -265,28 +265,28 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		/// Scrolls down within content by one logical unit.
 		/// </summary>
 		public void LineDown() {
-			SetVerticalOffset(VerticalOffset + ((Orientation == Orientation.Vertical) ? 1 : 16));
+			SetVerticalOffset(VerticalOffset + ((Orientation == Orientation.Vertical) ? 1 : ScrollData.ArrowKeysScrollAmount));
 		}
 
 		/// <summary>
 		/// Scrolls left within content by one logical unit.
 		/// </summary>
 		public void LineLeft() {
-			SetHorizontalOffset(HorizontalOffset - ((Orientation == Orientation.Horizontal) ? 1 : 16));
+			SetHorizontalOffset(HorizontalOffset - ((Orientation == Orientation.Horizontal) ? 1 : ScrollData.ArrowKeysScrollAmount));
 		}
 
 		/// <summary>
 		/// Scrolls to the right within content by one logical unit.
 		/// </summary>
 		public void LineRight() {
-			SetHorizontalOffset(HorizontalOffset + ((Orientation == Orientation.Horizontal) ? 1 : 16));
+			SetHorizontalOffset(HorizontalOffset + ((Orientation == Orientation.Horizontal) ? 1 : ScrollData.ArrowKeysScrollAmount));
 		}
 
 		/// <summary>
 		/// Scrolls up within content by one logical unit.
 		/// </summary>
 		public void LineUp() {
-			SetVerticalOffset(VerticalOffset - ((Orientation == Orientation.Vertical) ? 1 : 16));
+			SetVerticalOffset(VerticalOffset - ((Orientation == Orientation.Vertical) ? 1 : ScrollData.ArrowKeysScrollAmount));
 		}
 
 		/// <summary>
@@ -322,28 +322,28 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		/// Scrolls down within content after a user clicks the wheel button on a mouse.
 		/// </summary>
 		public void MouseWheelDown() {
-			this.SetVerticalOffset(this.VerticalOffset + (ScrollData.DefaultMouseWheelScrollLines * ((Orientation == Orientation.Vertical) ? 1 : 16)));
+			this.SetVerticalOffset(this.VerticalOffset + (ScrollData.DefaultMouseWheelScrollLines * ((Orientation == Orientation.Vertical) ? 1 : ScrollData.ArrowKeysScrollAmount)));
 		}
 
 		/// <summary>
 		/// Scrolls left within content after a user clicks the wheel button on a mouse.
 		/// </summary>
 		public void MouseWheelLeft() {
-			this.SetHorizontalOffset(this.HorizontalOffset - (3 * ((Orientation == Orientation.Horizontal) ? 1 : 16)));
+			this.SetHorizontalOffset(this.HorizontalOffset - (3 * ((Orientation == Orientation.Horizontal) ? 1 : ScrollData.ArrowKeysScrollAmount)));
 		}
 
 		/// <summary>
 		/// Scrolls right within content after a user clicks the wheel button on a mouse.
 		/// </summary>
 		public void MouseWheelRight() {
-			this.SetHorizontalOffset(this.HorizontalOffset + (3 * ((Orientation == Orientation.Horizontal) ? 1 : 16)));
+			this.SetHorizontalOffset(this.HorizontalOffset + (3 * ((Orientation == Orientation.Horizontal) ? 1 : ScrollData.ArrowKeysScrollAmount)));
 		}
 
 		/// <summary>
 		/// Scrolls up within content after a user clicks the wheel button on a mouse.
 		/// </summary>
 		public void MouseWheelUp() {
-			this.SetVerticalOffset(this.VerticalOffset - (ScrollData.DefaultMouseWheelScrollLines * ((Orientation == Orientation.Vertical) ? 1 : 16)));
+			this.SetVerticalOffset(this.VerticalOffset - (ScrollData.DefaultMouseWheelScrollLines * ((Orientation == Orientation.Vertical) ? 1 : ScrollData.ArrowKeysScrollAmount)));
 		}
 
 		/// <summary>
@@ -593,15 +593,15 @@ namespace QuaneniaSoftware.Windows.Controls.Views {
 		private int GetElementIndex(Visual visual) {
 			UIElementCollection children = this.Children;
 
-			DependencyObject nonexistent = visual;
-			DependencyObject ancestor = nonexistent;
+			DependencyObject element = visual;
+			DependencyObject ancestor = element;
 
 			while (ancestor != null) {
 				if (ancestor == this)
-					return children.IndexOf((UIElement)nonexistent);
+					return children.IndexOf((UIElement)element);
 
-				nonexistent = ancestor;
-				ancestor = VisualTreeHelper.GetParent(nonexistent);
+				element = ancestor;
+				ancestor = VisualTreeHelper.GetParent(element);
 			}
 
 			return -1;

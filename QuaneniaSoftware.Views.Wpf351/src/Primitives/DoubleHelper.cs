@@ -18,9 +18,9 @@ namespace QuaneniaSoftware.Windows.Controls.Views.Primitives {
             if (val1 == val2) {
                 return true;
             }
-            double num = ((Math.Abs(val1) + Math.Abs(val2)) + 10.0) * 2.2204460492503131E-16;
-            double num2 = val1 - val2;
-            return ((-num < num2) && (num > num2));
+            double tolerance = ((Math.Abs(val1) + Math.Abs(val2)) + 10.0) * Epsilon;
+            double difference = val1 - val2;
+            return ((-tolerance < difference) && (tolerance > difference));
         }
 
         /// <summary>
