@@ -281,12 +281,11 @@ namespace Zalvarex.ControlCenter.Client.Components
                         getRTAssemblyInfo(referencedAssembly, ref assembyInfo);
                     }
                 }
-                catch (Exception e)
+                catch (Exception)
                 {
                     // Any failure, including a null InternalName reaching the dictionary, shows
                     // one blocking dialog for that reference and the walk continues with the next
                     // one.
-                    string error = e.Message;
                     MessageBox.Show(String.Format(Resources.ErrCannotLoadModule, referencedAssemblyName), Resources.TitleGetAssemblyInfo, MessageBoxButton.OK, MessageBoxImage.Error, MessageBoxResult.OK);
                 }
             }

@@ -483,8 +483,7 @@ namespace Zalvarex.ControlCenter.Client.Model
             {
                 var data = Client.GetServerLogfile();
                 // The returned ZipFile is owned by the caller, which must dispose it.
-                var zip = Ionic.Zip.ZipFile.Read(new MemoryStream(data));
-                return zip;
+                return Ionic.Zip.ZipFile.Read(new MemoryStream(data));
             }
             catch (FaultException<Problem> fe)
             {

@@ -175,15 +175,15 @@ namespace Zalvarex.ControlCenter.Services.Logger
 				try
 				{
 					int key = sorted.Keys[ i ];
-					int num2 = i + 1;
+					int historyNumber = i + 1;
 					string oldfilename = sorted.Values[ i ];
 					// With MaxHistoryFiles 0, every existing file, including the current one, is
 					// deleted instead of renamed.
-					if ( num2 <= configuration.MaxHistoryFiles )
+					if ( historyNumber <= configuration.MaxHistoryFiles )
 					{
-						if ( num2 != key )
+						if ( historyNumber != key )
 						{
-							string newfilename = Path.Combine( configuration.LogDirectory, Base + num2.ToString( "000" ) + ext );
+							string newfilename = Path.Combine( configuration.LogDirectory, Base + historyNumber.ToString( "000" ) + ext );
 							if ( File.Exists( oldfilename ) )
 							{
 								if ( File.Exists( newfilename ) )
@@ -231,9 +231,8 @@ namespace Zalvarex.ControlCenter.Services.Logger
 						getRTAssemblyInfo( ass, ref refAssemblies );
 					}
 				}
-				catch ( Exception ex )
+				catch ( Exception )
 				{
-					string msg = ex.Message;
 					string info = "Module '" + assemblyName + "' could not be loaded.";
                     // A module that fails to load shows a blocking message box for each failure.
                     System.Windows.MessageBox.Show(info, "Logger", MessageBoxButton.OK, MessageBoxImage.Error);

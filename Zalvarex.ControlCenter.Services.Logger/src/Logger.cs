@@ -65,7 +65,7 @@ namespace Zalvarex.ControlCenter.Services.Logger
             // the group and the section are created here if absent.
             applicationConfig = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
 
-            ConfigurationSectionGroup csg = applicationConfig.SectionGroups.Get("Logger") as ConfigurationSectionGroup;
+            ConfigurationSectionGroup csg = applicationConfig.SectionGroups.Get("Logger");
 
             if (csg == null)
             {
@@ -525,21 +525,21 @@ namespace Zalvarex.ControlCenter.Services.Logger
                 mailLogSource.Listeners.Add(emailTraceListener);
 
                 // create empty trace source
-                LogSource empty2 = new LogSource("Empty");
+                LogSource empty = new LogSource("Empty");
 
                 Dictionary<string, LogSource> allTraceSources = new Dictionary<string, LogSource>();
                 allTraceSources.Add("*", mailLogSource);
 
-                List<ILogFilter> filters2 = new List<ILogFilter>();
-                filters2.Clear();
-                filters2.Add(new PriorityFilter("Priority Filter", 0, 3));
+                List<ILogFilter> filters = new List<ILogFilter>();
+                filters.Clear();
+                filters.Add(new PriorityFilter("Priority Filter", 0, 3));
 
                 // creating Log-Writer
                 mailWriter = new LogWriter(
-                    filters2,
+                    filters,
                     allTraceSources,
-                    empty2,
-                    empty2,
+                    empty,
+                    empty,
                     mailLogSource,
                     "Error",
                     false,

@@ -73,15 +73,15 @@ namespace Zalvarex.ControlCenter.Services.Logger
             {
                 // Priority 0 is high, 1 is medium and 2 is low. Negative or larger priorities fall
                 // to [U].
-                case 0:
+                case (int)Priority.High:
                     result.Append("[H] ");
                     break;
 
-                case 1:
+                case (int)Priority.Medium:
                     result.Append("[M] ");
                     break;
 
-                case 2:
+                case (int)Priority.Low:
                     result.Append("[L] ");
                     break;
 
