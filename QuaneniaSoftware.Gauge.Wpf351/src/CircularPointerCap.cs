@@ -351,7 +351,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 							var scaleY = rectangle.Height / bounds.Height;
 							
 							var group = new TransformGroup();
-							group.Children.Add(new ScaleTransform(scaleX, scaleY, bounds.Width / 2, bounds.Height / 2));
+							group.Children.Add(new ScaleTransform(scaleX, scaleY, bounds.Left + bounds.Width / 2, bounds.Top + bounds.Height / 2));
 							group.Children.Add(new TranslateTransform(left, top));
 							
 							drawingContext.PushTransform(group);

@@ -95,7 +95,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
               endAngle = swap;
           }
 
-          double sweepAngle = endAngle - startAngle;
+          double sweepAngle = AlgorithmHelper.GetAngleDifference(startAngle, endAngle);
           if (0.0 == sweepAngle) {
               return;
           }

@@ -224,8 +224,8 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 				// Reduce the size of the available size based on the padding
 				Thickness padding = this.CharacterPadding;
 				Size clientSize = availableSize;
-				clientSize.Width -= (padding.Left + padding.Right);
-				clientSize.Height -= (padding.Top + padding.Bottom);
+				clientSize.Width = Math.Max(0, clientSize.Width - (padding.Left + padding.Right));
+				clientSize.Height = Math.Max(0, clientSize.Height - (padding.Top + padding.Bottom));
 				this.digitalLabel.Measure(clientSize);
 			}
 			return base.MeasureOverride(availableSize);

@@ -59,7 +59,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 				}
 				if (queuedValues == null) queuedValues = new Queue<double>(ValueCount);
 				queuedValues.Enqueue((double) value);
-				if (queuedValues.Count > ValueCount) queuedValues.Dequeue();
+				while (queuedValues.Count > ValueCount) queuedValues.Dequeue();
 				if (queuedValues.Count == 0) {
 					return 0d;
 				}

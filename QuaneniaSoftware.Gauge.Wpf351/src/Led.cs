@@ -335,7 +335,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge {
 						geometry = geometryGroup;
 
 						var transformGroup = new TransformGroup();
-						transformGroup.Children.Add(new ScaleTransform(scaleX, scaleY, geometryBounds.Width / 2, geometryBounds.Height / 2));
+						transformGroup.Children.Add(new ScaleTransform(scaleX, scaleY, geometryBounds.Left + geometryBounds.Width / 2, geometryBounds.Top + geometryBounds.Height / 2));
 						transformGroup.Children.Add(new TranslateTransform(offsetX, offsetY));
 						geometry.Transform = transformGroup;
 					}

@@ -363,8 +363,8 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid
                 DefaultBrowsableAttributes = new Attribute[] { BrowsableAttribute.Yes };
                 DefaultMiscCategoryTitle = "Misc";
                 DefaultSummaryTransitionDuration = new Duration(TimeSpan.FromMilliseconds(500.0));
-                primarySortDescription = new SortDescription("Name", ListSortDirection.Ascending);
-                secondarySortDescription = new SortDescription("Priority", ListSortDirection.Ascending);
+                primarySortDescription = new SortDescription("SortImportance", ListSortDirection.Ascending);
+                secondarySortDescription = new SortDescription("DisplayName", ListSortDirection.Ascending);
                 ItemContextMenuOpeningEvent = EventManager.RegisterRoutedEvent("ItemContextMenuOpening", RoutingStrategy.Bubble, typeof(EventHandler<ContextMenuItemRoutedEventArgs>), typeof(PropertyGrid));
                 PropertyChangedEvent = EventManager.RegisterRoutedEvent("PropertyChanged", RoutingStrategy.Bubble, typeof(EventHandler<PropertyDataAccessorChangedRoutedEventArgs>), typeof(PropertyGrid));
                 PropertyChangingEvent = EventManager.RegisterRoutedEvent("PropertyChanging", RoutingStrategy.Bubble, typeof(EventHandler<PropertyDataAccessorChangingRoutedEventArgs>), typeof(PropertyGrid));
@@ -891,8 +891,8 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid
                 {
                     propertyGrid.SynchronizingSelectedObjects = false;
                 }
-                propertyGrid.OnSelectedObjectsChanged(e.OldValue as IEnumerable, e.NewValue as IEnumerable);
             }
+            propertyGrid.OnSelectedObjectsChanged(e.OldValue as IEnumerable, e.NewValue as IEnumerable);
             INotifyCollectionChanged notifyCollection = e.OldValue as INotifyCollectionChanged;
             if (notifyCollection != null)
                 notifyCollection.CollectionChanged -= new NotifyCollectionChangedEventHandler(propertyGrid.OnSelectedObjectsCollectionChanged);

@@ -254,7 +254,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 			{
 				// Logarithmic formula
 				double logBase = this.LogarithmicBase;
-				if (Minimum < 1)
+				if (Minimum <= 0)
 					Minimum = 1;
 
 				double factor = (Math.Log(Maximum, logBase) - Math.Log(Minimum, logBase)) / SweepAngle;

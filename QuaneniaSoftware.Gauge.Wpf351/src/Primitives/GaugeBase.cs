@@ -409,6 +409,11 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives
 			Size measureResult = this.MeasureCore(new Size(double.PositiveInfinity, double.PositiveInfinity));
 			if ((measureResult.Width == 0) || (measureResult.Height == 0))
 				return null;
+			if ((this.ActualWidth == 0) || (this.ActualHeight == 0)) {
+				// A gauge that was never laid out, e.g. one created in code, is laid out at its measured size.
+				this.Measure(measureResult);
+				this.Arrange(new Rect(measureResult));
+			}
 			RenderTargetBitmap bitmap = new RenderTargetBitmap((int)(this.ActualWidth * dpiX / 96), (int)(this.ActualHeight * dpiY / 96), dpiX, dpiY, PixelFormats.Pbgra32);
 			UIElement parent = VisualTreeHelperExtended.GetAncestor(this, typeof(UIElement)) as UIElement;
 			if (parent == null) {

@@ -104,6 +104,7 @@ namespace QuaneniaSoftware.Windows.Controls.Gauge.Primitives {
 					valuePerExtentUnit = (Math.Log(maximum, logarithmicBase) - Math.Log(minimum, logarithmicBase)) / barExtent;
 					minimum = Math.Log(minimum, logarithmicBase);
 				}
+				maximum = Math.Log(maximum, logarithmicBase);
 			}
 
 			if (this.IsReversed)

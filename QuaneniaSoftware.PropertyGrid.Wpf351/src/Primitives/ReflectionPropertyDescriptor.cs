@@ -394,6 +394,9 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives
       {
         attributeList.Add(attribute);
       }
+      // Each base class's attributes go before those of the classes derived from it, so that an
+      // override's attribute is the last of its type and wins.
+      int insertIndex = attributeList.Count;
       Type type = this.componentType;
       while (type != null && typeof(object) != type)
       {
@@ -406,7 +409,7 @@ namespace QuaneniaSoftware.Windows.Controls.PropertyGrid.Primitives
             for (int i = 0; i < array.Length; i++)
             {
               Attribute value = array[i];
-              attributeList.Add(value);
+              attributeList.Insert(insertIndex + i, value);
             }
           }
         }

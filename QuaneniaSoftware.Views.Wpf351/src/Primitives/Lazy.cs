@@ -10,6 +10,7 @@ namespace QuaneniaSoftware.Windows.Controls.Views.Primitives {
         private T value;
 
         public override bool Equals(object obj) {
+            if (obj is Lazy<T>) obj = ((Lazy<T>)obj).Value;
             return this.Value.Equals(obj);
         }
         public override int GetHashCode() {

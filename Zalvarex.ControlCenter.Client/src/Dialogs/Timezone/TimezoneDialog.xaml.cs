@@ -55,10 +55,9 @@ namespace Zalvarex.ControlCenter.Client.Dialogs.Timezone
                 // The checkbox is the inverse of the stored flag: checked means another zone than
                 // the local one is used.
                 useOtherCheckBox.IsChecked = !CurrentTimezone.Instance.UseLocalTimezone;
-                _timezones.SelectedItem = CurrentTimezone.Instance.TimeZoneInfo;
-                // The selection is set before the item source, so it only sticks if the list
-                // control keeps it once the system zones are loaded.
+                // The system zones are loaded before the stored zone is selected among them.
                 _timezones.ItemsSource = TimeZoneInfo.GetSystemTimeZones();
+                _timezones.SelectedItem = CurrentTimezone.Instance.TimeZoneInfo;
 
             this.Loaded += new RoutedEventHandler(OnLoaded);
 
