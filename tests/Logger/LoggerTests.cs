@@ -9,7 +9,10 @@ namespace ControlCenter.Tests.Logger
     /// <summary>
     /// Each test runs the logger in its own application domain, whose configuration file stands in
     /// for the executable's config, so Logger.Instance starts afresh as it does in the program.
+    /// Mono's AppDomain.CreateDomain is not safe to call from two threads at once, so every test
+    /// class that creates domains is in the one collection "AppDomains", whose tests run one by one.
     /// </summary>
+    [Collection("AppDomains")]
     public class LoggerTests : IDisposable
     {
         private readonly string dir = Path.Combine(Path.GetTempPath(), "cclog-" + Guid.NewGuid().ToString("N"));

@@ -9,6 +9,7 @@ namespace ControlCenter.Tests.Utility
     /// Each test runs in its own application domain, whose configuration file stands in for the
     /// client's .exe.config, so HelpManager.Instance starts with no ids as it does in the program.
     /// </summary>
+    [Collection("AppDomains")]
     public class HelpManagerTests
     {
         private const string Index = "http://localhost:8080/CCHelp/CC_Help_Index_en-US.aspx?redir=1";
